@@ -1,0 +1,7 @@
+public partial class SummaryView : EntityBase
+{
+	public override string ToString()
+	{
+		return this.p.ToString();
+	}
+}

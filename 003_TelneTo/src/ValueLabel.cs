@@ -1,0 +1,7 @@
+public partial class ValueLabel : EntityBase
+{
+	public override string ToString()
+	{
+		return this.i.ToString();
+	}
+}

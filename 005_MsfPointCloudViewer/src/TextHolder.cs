@@ -1,0 +1,15 @@
+/// <summary>
+/// Mutable wrapper around one string. A null value is stored as given.
+/// </summary>
+internal class TextHolder {
+    private string _text;
+
+    public string Text {
+        get { return _text; }
+        set { _text = value; }
+    }
+
+    public TextHolder(string text) {
+        _text = text;
+    }
+}

@@ -1,0 +1,42 @@
+/// <summary>ズーム類 (汎用) クラス</summary>
+internal static class ZoomInputHandler {
+  /// <summary>修飾キー(Shift、Ctrl)によるズーム処理</summary>
+  /// <param name="v">操作対象</param>
+  internal static void HandleKeyZoom(ICamera v) {
+    // Shift is tested before Control, so holding both zooms out by a normal step, not a large one.
+    if(MapCanvas.IsShiftDown()) {
+      v.ZoomOut();
+    } else
+    if(MapCanvas.IsControlDown()) {
+      v.ZoomOutLarge();
+    } else {
+      v.ZoomIn();
+    }
+  }
+  /// <summary>ホイールの回転方向による処理</summary>
+  /// <param name="delta">回転方向(0以上で拡大、負で縮小)</param>
+  /// <param name="mz">操作対象</param>
+  internal static void HandleWheelZoom(int delta, ICamera mz) {
+    // A zero delta counts as zoom in.
+    if(delta >= 0) {
+      // Control wins over Shift here, so holding both gives the large step.
+      if(MapCanvas.IsControlDown()) {
+        mz.ZoomInLarge();
+      } else
+      if(MapCanvas.IsShiftDown()) {
+        mz.ZoomInLittle();
+      } else {
+        mz.ZoomIn();
+      }
+    } else {
+      if(MapCanvas.IsControlDown()) {
+        mz.ZoomOutLarge();
+      } else
+      if(MapCanvas.IsShiftDown()) {
+        mz.ZoomOutLittle();
+      } else {
+        mz.ZoomOut();
+      }
+    }
+  }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Consecutive values from 0 to 4; no flag combination.
+/// </summary>
+internal enum ViewMode : int
+{
+    Option0 = 0,
+    Option1 = 1,
+    Option2 = 2,
+    Option3 = 3,
+    Option4 = 4,
+}
