@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace Msf.Geometry;
 
 public struct Box3 {
     public readonly static Box3 Origin = new Box3(in Point3.fhj, in Point3.fhj);

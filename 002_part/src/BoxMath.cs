@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+namespace Msf.Geometry;
 
 /// <summary>
 /// 三维几何计算。

@@ -1,4 +1,5 @@
 using System;
+namespace Msf.Geometry;
 
 public static partial class CollisionTests {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+namespace Msf.Geometry;
 
 /// <summary>
 /// 度分秒形式（dddmm.ss）と十進法の度の相互変換を行う機能。

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+namespace Msf.Geometry;
 
 public static partial class GeometryHelpers
 {
@@ -789,7 +790,7 @@ public static partial class GeometryHelpers
         Orientation orientation;
         // Starting at previous = n-2, current = n-1, next = 0 makes the first triples wrap around
         // the end, so every vertex is checked as a corner exactly once.
-        while ((orientation = OrientationOf(polygon[previous], polygon[current], polygon[next])) == global::Orientation.Collinear)
+        while ((orientation = OrientationOf(polygon[previous], polygon[current], polygon[next])) == Msf.Geometry.Orientation.Collinear)
         {
             previous = current;
             current = next++;
@@ -811,7 +812,7 @@ public static partial class GeometryHelpers
         int current = polygon.Count - 1;
         int previous = polygon.Count - 2;
         Orientation orientation;
-        while ((orientation = OrientationOf(polygon[previous].XY, polygon[current].XY, polygon[next].XY)) == global::Orientation.Collinear)
+        while ((orientation = OrientationOf(polygon[previous].XY, polygon[current].XY, polygon[next].XY)) == Msf.Geometry.Orientation.Collinear)
         {
             previous = current;
             current = next++;
@@ -1598,9 +1599,9 @@ public static partial class GeometryHelpers
         Orientation third = Orientation(cx, cy, ax, ay, px, py);
         // Matching sides on the first and third edges after the second passed means all three
         // agree. A collinear third edge means the point sits on that edge's line.
-        if (first == third || third == global::Orientation.Collinear) return true;
-        if (first == global::Orientation.Collinear) return (int)second * (int)third >= 0;
-        if (second == global::Orientation.Collinear) return (int)first * (int)third >= 0;
+        if (first == third || third == Msf.Geometry.Orientation.Collinear) return true;
+        if (first == Msf.Geometry.Orientation.Collinear) return (int)second * (int)third >= 0;
+        if (second == Msf.Geometry.Orientation.Collinear) return (int)first * (int)third >= 0;
         return false;
     }
 
@@ -1641,10 +1642,10 @@ public static partial class GeometryHelpers
         Orientation third = Orientation(cx, cy, dx, dy, px, py);
         Orientation fourth = Orientation(dx, dy, ax, ay, px, py);
         if (first == second && second == third && third == fourth) return true;
-        if (first == global::Orientation.Collinear) return (int)second * (int)fourth >= 0;
-        if (second == global::Orientation.Collinear) return (int)first * (int)third >= 0;
-        if (third == global::Orientation.Collinear) return (int)second * (int)fourth >= 0;
-        if (fourth == global::Orientation.Collinear) return (int)first * (int)third >= 0;
+        if (first == Msf.Geometry.Orientation.Collinear) return (int)second * (int)fourth >= 0;
+        if (second == Msf.Geometry.Orientation.Collinear) return (int)first * (int)third >= 0;
+        if (third == Msf.Geometry.Orientation.Collinear) return (int)second * (int)fourth >= 0;
+        if (fourth == Msf.Geometry.Orientation.Collinear) return (int)first * (int)third >= 0;
         return false;
     }
 
@@ -2376,9 +2377,9 @@ public static partial class GeometryHelpers
     public static Orientation Orientation(double x1, double y1, double x2, double y2, double px, double py)
     {
         double cross = (x2 - x1) * (py - y1) - (px - x1) * (y2 - y1);
-        if (cross > 0) return global::Orientation.CounterClockwise;
-        if (cross < 0) return global::Orientation.Clockwise;
-        return global::Orientation.Collinear;
+        if (cross > 0) return Msf.Geometry.Orientation.CounterClockwise;
+        if (cross < 0) return Msf.Geometry.Orientation.Clockwise;
+        return Msf.Geometry.Orientation.Collinear;
     }
 
     public static Orientation OrientationToPoint(in Point a, in Point b, double px, double py)
@@ -2413,9 +2414,9 @@ public static partial class GeometryHelpers
     public static Orientation OrientationReversed(double x1, double y1, double x2, double y2, double px, double py)
     {
         double cross = (x2 - x1) * (py - y1) - (px - x1) * (y2 - y1);
-        if (MathUtil.IsZero(cross)) return global::Orientation.Collinear;
-        if (cross > 0) return global::Orientation.CounterClockwise;
-        return global::Orientation.Clockwise;
+        if (MathUtil.IsZero(cross)) return Msf.Geometry.Orientation.Collinear;
+        if (cross > 0) return Msf.Geometry.Orientation.CounterClockwise;
+        return Msf.Geometry.Orientation.Clockwise;
     }
 
     public static Orientation OrientationReversedTo(in Point a, in Point b, double px, double py)
@@ -2463,26 +2464,26 @@ public static partial class GeometryHelpers
     /// </summary>
     public static Orientation PolygonOrientation(IList<Point> polygon)
     {
-        if (polygon.Count < 3) return global::Orientation.Collinear;
+        if (polygon.Count < 3) return Msf.Geometry.Orientation.Collinear;
         double sum = 0;
         for (int i = 0, j = polygon.Count - 1; i < polygon.Count; j = i, i++)
         {
             sum += polygon[j].X * polygon[i].Y - polygon[i].X * polygon[j].Y;
         }
-        if (!MathUtil.GreaterOrClose(sum, 0)) return global::Orientation.CounterClockwise;
-        return global::Orientation.Clockwise;
+        if (!MathUtil.GreaterOrClose(sum, 0)) return Msf.Geometry.Orientation.CounterClockwise;
+        return Msf.Geometry.Orientation.Clockwise;
     }
 
     public static Orientation PolygonOrientationOfVertices(IList<Point3> polygon)
     {
-        if (polygon.Count < 3) return global::Orientation.Collinear;
+        if (polygon.Count < 3) return Msf.Geometry.Orientation.Collinear;
         double sum = 0;
         for (int i = 0, j = polygon.Count - 1; i < polygon.Count; j = i, i++)
         {
             sum += polygon[j].X * polygon[i].Y - polygon[i].X * polygon[j].Y;
         }
-        if (!MathUtil.GreaterOrClose(sum, 0)) return global::Orientation.CounterClockwise;
-        return global::Orientation.Clockwise;
+        if (!MathUtil.GreaterOrClose(sum, 0)) return Msf.Geometry.Orientation.CounterClockwise;
+        return Msf.Geometry.Orientation.Clockwise;
     }
 
     /// <summary>

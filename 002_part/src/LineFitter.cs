@@ -1,4 +1,5 @@
 using System;
+namespace Msf.Geometry;
 
 public
 // Instances of this class are used to calculate the least-squares

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+namespace Msf.Geometry;
 
 public
 // Instances of this class are used to calculate the least-squares

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+namespace Msf.Geometry;
 
 /// <summary>
 /// Closed ring of points: the last point joins back to the first, so a polygon with N points has N

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace Msf.Geometry;
 
 /// <summary>
 /// Closed ring of points.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System;
+namespace Msf.Geometry;
 
 /// <summary>
 /// Open path: unlike a polygon, the last point is not joined back to the first, so N points give N

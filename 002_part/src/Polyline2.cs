@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace Msf.Geometry;
 
 /// <summary>
 /// Open chain of points.

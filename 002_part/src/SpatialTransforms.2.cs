@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace Msf.Geometry;
 
 public static partial class SpatialTransforms {
     /// <summary>

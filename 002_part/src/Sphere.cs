@@ -1,4 +1,5 @@
 using System;
+namespace Msf.Geometry;
 
 /// <summary>
 /// Sphere given by its center and radius

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+namespace Msf.Geometry;
 
 public static class TriangulationUtil {
     // Splits a polygon outline of 2D points into triangles by clipping ears.
