@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 namespace Msf.Geometry;
 
-public struct Box3 {
+public partial struct Box3 {
     public readonly static Box3 Origin = new Box3(in Point3.fhj, in Point3.fhj);
     public readonly static Box3 Unit = new Box3(in Point3.fho, in Point3.fhp);
     public readonly static Box3 Large = new Box3(-100, -100, -1, 100, 100, 1);

@@ -315,7 +315,7 @@ public static partial class CollisionTests {
         if (MathUtil.IsZero(denom)) {
             return false;
         }
-        var t = -(Point3.Dot(in plane.Normal, in ray.Position) - plane.Distance) / denom;
+        var t = -(Point3.Dot(in plane.Normal, in ray.Origin) - plane.Distance) / denom;
         // t of 0 counts as a hit, so a ray starting on the plane reports true.
         return t >= 0;
     }

@@ -5,7 +5,7 @@ namespace Msf.Geometry;
 /// <summary>
 /// A rectangle aligned with the x-y Cartesian plane.
 /// </summary>
-public struct Rectangle : IEquatable<Rectangle> {
+public partial struct Rectangle : IEquatable<Rectangle> {
     /// <summary>
     /// A read-only axis aligned rectangle whose minimum corner and maximum corner are located at (0, 0) and (0, 0)
     /// respectively.

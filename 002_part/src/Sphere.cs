@@ -4,7 +4,7 @@ namespace Msf.Geometry;
 /// <summary>
 /// Sphere given by its center and radius
 /// </summary>
-public struct Sphere : IEquatable<Sphere>
+public partial struct Sphere : IEquatable<Sphere>
 {
     /// <summary>
     /// The position of the sphere's center
