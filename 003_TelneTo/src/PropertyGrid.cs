@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using C1.Win.C1Themes;
+using TelneTo.UI;
 
 public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeControl
 {
@@ -122,6 +123,15 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   public Control[] FindControlsByName(string name)
   {
     return items.Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.Controls.ToArray()).FirstOrDefault();
+  }
+
+  /// <summary>
+  /// Settings every editor control shares: a property without a public setter is shown but cannot
+  /// be edited.
+  /// </summary>
+  internal static void InitCommon<T>(T control, PropertyInfo property) where T : Control
+  {
+    control.Enabled = property.GetSetMethod() != null;
   }
 
   internal void RaiseControlCreated(PropertyInfo property, Control control)

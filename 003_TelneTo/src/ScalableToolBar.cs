@@ -53,7 +53,7 @@ public class ScalableToolBar : C1.Win.C1Command.C1ToolBar, ISupportInitialize
             // ResizeLinkImages.
             IconSize = (int)(IconSize * scale);
         }
-        Border.DarkColor = Palette.DarkColor;
+        Border.DarkColor = Palette.Dark;
     }
     #endregion
 

@@ -1,5 +1,3 @@
-using Msf.Extension;
-using Msf.Resources;
 
 public class  Scene2 : IHostApplication
 {

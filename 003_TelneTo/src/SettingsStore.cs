@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 using System.Reflection;
-using Msf;
+using TelneTo.Document;
 
 public partial class SettingsStore
 {
@@ -146,14 +146,14 @@ public partial class SettingsStore
 
     public void LoadProperties(string mydoc, object myobj)
     {
-        LoadPropertiesAt(mydoc, TelneTo.MSettingSaveLevels.Document, myobj);
+        LoadPropertiesAt(mydoc, TelneTo.Document.MSettingSaveLevels.Document, myobj);
     }
 
     /// <summary>
     /// Keys are built as mydoc + "\" + the attribute Name, e.g. "Main\Width". Only properties whose
     /// SaveLevel shares a bit with level are touched.
     /// </summary>
-    public void LoadPropertiesAt(string mydoc, TelneTo.MSettingSaveLevels level, object myobj)
+    public void LoadPropertiesAt(string mydoc, TelneTo.Document.MSettingSaveLevels level, object myobj)
     {
         Type mytype = typeof (SettingAttribute);
 
@@ -186,14 +186,14 @@ public partial class SettingsStore
 
     public void SaveProperties(string mydoc, object myobj)
     {
-        SavePropertiesAt(mydoc, TelneTo.MSettingSaveLevels.Document, myobj);
+        SavePropertiesAt(mydoc, TelneTo.Document.MSettingSaveLevels.Document, myobj);
     }
 
     /// <summary>
     /// Mirrors LoadPropertiesAt: same key format, same level mask, and enums are written as int so
     /// that loading can cast them back.
     /// </summary>
-    public void SavePropertiesAt(string mydoc, TelneTo.MSettingSaveLevels level, object myobj)
+    public void SavePropertiesAt(string mydoc, TelneTo.Document.MSettingSaveLevels level, object myobj)
     {
         Type mytype = typeof (SettingAttribute);
 
@@ -233,6 +233,14 @@ public partial class SettingsStore
     {
         FileName = path;
         Save();
+    }
+
+    /// <summary>
+    /// Writes the store to its FileName.
+    /// </summary>
+    public void Save()
+    {
+        Save(FileName);
     }
 
     /// <summary>

@@ -329,7 +329,7 @@ public partial class FileDialogManager
 public sealed class SettingAttribute : Attribute
 {
     private readonly string name;
-    private readonly TelneTo.MSettingSaveLevels saveLevel;
+    private readonly TelneTo.Document.MSettingSaveLevels saveLevel;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="SettingAttribute"/> class.
@@ -339,7 +339,7 @@ public sealed class SettingAttribute : Attribute
     {
         this.name = name;
         // Without an explicit level, a setting is saved at Document level.
-        this.saveLevel = TelneTo.MSettingSaveLevels.Document;
+        this.saveLevel = TelneTo.Document.MSettingSaveLevels.Document;
     }
 
     /// <summary>
@@ -347,7 +347,7 @@ public sealed class SettingAttribute : Attribute
     /// </summary>
     /// <param name="name">The property name for the setting. In other words, the name you want to display.</param>
     /// <param name="saveLevel">Specifies the save level for the property.</param>
-    public SettingAttribute(string name, TelneTo.MSettingSaveLevels saveLevel)
+    public SettingAttribute(string name, TelneTo.Document.MSettingSaveLevels saveLevel)
     {
         this.name = name;
         this.saveLevel = saveLevel;
@@ -368,6 +368,6 @@ public sealed class SettingAttribute : Attribute
     /// <value>
     /// The save level for the property.
     /// </value>
-    public TelneTo.MSettingSaveLevels SaveLevel =>
+    public TelneTo.Document.MSettingSaveLevels SaveLevel =>
         this.saveLevel;
 }

@@ -122,24 +122,6 @@ public enum Level : int
 	Level9 = 9,
 }
 
-namespace TelneTo
-{
-	/// <summary>
-	/// Values are single bits, so several save levels can be combined with a bitwise OR; None is
-	/// the empty set.
-	/// </summary>
-	[System.Flags]
-	public enum MSettingSaveLevels : int
-	{
-		None = 0,
-		NoSave = 1,
-		Global = 2,
-		Application = 4,
-		Document = 8,
-		Layer = 16,
-	}
-}
-
 namespace TelneTo.Data.CadData {
 	/// <summary>
 	/// CAD デザイナストリームファイルの線種を表します。

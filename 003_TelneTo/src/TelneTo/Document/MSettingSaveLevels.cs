@@ -32,5 +32,25 @@ namespace TelneTo.Document
         /// レイヤー単位での編集時の設定を保持
         /// </summary>
         Layer = 16,
+        /// <summary>
+        /// ユーザー単位で保存
+        /// </summary>
+        User = 32,
+        /// <summary>
+        /// このコンピューターに保存
+        /// </summary>
+        Local = 64,
+        /// <summary>
+        /// 常に保存
+        /// </summary>
+        SaveAlways = 128,
+        /// <summary>
+        /// 全体の設定として常に保存
+        /// </summary>
+        SaveGlobally = 256,
+        /// <summary>
+        /// プロジェクトとバンドルに保存
+        /// </summary>
+        SaveInProjectAndInBundles = 512,
     }
 }

@@ -119,7 +119,7 @@ namespace TelneTo.UI
                 if (Attribute.WidthUnits == 0)
                     firstButton.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
 
-                PropertyGrid.h(firstButton, PropertyInfo);
+                PropertyGrid.InitCommon(firstButton, PropertyInfo);
 
                 // The second button starts right after the first plus the owner's right padding,
                 // so the first button's width must be set before this line.
@@ -130,7 +130,7 @@ namespace TelneTo.UI
                 if (Attribute.WidthUnits == 0)
                     secondButton.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
 
-                PropertyGrid.h(secondButton, PropertyInfo);
+                PropertyGrid.InitCommon(secondButton, PropertyInfo);
 
                 // それぞれのボタンを登録する
                 Owner.RaiseControlCreated(PropertyInfo, firstButton);
@@ -167,7 +167,7 @@ namespace TelneTo.UI
         {
             // Both button heights are set here from the scaled ButtonHeight, so CalcHeight must
             // run before the buttons are shown at their final size.
-            this.secondButton.Height = firstButton.Height = ImageScaler.d(ButtonHeight);
+            this.secondButton.Height = firstButton.Height = ImageScaler.ScaleIntW(ButtonHeight);
 
             // With indicators shown the spacing is applied above and below; otherwise only above,
             // plus one pixel.

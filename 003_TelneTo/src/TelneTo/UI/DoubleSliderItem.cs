@@ -83,7 +83,7 @@ namespace TelneTo.UI
             slider.Name = "NumericEditBox" + Index;
             slider.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
-            PropertyGrid.h(slider, PropertyInfo);
+            PropertyGrid.InitCommon(slider, PropertyInfo);
 
             Owner.RaiseControlCreated(PropertyInfo, slider);
         }

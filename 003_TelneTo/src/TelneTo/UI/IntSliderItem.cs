@@ -87,7 +87,7 @@ namespace TelneTo.UI
             slider.Name = "SliderEditBox" + Index;
             slider.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
-            PropertyGrid.h(slider, PropertyInfo);
+            PropertyGrid.InitCommon(slider, PropertyInfo);
 
             Owner.RaiseControlCreated(PropertyInfo, slider);
         }
