@@ -1,5 +1,7 @@
 using System;
 using System.Windows.Forms;
+using ButtonBar = System.Windows.Forms.ToolStrip;
+using __nddb2ee5d167e3970d20fedf3 = Settings2;
 
 internal static partial class AppState2
 {

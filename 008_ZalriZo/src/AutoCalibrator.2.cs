@@ -1,6 +1,6 @@
 using System.Drawing;
 
-internal sealed class AutoCalibrator
+internal sealed partial class AutoCalibrator
 {
     /// <summary>
     /// A fixed-size preview with a white background whose values never change after construction.

@@ -3,6 +3,7 @@
 using System;
 using System.Drawing;
 using TelneTo.Document;
+using ChunkBounds = ColorRamp;
 
 internal partial class DisplaySettings
 {

@@ -7,6 +7,8 @@ using System.Text;
 using ZalriZo.Data;
 using Msf.Geometry;
 using TelneTo.Document;
+using DialogState = Msf.Geometry.Segment;
+using NumericUtil = TextFormatter;
 
 partial class ExportSettings
 {

@@ -1,4 +1,5 @@
 using System;
+using SampleKind = Msf.Geometry.Point3;
 
 /// <summary>
 /// One logged sample with time, position, attitude and return values.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DialogState = Msf.Geometry.Segment;
 
 internal partial class NodeWalker
 {

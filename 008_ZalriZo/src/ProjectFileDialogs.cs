@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using ZalriZo.Properties;
+using MathHelper = TextFormatter;
 #pragma warning disable 1591
 
 internal static class ProjectFileDialogs
@@ -108,7 +109,7 @@ internal static class ProjectFileDialogs
             DateTime timeNow = DateTime.Now;
             ProjectHeader mFileWriter = new ProjectHeader
             {
-                Title = @"data." + MathHelper.Round(2d, 1),
+                Title = @"m_DataFile." + MathHelper.Round(2d, 1),
                 Notes = timeNow.ToShortDateString() + @" " + timeNow.ToLongTimeString()
             };
 

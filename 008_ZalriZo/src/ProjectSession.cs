@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using NumberFormat = TextFormatter;
 
 /// <summary>
 /// Holds everything loaded for the open project and writes changes back to its folder in response
 /// to application events.
 /// </summary>
-class ProjectSession
+partial class ProjectSession
 {
     private string _dataRootPath;
     private string _dataFolder;

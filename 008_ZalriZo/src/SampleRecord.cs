@@ -1,3 +1,5 @@
+using RangeBound = Msf.Geometry.Interval;
+
 /// <summary>
 /// Holds the statistics for one timed sample; Timestamp uses the same tick units as the log
 /// samples.

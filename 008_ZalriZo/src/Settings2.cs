@@ -4,7 +4,7 @@ using TelneTo.Document;
 /// User-level settings persisted through the app configuration; each property's SettingAttribute
 /// name is the key, so renaming a key orphans values already saved under the old one.
 /// </summary>
-internal class Settings2
+internal partial class Settings2
 {
     public Settings2()
     {

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using DialogState = Msf.Geometry.Segment;
 
 namespace ZalriZo.Data
 {

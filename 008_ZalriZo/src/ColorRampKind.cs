@@ -1,0 +1,10 @@
+/// <summary>
+/// Which colour ramp the ramp dialog edits (see ColorRampEditor's mapping from display names).
+/// </summary>
+internal enum ColorRampKind
+{
+    PointAttribute,
+    DisplayColor,
+    StretchedColor,
+    AdjustedReflectance,
+}
