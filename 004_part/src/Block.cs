@@ -14,6 +14,15 @@ public class Block
     private Block parent;
     private int mark;
 
+    public Block(int column, int row, long offset, long byteLength)
+    {
+        this.size = new int[4];
+        this.column = column;
+        this.row = row;
+        this.offset = offset;
+        this.byteLength = byteLength;
+    }
+
     public int Column => column;
     public int Row => row;
     public long Offset => offset;

@@ -3,7 +3,7 @@ using System.IO;
 using System;
 using System.Linq;
 
-public class BlockArchive : IDisposable
+public partial class BlockArchive : IDisposable
 {
     public const int MajorVersion = 3;
     public const int HeaderBlockSize = 16;

@@ -3,11 +3,11 @@ using System.Drawing;
 /// <summary>
 /// Per-draw settings read by UniformApplier and ManagedSizeHolder; setters do no range checks.
 /// </summary>
-public class DrawState
+public partial class DrawState
 {
     /// <summary>
     /// Fifteen palette entries, indices 0 to 14; UniformApplier reads index 0 for one label mode
-    /// and indices 1 to 15 for another, so index 15 falls past the end of this array.
+    /// and indices 1 to 14 for another.
     /// </summary>
     private readonly Color[] _Colors = [Color.FromArgb(121, 85, 72), Color.FromArgb(244, 67, 54), Color.FromArgb(233, 30, 99), Color.FromArgb(156, 39, 176), Color.FromArgb(103, 58, 183), Color.FromArgb(33, 150, 243), Color.FromArgb(0, 188, 212), Color.FromArgb(0, 150, 136), Color.FromArgb(76, 175, 80), Color.FromArgb(255, 235, 59), Color.FromArgb(255, 193, 7), Color.FromArgb(255, 152, 0), Color.FromArgb(255, 87, 34), Color.FromArgb(158, 158, 158), Color.FromArgb(60, 60, 60)];
 

@@ -8,7 +8,7 @@ internal sealed partial class ManagedSizeHolder : IDisposable
     /// <summary>
     /// One GPU vertex buffer and the number of points it draws.
     /// </summary>
-    private sealed class CachedBuffer : IDisposable
+    private sealed partial class CachedBuffer : IDisposable
     {
         private readonly GLBuffer buffer = new GLBuffer(BufferTarget.ArrayBuffer);
 

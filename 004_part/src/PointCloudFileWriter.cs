@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-sealed class PointCloudFileWriter : IDisposable
+sealed partial class PointCloudFileWriter : IDisposable
 {
 
   readonly int recordSize;

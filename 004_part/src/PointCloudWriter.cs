@@ -190,7 +190,7 @@ partial class PointCloudWriter
     return true;
   }
 
-  private class ConvertJob
+  private partial class ConvertJob
   {
     private readonly PointCloudWriter owner;
     private readonly int level;
@@ -205,7 +205,7 @@ partial class PointCloudWriter
     internal int Depth => depth;
   }
 
-  private class EncodedBlock
+  private partial class EncodedBlock
   {
     /// <summary>
     /// int.MaxValue is reserved as the level of the end sentinel, so no real block may use it.
@@ -240,7 +240,7 @@ partial class PointCloudWriter
     private readonly int limit;
     private readonly CellGrid cells;
     private readonly BoundingBox bounds;
-    private readonly byte[] data;
+    private byte[] data;
     private readonly IBlock[] children;
     private int pointsBuffered;
     private int bytesBuffered;
@@ -276,6 +276,7 @@ partial class PointCloudWriter
 
     public int Collect(byte[] target, ref int offset, ref int count)
     {
+      EnsureRoom(PendingCount);
       int collected = 0;
       // The smallest children are merged first, so more of them fit under the 65536-point limit.
       foreach (IBlock child in children.Where(c => c != null).OrderBy(c => c.PendingCount))
@@ -304,6 +305,7 @@ partial class PointCloudWriter
 
     internal int CollectChildren()
     {
+      EnsureRoom(PendingCount);
       int collected = 0;
       foreach (IBlock child in children.Where(c => c != null).OrderBy(c => c.PendingCount))
       {
@@ -347,7 +349,7 @@ partial class PointCloudWriter
     private readonly int index;
     private readonly string path;
     private readonly int recordSize;
-    private readonly byte[] data;
+    private byte[] data;
     private FileStream stream;
     private int bytesBuffered;
     private long pendingCount;
@@ -397,7 +399,7 @@ partial class PointCloudWriter
     private readonly double m34;
   }
 
-  private interface IBlock : IDisposable
+  private partial interface IBlock : IDisposable
   {
     long PendingCount { get; }
     void Emit(int slot);

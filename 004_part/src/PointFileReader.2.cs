@@ -8,9 +8,11 @@ internal partial class PointFileReader : StructLayoutBase
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     private readonly struct PackedSizeMarker
     {
+        internal static readonly int Size;
+
         /// <summary>
         /// The static constructor runs once per type, before the first access.
         /// </summary>
-        static PackedSizeMarker() => pointCount = Marshal.SizeOf(typeof(PackedSizeMarker));
+        static PackedSizeMarker() => Size = Marshal.SizeOf(typeof(PackedSizeMarker));
     }
 }

@@ -113,8 +113,7 @@ internal static partial class UniformApplier
                 case LabelStyle.b:
                     {
                         GL.Uniform1(LabelModeLocation, 1);
-                        // Loop runs to 15 inclusive and reads GetColor(15).
-                        for (int num = 1; num <= 15; num++)
+                        for (int num = 1; num < 15; num++)
                         {
                             e.GLContext.SetColor(PaletteLocation + num, state.GetColor(num));
                         }

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-public class CameraController : Component, ICamera
+public partial class CameraController : Component, ICamera
 {
     /// <summary>
     /// One camera of each kind lives as long as the controller, so switching kinds keeps each one's
@@ -49,6 +49,7 @@ public class CameraController : Component, ICamera
             // A camera of none of the four kinds is reported as kind e.
             return CameraKind.e;
         }
+        set { this.SetCameraType(value); }
     }
 
     [Browsable(false)]

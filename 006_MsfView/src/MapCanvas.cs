@@ -121,7 +121,7 @@ public partial class MapCanvas : Control, ISupportInitialize, ISizeProvider, IDr
 	/// 前面に描画したレイヤーの処理対象
 	/// </summary>
 	[Category("MsfView")]
-	public event EventHandler<RenderLayer<Graphics>> OverlayPaint;
+	public event EventHandler<DrawEventArgs<Graphics>> OverlayPaint;
 
 	/// <summary>
 	/// Click イベント
@@ -612,7 +612,7 @@ public partial class MapCanvas : Control, ISupportInitialize, ISizeProvider, IDr
 				layer.Draw(e.Graphics, 0, _backBitmap.Height);
 			}
 
-			OverlayPaint?.Invoke(this, new RenderLayer<Graphics>(e.Graphics));
+			OverlayPaint?.Invoke(this, new DrawEventArgs<Graphics>(e.Graphics));
 		}
 
 		base.OnPaint(e);

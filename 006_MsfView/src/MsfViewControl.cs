@@ -507,6 +507,18 @@ public class MsfViewControl : System.Windows.Forms.UserControl, ISizeProvider, C
     }
 
     /// <summary>
+    /// The mouse position on the canvas.
+    /// </summary>
+    [System.ComponentModel.Browsable(false)]
+    public System.Drawing.Point MouseLocation
+    {
+        get
+        {
+            return this.canvas.MouseLocation;
+        }
+    }
+
+    /// <summary>
     /// Explicit implementation that reports the client area. This can differ from Control.Width
     /// when there is a border.
     /// </summary>

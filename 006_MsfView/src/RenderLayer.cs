@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 
 /// <summary>
-/// Holds the same settings as BitmapLayer but has no Draw or cache; OnRendering is its extension
-/// point.
+/// Holds the same settings as BitmapLayer but draws straight onto the target with no cache;
+/// OnRendering is its extension point.
 /// </summary>
 public class RenderLayer : Component, ILayer
 {
@@ -66,6 +66,31 @@ public class RenderLayer : Component, ILayer
 	public RenderLayer(IContainer container)
 	{
 		container.Add(this);
+	}
+
+	/// <summary>
+	/// Renders every pass straight onto the given surface, shifted by Origin measured from the
+	/// bottom left; the handlers' verdict becomes DrawFinished.
+	/// </summary>
+	public void Draw(Graphics graphics, int times, int viewHeight)
+	{
+		if (MapView == null)
+		{
+			return;
+		}
+		System.Drawing.Drawing2D.Matrix transform = graphics.Transform;
+		graphics.TranslateTransform(Origin.X, -Origin.Y);
+		try
+		{
+			RenderEventArgs renderEventArgs = new RenderEventArgs(MapView, graphics, times);
+			OnRendering(renderEventArgs);
+			Rendering?.Invoke(this, renderEventArgs);
+			DrawFinished = renderEventArgs.Finished;
+		}
+		finally
+		{
+			graphics.Transform = transform;
+		}
 	}
 
 	protected virtual void OnRendering(RenderEventArgs e)

@@ -212,7 +212,6 @@ public partial class ZoomCamera : Component, ICamera
     /// </summary>
     public void RotateLeft()
     {
-        // This step is a static field that is never assigned, so it stays at its default of 0.
         this.Rotation += ZoomCamera.RotationStep;
     }
 

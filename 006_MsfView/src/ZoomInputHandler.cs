@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>ズーム類 (汎用) クラス</summary>
 internal static class ZoomInputHandler {
   /// <summary>修飾キー(Shift、Ctrl)によるズーム処理</summary>
@@ -36,6 +38,19 @@ internal static class ZoomInputHandler {
         mz.ZoomOutLittle();
       } else {
         mz.ZoomOut();
+      }
+    }
+  }
+  /// <summary>縦方向のドラッグ量によるズーム処理</summary>
+  /// <param name="dy">ドラッグ量(ピクセル、正で縮小、負で拡大)</param>
+  /// <param name="v">操作対象</param>
+  internal static void HandleDragZoom(int dy, ICamera v) {
+    // Each pixel is one small step, so a 10-pixel drag up zooms in by 1.02 ten times.
+    for(int n = 0; n < Math.Abs(dy); n++) {
+      if(dy > 0) {
+        v.ZoomOutLittle();
+      } else {
+        v.ZoomInLittle();
       }
     }
   }

@@ -40,11 +40,16 @@ public interface ICamera {
     void PanDown();
 }
 public enum CameraKind {
-    Perspective,
-    Top,
-    Front,
-    Side,
-    Custom
+    Planar,
+    Globe,
+    Orbit,
+    Zoom,
+    Other,
+    a = Planar,
+    b = Globe,
+    c = Orbit,
+    d = Zoom,
+    e = Other
 }
 public interface IMouseTool {
     event EventHandler MouseModeChanged;
@@ -59,10 +64,16 @@ public interface IMouseTool {
 }
 public enum MouseMode {
     None,
-    Pan,
-    ZoomWindow,
     ZoomCenter,
-    Custom
+    ZoomWindow,
+    Pan,
+    Rotate,
+    a = None,
+    b = ZoomCenter,
+    c = ZoomWindow,
+    d = Pan,
+    e = Rotate,
+    Move = None
 }
 /// <summary>
 /// Length is filled in by the inflater before the array is handed to ay.d.
@@ -80,10 +91,13 @@ public interface ISizeProvider {
     }
 }
 public interface IDrawable {
-    event EventHandler<RenderLayer<System.Drawing.Graphics>> OverlayPaint;
+    event EventHandler<DrawEventArgs<System.Drawing.Graphics>> OverlayPaint;
     IMouseTool Action {
         get;
         set;
+    }
+    System.Drawing.Point MouseLocation {
+        get;
     }
 
     void Draw();

@@ -2,9 +2,9 @@ using MsfView;
 using MsfView.Drawer;
 internal interface BufferBase
 {
-	void Flush();
+	void FinishAdding();
 	/// <summary>
-	/// Render receives the view's rendering event arguments and a GLDrawBuffer.
+	/// Draw receives the view's rendering event arguments and a GLDrawBuffer.
 	/// </summary>
-	void Render(GLViewRenderingEventArgs e, GLDrawBuffer buffer);
+	void Draw(GLViewRenderingEventArgs e, GLDrawBuffer buffer);
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using Envelope = Msf.Geometry.Rectangle;
 
 /// <summary> キャッシュされている画像タイルの情報を扱うための値を表現します </summary>
 internal class CachedTile {

@@ -4,6 +4,7 @@ using System.Drawing;
 using MsfView;
 using MsfView.Drawer;
 using OpenTK.Graphics.OpenGL4;
+using Msf.Geometry;
 
 class ColorBuffer : BufferBase
 {
@@ -78,6 +79,19 @@ class ColorBuffer : BufferBase
 	{
 		_vertexes.Add(new ColorVertex((float)(p.X - _origin.X), (float)(p.Y - _origin.Y), (float)(p.Z - _origin.Z), color));
 		VertexCount++;
+	}
+
+	/// <summary>
+	/// Packs the added vertices into the byte array that Draw uploads.
+	/// </summary>
+	public unsafe void FinishAdding()
+	{
+		_data = new byte[ColorVertex.Size * VertexCount];
+		fixed (byte* p = _data)
+		{
+			for (int i = 0; i < VertexCount; i++)
+				((ColorVertex*)p)[i] = _vertexes[i];
+		}
 	}
 
 	/// <summary>

@@ -2,16 +2,18 @@ using System.Drawing;
 using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL4;
-internal class IRenderSurface : ColorBuffer
+internal class PointBuffer : ColorBuffer
 {
-	internal IRenderSurface(in BatchConfig config) : base(in config)
+	const int i = 8192;
+
+	internal PointBuffer(in BatchConfig config) : base(in config)
 	{
 	}
 
 	/// <summary>
 	/// True when the vertex count equals i.
 	/// </summary>
-	internal bool IsPoints => VertexCount == i;
+	internal bool IsFull => VertexCount == i;
 
 	internal void AddVertex(double x, double y, double z, Color color)
 	{

@@ -2,6 +2,7 @@ using OpenTK.Graphics.OpenGL4;
 
 using System.Collections.Generic;
 using System.Drawing;
+using Msf.Geometry;
 
 internal partial class LineBatch : ColorBuffer
 {

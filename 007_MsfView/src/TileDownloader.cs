@@ -1,4 +1,7 @@
 using MsfView.TileMap;
+using Msf;
+using Coordinate = Msf.Geometry.Point;
+using Envelope = Msf.Geometry.Rectangle;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

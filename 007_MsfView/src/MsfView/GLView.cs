@@ -11,6 +11,8 @@ using OpenTK.Graphics.OpenGL4;
 using OpenTK.Platform;
 
 using MsfView.ViewLayer;
+using IViewSize = ISizeProvider;
+using MouseAction = IMouseTool;
 
 namespace MsfView
 {
@@ -50,7 +52,7 @@ namespace MsfView
 
         private EventHandler drawEndEventHandler;
 
-        private EventHandler<PayloadEventArgs<Graphics>> overlayPaintEventHandler;
+        private EventHandler<DrawEventArgs<Graphics>> overlayPaintEventHandler;
 
         private EventHandler<MouseEventArgs> extraMouseDownEventHandler;
 
@@ -79,10 +81,11 @@ namespace MsfView
                 // Lock-free subscribe: combine against a snapshot and retry if another thread
                 // swapped the field in the meantime, so no handler is lost.
                 EventHandler eventHandler = mouseEnterEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseEnterEventHandler, value2, comparand);
                 }
@@ -93,10 +96,11 @@ namespace MsfView
                 // Same compare-and-swap retry as add, using Delegate.Remove; removing a handler
                 // that is absent leaves the list unchanged.
                 EventHandler eventHandler = mouseEnterEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseEnterEventHandler, value2, comparand);
                 }
@@ -110,10 +114,11 @@ namespace MsfView
             add
             {
                 EventHandler eventHandler = mouseLeaveEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseLeaveEventHandler, value2, comparand);
                 }
@@ -122,10 +127,11 @@ namespace MsfView
             remove
             {
                 EventHandler eventHandler = mouseLeaveEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseLeaveEventHandler, value2, comparand);
                 }
@@ -139,10 +145,11 @@ namespace MsfView
             add
             {
                 EventHandler eventHandler = drawStartEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref drawStartEventHandler, value2, comparand);
                 }
@@ -151,10 +158,11 @@ namespace MsfView
             remove
             {
                 EventHandler eventHandler = drawStartEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref drawStartEventHandler, value2, comparand);
                 }
@@ -168,10 +176,11 @@ namespace MsfView
             add
             {
                 EventHandler eventHandler = drawEndEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref drawEndEventHandler, value2, comparand);
                 }
@@ -180,10 +189,11 @@ namespace MsfView
             remove
             {
                 EventHandler eventHandler = drawEndEventHandler;
+                EventHandler comparand;
 
                 do
                 {
-                    EventHandler comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref drawEndEventHandler, value2, comparand);
                 }
@@ -192,28 +202,30 @@ namespace MsfView
         }
 
         [Category("MsfView")]
-        public event EventHandler<PayloadEventArgs<Graphics>> OverlayPaint
+        public event EventHandler<DrawEventArgs<Graphics>> OverlayPaint
         {
             add
             {
-                EventHandler<PayloadEventArgs<Graphics>> eventHandler = overlayPaintEventHandler;
+                EventHandler<DrawEventArgs<Graphics>> eventHandler = overlayPaintEventHandler;
+                EventHandler<DrawEventArgs<Graphics>> comparand;
 
                 do
                 {
-                    EventHandler<PayloadEventArgs<Graphics>> comparand = eventHandler;
-                    EventHandler<PayloadEventArgs<Graphics>> value2 = (EventHandler<PayloadEventArgs<Graphics>>)Delegate.Combine(comparand, value);
+                    comparand = eventHandler;
+                    EventHandler<DrawEventArgs<Graphics>> value2 = (EventHandler<DrawEventArgs<Graphics>>)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref overlayPaintEventHandler, value2, comparand);
                 }
                 while (eventHandler != comparand);
             }
             remove
             {
-                EventHandler<PayloadEventArgs<Graphics>> eventHandler = overlayPaintEventHandler;
+                EventHandler<DrawEventArgs<Graphics>> eventHandler = overlayPaintEventHandler;
+                EventHandler<DrawEventArgs<Graphics>> comparand;
 
                 do
                 {
-                    EventHandler<PayloadEventArgs<Graphics>> comparand = eventHandler;
-                    EventHandler<PayloadEventArgs<Graphics>> value2 = (EventHandler<PayloadEventArgs<Graphics>>)Delegate.Remove(comparand, value);
+                    comparand = eventHandler;
+                    EventHandler<DrawEventArgs<Graphics>> value2 = (EventHandler<DrawEventArgs<Graphics>>)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref overlayPaintEventHandler, value2, comparand);
                 }
                 while (eventHandler != comparand);
@@ -289,10 +301,11 @@ namespace MsfView
             add
             {
                 EventHandler<MouseEventArgs> eventHandler = extraMouseDownEventHandler;
+                EventHandler<MouseEventArgs> comparand;
 
                 do
                 {
-                    EventHandler<MouseEventArgs> comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler<MouseEventArgs> value2 = (EventHandler<MouseEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref extraMouseDownEventHandler, value2, comparand);
                 }
@@ -301,10 +314,11 @@ namespace MsfView
             remove
             {
                 EventHandler<MouseEventArgs> eventHandler = extraMouseDownEventHandler;
+                EventHandler<MouseEventArgs> comparand;
 
                 do
                 {
-                    EventHandler<MouseEventArgs> comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler<MouseEventArgs> value2 = (EventHandler<MouseEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref extraMouseDownEventHandler, value2, comparand);
                 }
@@ -317,10 +331,11 @@ namespace MsfView
             add
             {
                 EventHandler<MouseEventArgs> eventHandler = extraMouseUpEventHandler;
+                EventHandler<MouseEventArgs> comparand;
 
                 do
                 {
-                    EventHandler<MouseEventArgs> comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler<MouseEventArgs> value2 = (EventHandler<MouseEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref extraMouseUpEventHandler, value2, comparand);
                 }
@@ -329,10 +344,11 @@ namespace MsfView
             remove
             {
                 EventHandler<MouseEventArgs> eventHandler = extraMouseUpEventHandler;
+                EventHandler<MouseEventArgs> comparand;
 
                 do
                 {
-                    EventHandler<MouseEventArgs> comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler<MouseEventArgs> value2 = (EventHandler<MouseEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref extraMouseUpEventHandler, value2, comparand);
                 }
@@ -345,10 +361,11 @@ namespace MsfView
             add
             {
                 EventHandler<MouseEventArgs> eventHandler = extraMouseMoveEventHandler;
+                EventHandler<MouseEventArgs> comparand;
 
                 do
                 {
-                    EventHandler<MouseEventArgs> comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler<MouseEventArgs> value2 = (EventHandler<MouseEventArgs>)Delegate.Combine(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref extraMouseMoveEventHandler, value2, comparand);
                 }
@@ -357,10 +374,11 @@ namespace MsfView
             remove
             {
                 EventHandler<MouseEventArgs> eventHandler = extraMouseMoveEventHandler;
+                EventHandler<MouseEventArgs> comparand;
 
                 do
                 {
-                    EventHandler<MouseEventArgs> comparand = eventHandler;
+                    comparand = eventHandler;
                     EventHandler<MouseEventArgs> value2 = (EventHandler<MouseEventArgs>)Delegate.Remove(comparand, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref extraMouseMoveEventHandler, value2, comparand);
                 }
@@ -688,7 +706,7 @@ namespace MsfView
                 GL.ClearColor(BackColor);
                 GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
                 GL.Enable(EnableCap.Blend);
-                GL.BlendFunc(BlendingFactor.SrcAlpha, BlendingFactor.OneMinusSrcAlpha);
+                GL.BlendFunc(BlendingFactorSrc.SrcAlpha, BlendingFactorDest.OneMinusSrcAlpha);
 
                 // Content layers paint in insertion order, then overlays on top; overlays draw
                 // each time they paint, using pass 0.
@@ -727,7 +745,7 @@ namespace MsfView
 
             // The drag origin is recorded only in move mode or when no action is set; any other
             // button clears mouseDown.
-            if (Action == null || Action.MouseMode == MouseMode.Move)
+            if (Action == null || Action.MouseMode == MouseMode.None)
             {
                 movePosition = e.Location;
                 mouseDown = ((e.Button == MouseButtons.Left) || (e.Button == MouseButtons.Right));
@@ -744,9 +762,9 @@ namespace MsfView
         protected override void OnMouseLeave(EventArgs e)
         {
             // Leaving the control cancels a pending drag and resets the mouse location to
-            // TriangleBatch.o.
+            // (0, 0).
             mouseDown = false;
-            MouseLocation = TriangleBatch.o;
+            MouseLocation = default;
             mouseLeaveEventHandler?.Invoke(this, e);
             base.OnMouseLeave(e);
         }

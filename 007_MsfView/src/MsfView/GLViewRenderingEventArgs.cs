@@ -7,7 +7,7 @@ namespace MsfView
     /// <summary>
     /// <see cref="MsfView.GLView.Rendering"/>のイベント引数を提供します。
     /// </summary>
-    public class GLViewRenderingEventArgs : EventArgs
+    public partial class GLViewRenderingEventArgs : EventArgs
     {
         private readonly Camera camera;
         private readonly GLDrawer drawer;

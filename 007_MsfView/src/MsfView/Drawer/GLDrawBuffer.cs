@@ -4,6 +4,9 @@ using System.Linq;
 using System.Drawing;
 
 using MsfView;
+using Msf.Geometry;
+using Coordinate = Msf.Geometry.Point;
+using TriangleSet = Msf.Geometry.Triangle2;
 
 namespace MsfView.Drawer
 {
@@ -49,9 +52,9 @@ namespace MsfView.Drawer
 
 			// Point batches are reused regardless of width or style. Only a different batch kind
 			// or a full batch starts a new one.
-			if (!(_cur is IRenderSurface sp) || sp.IsFull)
+			if (!(_cur is PointBuffer sp) || sp.IsFull)
 			{
-				sp = new IRenderSurface(Offset);
+				sp = new PointBuffer(Offset);
 
 				// The previous batch is closed before it is replaced, so it takes no further
 				// vertices.
@@ -173,7 +176,7 @@ namespace MsfView.Drawer
 		}
 		public void AddTriangle(in TriangleSet triangle)
 		{
-			AddTriangle(triangle.P0, triangle.P1, triangle.P2);
+			AddTriangle(triangle.A, triangle.B, triangle.C);
 		}
 
 		public void FinishAdding()

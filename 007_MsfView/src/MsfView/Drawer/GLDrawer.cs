@@ -2,6 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using MsfView;
+using Msf.Geometry;
+using Coordinate = Msf.Geometry.Point;
+using Envelope = Msf.Geometry.Rectangle;
+using Segment3 = Msf.Geometry.Box32;
+using Box = Msf.Geometry.Box3;
+using Angle = Msf.Geometry.Direction2D;
 using OpenTK.Graphics.OpenGL4;
 
 namespace MsfView.Drawer
@@ -34,7 +40,7 @@ namespace MsfView.Drawer
 		/// <param name="rect">描く矩形</param>
 		public void Rect(Color color, in Envelope rect)
 		{
-			foreach (MouseMode line in rect.Lines)
+			foreach (Segment line in rect.Edges)
 			{
 				Segment(color, in line);
 			}
@@ -51,7 +57,7 @@ namespace MsfView.Drawer
 		/// <param name="triangle">描く三角形</param>
 		public void Triangle(Color color, in Triangle triangle)
 		{
-			foreach (MouseMode line in triangle.Lines)
+			foreach (Segment line in triangle.Edges)
 			{
 				Segment(color, in line);
 			}
@@ -68,7 +74,7 @@ namespace MsfView.Drawer
 		/// <param name="quad">描く矩形</param>
 		public void Rect(Color color, in Quad quad)
 		{
-			foreach (MouseMode line in quad.Lines)
+			foreach (Segment line in quad.Edges)
 			{
 				Segment(color, in line);
 			}
@@ -85,7 +91,7 @@ namespace MsfView.Drawer
 		/// <param name="box">描く立方体</param>
 		public void Box(Color color, in Box box)
 		{
-			foreach (Segment3 line in box.Lines)
+			foreach (Segment3 line in box.Edges)
 			{
 				Segment(color, in line);
 			}
@@ -188,8 +194,8 @@ namespace MsfView.Drawer
 			// Radius must be strictly positive, and both angles must report Visible, or nothing is
 			// drawn.
 			if (radius <= 0.0) throw new ArgumentException(null, nameof(radius));
-			if (!startAngle.Visible) throw new ArgumentException();
-			if (!endAngle.Visible) throw new ArgumentException();
+			if (!AngleMath.Visible(startAngle)) throw new ArgumentException();
+			if (!AngleMath.Visible(endAngle)) throw new ArgumentException();
 
 			// Vertices are sent as float offsets from a whole-number origin, which keeps precision
 			// for large coordinates; the integer part goes to SetOffset, and only the small
@@ -212,10 +218,10 @@ namespace MsfView.Drawer
 			n++;
 			// Rounds the start up to the next multiple of 3 so step points fall on whole 3-degree
 			// marks; for example, a start of 10 degrees gives 12.
-			int sa = (int)Math.Ceiling(startAngle.Double / 3.0) * 3;
+			int sa = (int)Math.Ceiling(AngleMath.Degrees(startAngle) / 3.0) * 3;
 			// When the end angle is below the start, the sweep wraps past 0, so 360 is added; for
 			// example, a start of 350 and an end of 20 runs the loop from 351 up to 380.
-			int ea = (int)(endAngle < startAngle ? endAngle.Double + 360 : endAngle.Double);
+			int ea = (int)(AngleMath.Degrees(endAngle) < AngleMath.Degrees(startAngle) ? AngleMath.Degrees(endAngle) + 360 : AngleMath.Degrees(endAngle));
 			for (int i = sa; i < ea; i += 3)
 			{
 				buf[n].X = (float)(AngleMath.Cos(i) * radius) + (float)dx;
@@ -291,8 +297,8 @@ namespace MsfView.Drawer
 		{
 			if (radiusX <= 0) throw new ArgumentException(null, nameof(radiusX));
 			if (radiusY <= 0) throw new ArgumentException(null, nameof(radiusY));
-			if (!startAngle.Visible) throw new ArgumentException(null, nameof(startAngle));
-			if (!endAngle.Visible) throw new ArgumentException(null, nameof(endAngle));
+			if (!AngleMath.Visible(startAngle)) throw new ArgumentException(null, nameof(startAngle));
+			if (!AngleMath.Visible(endAngle)) throw new ArgumentException(null, nameof(endAngle));
 
 			var center = new BatchConfig((int)cx, (int)cy, (int)z);
 			_context.SetOffset(_camera, center);
@@ -310,8 +316,8 @@ namespace MsfView.Drawer
 			Vertex* buf = stackalloc Vertex[124];
 			int n = 0;
 			buf[n++] = (Vertex)m.TransformPoint(startAngle.Cos, startAngle.Sin, 0);
-			int sa = (int)Math.Ceiling(startAngle.Double / 3.0) * 3;
-			int ea = (int)(endAngle < startAngle ? endAngle.Double + 360 : endAngle.Double);
+			int sa = (int)Math.Ceiling(AngleMath.Degrees(startAngle) / 3.0) * 3;
+			int ea = (int)(AngleMath.Degrees(endAngle) < AngleMath.Degrees(startAngle) ? AngleMath.Degrees(endAngle) + 360 : AngleMath.Degrees(endAngle));
 			for (int i = sa; i < ea; i += 3)
 			{
 				buf[n++] = (Vertex)m.TransformPoint(AngleMath.Cos(i), AngleMath.Sin(i), 0);
@@ -664,7 +670,7 @@ namespace MsfView.Drawer
 		/// </summary>
 		/// <param name="color">色</param>
 		/// <param name="line">描く線</param>
-		public void Segment(Color color, in MouseMode line)
+		public void Segment(Color color, in Segment line)
 		{
 			Segment(color, line.Start.X, line.Start.Y, 0, line.End.X, line.End.Y, 0);
 		}
@@ -781,11 +787,11 @@ namespace MsfView.Drawer
 				buffer[count].Z = 0f;
 				count++;
 				// Each call adds two vertices and count starts at 0, so count is always even and
-				// reaches 32 exactly, never skipping past it.
+				// reaches 32 exactly, never skipping past it. All 32 vertices (16 segments) are drawn.
 				if (count == 32)
 				{
 					GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, Vertex.Size * count, new IntPtr(buffer));
-					GL.DrawArrays(PrimitiveType.Lines, 0, 16);
+					GL.DrawArrays(PrimitiveType.Lines, 0, 32);
 					count = 0;
 				}
 			}
@@ -868,12 +874,12 @@ namespace MsfView.Drawer
 				GlyphFont.RenderGlyph(c, b.EmitGlyphSegment);
 				b.xOffset += IsHalfWidth(c) ? 16 : 32;
 			}
-			// Flushes the leftover segments, which are fewer than 16; count/2 is the number of
-			// vertex pairs.
+			// Flushes the leftover segments, which are fewer than 16; DrawArrays takes the vertex
+			// count, two per segment.
 			if (b.count > 0)
 			{
 				GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, Vertex.Size * b.count, new IntPtr(b.buffer));
-				GL.DrawArrays(PrimitiveType.Lines, 0, b.count / 2);
+				GL.DrawArrays(PrimitiveType.Lines, 0, b.count);
 			}
 		}
 

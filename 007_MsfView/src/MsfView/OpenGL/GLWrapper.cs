@@ -55,7 +55,7 @@ namespace MsfView.OpenGL
     }
 }
 
-internal class GLProgram : IDisposable
+internal partial class GLProgram : IDisposable
 {
     private bool disposed;
     private readonly int programId;

@@ -6,6 +6,9 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using static System.Math;
+using Msf.Geometry;
+using Coordinate = Msf.Geometry.Point;
+using Envelope = Msf.Geometry.Rectangle;
 
 namespace MsfView.TileMap {
     /// <summary> 国土地理院地図への画像タイル重ね合わせ機能を有するクラスです。 </summary>
@@ -56,7 +59,7 @@ namespace MsfView.TileMap {
         /// <summary> TileMapDrawerクラスの新しいインスタンスを初期化します。 </summary>
         public TileMapDrawer() {
             GsiMapToWorld = new CoordinateProjector();
-            WorldToGsiMap = new TextAlign();
+            WorldToGsiMap = new CoordinateProjector();
             texture = new GLTexture();
             // Four vertices of five floats each, uploaded whole into the shared context buffer for
             // every tile.
@@ -160,7 +163,7 @@ namespace MsfView.TileMap {
         /// <param name="message"> ダウンロード実行時に表示されるメッセージ </param>
         /// <param name="worker"> 進捗状況をUIに表示させるオブジェクト </param>
         public void DownlaadImages(Envelope range, string message, IProgressReporter worker) {
-            Coordinate p1 = range.GetCorner(0), p2 = range.GetCorner(1), p3 = range.GetCorner(2), p4 = range.GetCorner(3);
+            Coordinate p1 = range.Corner(0), p2 = range.Corner(1), p3 = range.Corner(2), p4 = range.Corner(3);
             List<Tuple<int, TileIndex>> indeces = new List<Tuple<int, TileIndex>>();
 
             for (int i = MinLevel; i <= MaxLevel; i++) {
@@ -201,8 +204,8 @@ namespace MsfView.TileMap {
         /// <param name="e"> イベントデータ </param>
         private void RenderDrawings(GLViewRenderingEventArgs e) {
 
-            e.GLContext.SetShader(GLViewPresetShader.Default);
-            e.GLContext.SetDrawFormat(GLViewPresetFormat.Surface);
+            e.GLContext.SetShader(GLViewPresetShader.Texture);
+            e.GLContext.SetDrawFormat(GLViewPresetFormat.Texture);
             e.GLContext.SetCamera(e.Camera);
 
             GL.DepthFunc(DepthFunction.Lequal);
@@ -329,18 +332,18 @@ namespace MsfView.TileMap {
         /// <summary> 指定されたカメラで表示されている範囲を算出します。 </summary>
         private static Envelope GetViewRange(Camera camera) {
 
-            Envelope range = Envelope.Empty;
+            Envelope range = new Envelope(double.MaxValue, double.MaxValue, double.MinValue, double.MinValue);
 
             // The four screen corners are projected onto the surface and their envelope is taken,
             // so a tilted or rotated view is fully covered.
             Point3 pt = ViewportHelper.ToSurface(camera, 0.0, 0.0, 1e-10);
-            range.Add(pt);
+            range.IncludeVector(in pt);
             pt = ViewportHelper.ToSurface(camera, (double)camera.View.Width, 0.0, 1e-10);
-            range.Add(pt);
+            range.IncludeVector(in pt);
             pt = ViewportHelper.ToSurface(camera, 0.0, (double)camera.View.Height, 1e-10);
-            range.Add(pt);
+            range.IncludeVector(in pt);
             pt = ViewportHelper.ToSurfacePoint(camera, camera.View.Width, camera.View.Height, 1e-10);
-            range.Add(pt);
+            range.IncludeVector(in pt);
 
             return range;
 
@@ -363,12 +366,13 @@ namespace MsfView.TileMap {
 
             Envelope bounds = info.Bounds;
 
-            // Texture corners are taken in order 0, 3, 2, 1 so they pair with the quad vertices
-            // top-left, top-right, bottom-right, bottom-left.
-            buffer[0] = (GlyphPoint)bounds.GetCorner(0);
-            buffer[1] = (GlyphPoint)bounds.GetCorner(3);
-            buffer[2] = (GlyphPoint)bounds.GetCorner(2);
-            buffer[3] = (GlyphPoint)bounds.GetCorner(1);
+            // Texture corners are taken in order 0, 1, 2, 3 (minimum, then counterclockwise) so
+            // they pair with the quad vertices top-left, top-right, bottom-right, bottom-left;
+            // texture row 0 is the image's top row.
+            buffer[0] = (GlyphPoint)bounds.Corner(0);
+            buffer[1] = (GlyphPoint)bounds.Corner(1);
+            buffer[2] = (GlyphPoint)bounds.Corner(2);
+            buffer[3] = (GlyphPoint)bounds.Corner(3);
 
         }
 

@@ -7,7 +7,7 @@ namespace MsfView.ViewLayer
     /// <summary>
     /// <see cref="System.Drawing.Bitmap"/> を GL ビュー上に表示します。
     /// </summary>
-    public class GLViewLayerGraphics : Component, IGLViewLayer
+    public partial class GLViewLayerGraphics : Component, IGLViewLayer
     {
         private bool disposed;
         private Bitmap bitmap;
