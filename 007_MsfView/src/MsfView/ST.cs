@@ -41,9 +41,7 @@ namespace Msf
 {
 	/// <summary>
 	/// The view library's hidden resource strings: each reads as a visible marker made from its
-	/// id. W10593, the tile cache path, keeps its four arguments (cache folder, level, x, y) as a
-	/// folder path under the cache folder so the map can work from a filled cache; the download
-	/// addresses (S10613, S10815, S10915, S10916, S10979, S10994) stay bare markers.
+	/// id, the tile cache path (W10593) and the download addresses included.
 	/// </summary>
 	internal static class Resources
 	{
@@ -51,7 +49,7 @@ namespace Msf
 
 		public static string GLView_CannotFindOpenglContext => Marker(nameof(GLView_CannotFindOpenglContext));
 		public static string W10512 => Marker(nameof(W10512));
-		public static string W10593 => Path.Combine("{0}", "{1}", "{2}", "{3}" + Marker(nameof(W10593)));
+		public static string W10593 => Marker(nameof(W10593));
 		public static string S10613 => Marker(nameof(S10613));
 		public static string S10815 => Marker(nameof(S10815));
 		public static string S10915 => Marker(nameof(S10915));

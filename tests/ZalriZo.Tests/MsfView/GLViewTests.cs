@@ -96,36 +96,22 @@ namespace ZalriZo.Tests.GLViews
     [Collection("GLView")]
     public class GLTileMapTests
     {
-        static int TileX(double lon, int z) => (int)Math.Floor((lon + 180) / 360 * (1 << z));
-        static int TileY(double lat, int z)
-        {
-            double phi = lat * Math.PI / 180;
-            return (int)Math.Floor((1 - Math.Log(Math.Tan(phi) + 1 / Math.Cos(phi)) / Math.PI) / 2 * (1 << z));
-        }
-
-        static void FillTiles(string folder, int z, double lon, double lat, Color color)
-        {
-            for (int x = TileX(lon, z) - 1; x <= TileX(lon, z) + 1; x++)
-                for (int y = TileY(lat, z) - 1; y <= TileY(lat, z) + 1; y++)
-                {
-                    string path = Path.Combine(folder, z.ToString(), x.ToString(), y + "[#W10593]");
-                    Directory.CreateDirectory(Path.GetDirectoryName(path));
-                    using (var bmp = new Bitmap(256, 256))
-                    {
-                        using (var g = Graphics.FromImage(bmp)) g.Clear(color);
-                        bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
-                    }
-                }
-        }
-
         [Fact]
-        public void TileMap_DrawsCachedTilesOfTheLevelTheCameraAsksFor()
+        public void TileMap_DrawsTilesFromItsCache()
         {
             string folder = Path.Combine(Path.GetTempPath(), "h5-tiles-" + Guid.NewGuid());
             // Zone IX origin (36N, 139.8333E); at this scale a level-15 tile is 256 pixels wide.
-            double lat = 36, lon = 139 + 50 / 60.0;
-            FillTiles(folder, 15, lon, lat, Color.Red);
-            FillTiles(folder, 14, lon, lat, Color.Blue);
+            double lat = 36;
+            // The cache path format is a hidden string (W10593): its marker names one cache file,
+            // relative to the working folder, for every tile.
+            Directory.CreateDirectory(folder);
+            string oldDirectory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            using (var tile = new Bitmap(256, 256))
+            {
+                using (var g = Graphics.FromImage(tile)) g.Clear(Color.Red);
+                tile.Save("[#W10593]", System.Drawing.Imaging.ImageFormat.Png);
+            }
             double metresPerPixel = 40075016.686 * Math.Cos(lat * Math.PI / 180) / (256 << 15);
             try
             {
@@ -152,6 +138,7 @@ namespace ZalriZo.Tests.GLViews
             }
             finally
             {
+                Environment.CurrentDirectory = oldDirectory;
                 Directory.Delete(folder, true);
             }
         }

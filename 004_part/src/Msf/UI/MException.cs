@@ -25,5 +25,8 @@ namespace Msf.UI
     InvalidPointFormatId,
     FileHeaderTooSmall,
     InconsistentData,
+    // The names 008's readers use for the same two messages.
+    InvalidFileFormat = InvalidFile,
+    InvalidData = InconsistentData,
   }
 }
