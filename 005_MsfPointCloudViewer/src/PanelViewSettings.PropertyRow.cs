@@ -4,6 +4,11 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 
+using PanelLayout = PropertyGrid;
+using RowAttribute = LayoutAttribute;
+using RowBase = EditorItem;
+using SettingChange = PropertyControlEventArgs;
+
 internal partial class ButtonRow : RowBase {
 	private const int c_buttonWidth = 20;
 	private readonly MsfPointCloudViewer.PanelViewSettings _owner;
@@ -29,11 +34,11 @@ internal partial class ButtonRow : RowBase {
 		// control is kept.
 		try {
 			_button.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-			_button.Location = new System.Drawing.Point(left, Owner.Top);
+			_button.Location = new System.Drawing.Point(left, Owner.RowSpacing);
 			_button.Name = "PropRow" + Index;
 			// A zero attribute width uses the width passed in. Otherwise the width is characters
-			// times CharWidth, e.g. 10 × 7 = 70 px.
-			_button.Size = new System.Drawing.Size(Attribute.Width == 0 ? width : Attribute.Width * Owner.CharWidth, 2);
+			// times GridColors, e.g. 10 × 7 = 70 px.
+			_button.Size = new System.Drawing.Size(Attribute.WidthUnits == 0 ? width : Attribute.WidthUnits * Owner.GridColors, 2);
 		} catch {
 			_button.Dispose();
 			throw;

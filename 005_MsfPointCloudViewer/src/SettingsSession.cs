@@ -43,14 +43,14 @@ internal partial class SettingsSession {
     // 이벤트
     private void AppHub_ContextChanged(object sender, ContextEventArgs e) {
         // Activities other than these two are ignored.
-        switch (e.PointedActivity) {
+        switch (e.Occurrence) {
             case CloseAction.FileChanged: {
                 Settings.Import(_editingSetting);
                 break;
             }
 
             case CloseAction.ColorsLoaded: {
-                OnSymbolColorsLoaded((string)e.ActivityData);
+                OnSymbolColorsLoaded((string)e.CommandValue);
                 break;
             }
         }

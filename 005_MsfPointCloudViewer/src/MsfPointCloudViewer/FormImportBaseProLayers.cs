@@ -9,7 +9,7 @@ namespace MsfPointCloudViewer
     /// <summary>
     /// Base Professional Layers Import dialog.
     /// </summary>
-    public class FormImportBaseProLayers : Form
+    public partial class FormImportBaseProLayers : Form
     {
         /// <summary>Layer list file.</summary>
         private const string LayerssFileName = "LayerList.dat";

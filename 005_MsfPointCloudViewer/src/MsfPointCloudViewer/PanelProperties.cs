@@ -3,7 +3,7 @@ namespace MsfPointCloudViewer
     /// <summary>
     /// Dock content that displays the properties.
     /// </summary>
-    public class PanelProperties : MsfDockUI.DockTheme.MDockContent
+    public partial class PanelProperties : MsfDockUI.DockTheme.MDockContent
     {
         private System.ComponentModel.IContainer components;
         private C1.Win.C1Themes.C1ThemeController themeController;

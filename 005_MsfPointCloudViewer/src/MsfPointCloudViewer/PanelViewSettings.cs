@@ -1,9 +1,11 @@
+using PanelLayout = PropertyGrid;
+
 namespace MsfPointCloudViewer
 {
     /// <summary>
     /// Dock content that displays the view settings.
     /// </summary>
-    public class PanelViewSettings : MsfDockUI.DockTheme.MDockContent
+    public partial class PanelViewSettings : MsfDockUI.DockTheme.MDockContent
     {
         private readonly System.Drawing.Image m_imageTableCheck;
         private readonly System.Drawing.Image m_imageTableNormal;

@@ -360,6 +360,7 @@ namespace C1.Win.C1FlexGrid
         public bool IsNode;
         public Node Node;
         public bool AllowDragging = true;
+        public bool AllowEditing = true;
     }
 
     /// <summary>A row of the grid.</summary>
@@ -379,7 +380,7 @@ namespace C1.Win.C1FlexGrid
         public CellStyle Style { get => Info.Style; set { Info.Style = value; grid.Invalidate(); } }
         public bool IsNode { get => Info.IsNode; set { Info.IsNode = value; grid.Invalidate(); } }
         public Node Node => Info.Node ?? (Info.Node = new Node(grid));
-        public bool AllowEditing { get => grid.RowEditable(index); set => grid.SetRowEditable(index, value); }
+        public bool AllowEditing { get => Info.AllowEditing; set => Info.AllowEditing = value; }
         public bool AllowDragging { get => Info.AllowDragging; set => Info.AllowDragging = value; }
     }
 

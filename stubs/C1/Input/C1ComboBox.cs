@@ -63,14 +63,14 @@ namespace C1.Win.C1Input
             return p != null ? p.GetValue(item, null) : item;
         }
 
-        internal override bool ValueFollowsText => Items.Count == 0;
+        internal override bool ValueFollowsText => Items == null || Items.Count == 0;
 
         internal string DisplayText(object item) => Convert.ToString(Member(item, ItemsDisplayMember));
 
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (selecting)
+            if (selecting || Items == null)
                 return;
             // Typed text selects the item it names.
             for (int i = 0; i < Items.Count; i++)

@@ -45,12 +45,10 @@ namespace C1.Win.C1Input
         public System.Drawing.Image DropImage { get => drop; set { drop = value; owner.UpdateButtons(); } }
     }
 
-    /// <summary>A text box with up/down buttons and a drop-down button.</summary>
+    /// <summary>A text box with up/down buttons and a drop-down button, drawn at its right edge.</summary>
     public class C1DropDownControl : C1TextBox, ISupportInitialize
     {
-        private readonly Button upButton = new Button { TabStop = false, FlatStyle = FlatStyle.Flat, Text = "\u25B4" };
-        private readonly Button downButton = new Button { TabStop = false, FlatStyle = FlatStyle.Flat, Text = "\u25BE" };
-        private readonly Button dropButton = new Button { TabStop = false, FlatStyle = FlatStyle.Flat, Text = "\u25BC" };
+        private const int WM_PAINT = 0x000F;
         private DropDownControlButtonFlags visibleButtons = DropDownControlButtonFlags.DropDown;
         private DropDownStyle dropDownStyle;
         private int buttonWidth = 17;
@@ -60,16 +58,6 @@ namespace C1.Win.C1Input
         public C1DropDownControl()
         {
             ButtonImages = new DropDownButtonImages(this);
-            foreach (Button b in new[] { upButton, downButton, dropButton })
-            {
-                b.FlatAppearance.BorderSize = 0;
-                b.Cursor = Cursors.Default;
-                Controls.Add(b);
-            }
-            upButton.Click += (s, e) => { if (CanPick) Spin(1); };
-            downButton.Click += (s, e) => { if (CanPick) Spin(-1); };
-            dropButton.Click += (s, e) => OpenDropDown();
-            UpdateButtons();
         }
 
         public event DropDownClosedEventHandler DropDownClosed;
@@ -101,36 +89,65 @@ namespace C1.Win.C1Input
 
         private bool CanPick => !ReadOnly || dropDownStyle == DropDownStyle.DropDownList;
 
-        internal void UpdateButtons()
+        private System.Drawing.Rectangle DropRect =>
+            (visibleButtons & DropDownControlButtonFlags.DropDown) == 0 ? System.Drawing.Rectangle.Empty
+            : new System.Drawing.Rectangle(ClientSize.Width - buttonWidth, 0, buttonWidth, ClientSize.Height);
+
+        private System.Drawing.Rectangle SpinRect
         {
-            bool spin = (visibleButtons & DropDownControlButtonFlags.UpDown) != 0;
-            bool drop = (visibleButtons & DropDownControlButtonFlags.DropDown) != 0;
-            int h = ClientSize.Height;
-            int right = ClientSize.Width;
-            if (drop)
+            get
             {
-                right -= buttonWidth;
-                dropButton.SetBounds(right, 0, buttonWidth, h);
+                if ((visibleButtons & DropDownControlButtonFlags.UpDown) == 0)
+                    return System.Drawing.Rectangle.Empty;
+                int right = DropRect.IsEmpty ? ClientSize.Width : DropRect.Left;
+                return new System.Drawing.Rectangle(right - buttonWidth, 0, buttonWidth, ClientSize.Height);
             }
-            if (spin)
-            {
-                right -= buttonWidth;
-                upButton.SetBounds(right, 0, buttonWidth, h / 2);
-                downButton.SetBounds(right, h / 2, buttonWidth, h - h / 2);
-            }
-            dropButton.Visible = drop;
-            upButton.Visible = downButton.Visible = spin;
-            SetImage(upButton, ButtonImages?.UpImage);
-            SetImage(downButton, ButtonImages?.DownImage);
-            SetImage(dropButton, ButtonImages?.DropImage);
         }
 
-        private void SetImage(Button b, System.Drawing.Image image)
+        private System.Drawing.Rectangle UpRect => SpinRect.IsEmpty ? SpinRect : new System.Drawing.Rectangle(SpinRect.X, 0, SpinRect.Width, SpinRect.Height / 2);
+        private System.Drawing.Rectangle DownRect => SpinRect.IsEmpty ? SpinRect : new System.Drawing.Rectangle(SpinRect.X, SpinRect.Height / 2, SpinRect.Width, SpinRect.Height - SpinRect.Height / 2);
+
+        internal void UpdateButtons()
         {
-            b.Image = image;
-            b.Padding = imagePadding;
+            if (IsHandleCreated)
+                Invalidate();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == WM_PAINT && visibleButtons != DropDownControlButtonFlags.None)
+                using (var g = CreateGraphics())
+                    PaintButtons(g);
+        }
+
+        private void PaintButtons(System.Drawing.Graphics g)
+        {
+            PaintButton(g, DropRect, ButtonImages.DropImage, +1);
+            PaintButton(g, UpRect, ButtonImages.UpImage, -1);
+            PaintButton(g, DownRect, ButtonImages.DownImage, +1);
+        }
+
+        private void PaintButton(System.Drawing.Graphics g, System.Drawing.Rectangle r, System.Drawing.Image image, int pointing)
+        {
+            if (r.IsEmpty)
+                return;
+            ControlPaint.DrawButton(g, r, Enabled ? ButtonState.Normal : ButtonState.Inactive);
+            System.Drawing.Rectangle inner = new System.Drawing.Rectangle(r.X + imagePadding.Left, r.Y + imagePadding.Top,
+                r.Width - imagePadding.Horizontal, r.Height - imagePadding.Vertical);
             if (image != null)
-                b.Text = string.Empty;
+            {
+                g.DrawImage(image, inner.X + (inner.Width - image.Width) / 2, inner.Y + (inner.Height - image.Height) / 2, image.Width, image.Height);
+                return;
+            }
+            int cx = inner.X + inner.Width / 2, cy = inner.Y + inner.Height / 2, h = Math.Max(1, Math.Min(3, inner.Height / 3));
+            using (var b = new System.Drawing.SolidBrush(Enabled ? System.Drawing.SystemColors.ControlText : System.Drawing.SystemColors.GrayText))
+                g.FillPolygon(b, new[]
+                {
+                    new System.Drawing.Point(cx - h - 1, cy - pointing * h / 2),
+                    new System.Drawing.Point(cx + h + 1, cy - pointing * h / 2),
+                    new System.Drawing.Point(cx, cy + pointing * (h + 1) / 2 + pointing),
+                });
         }
 
         protected override void OnResize(EventArgs e)
@@ -142,14 +159,34 @@ namespace C1.Win.C1Input
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.OnEnabledChanged(e);
-            upButton.Enabled = downButton.Enabled = dropButton.Enabled = Enabled;
+            UpdateButtons();
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            bool onButton = DropRect.Contains(e.Location) || SpinRect.Contains(e.Location);
+            Cursor.Current = onButton ? Cursors.Default : Cursor;
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (dropDownStyle == DropDownStyle.DropDownList && e.Button == MouseButtons.Left)
+            if (e.Button != MouseButtons.Left)
+                return;
+            if (UpRect.Contains(e.Location))
+            {
+                if (CanPick)
+                    Spin(1);
+            }
+            else if (DownRect.Contains(e.Location))
+            {
+                if (CanPick)
+                    Spin(-1);
+            }
+            else if (DropRect.Contains(e.Location) || dropDownStyle == DropDownStyle.DropDownList)
                 OpenDropDown();
+            UpdateButtons();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

@@ -149,8 +149,10 @@ namespace C1.Win.C1Input
         private object value;
         private bool textDetached;
         private bool settingText;
-        private System.Drawing.Color foreColor = System.Drawing.SystemColors.WindowText;
+        private System.Drawing.Color positiveForeColor = System.Drawing.SystemColors.WindowText;
         private System.Drawing.Color negativeForeColor = System.Drawing.SystemColors.WindowText;
+        private bool applyingForeColor;
+        private string placeholder = string.Empty;
 
         public C1TextBox()
         {
@@ -180,17 +182,27 @@ namespace C1.Win.C1Input
             }
         }
 
+        /// <summary>Grey text shown while the box is empty and not focused.</summary>
+        public string Placeholder
+        {
+            get => placeholder;
+            set { placeholder = value ?? string.Empty; Invalidate(); }
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F && placeholder.Length > 0 && TextLength == 0 && !Focused)
+                using (var g = CreateGraphics())
+                    TextRenderer.DrawText(g, placeholder, Font, ClientRectangle, System.Drawing.SystemColors.GrayText,
+                        TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+        }
+
         /// <summary>When set, Text and Value are kept apart.</summary>
         public bool TextDetached
         {
             get => textDetached;
             set { textDetached = value; }
-        }
-
-        public override System.Drawing.Color ForeColor
-        {
-            get => foreColor;
-            set { foreColor = value; ApplyForeColor(); }
         }
 
         /// <summary>The text colour while Value is a negative number.</summary>
@@ -212,9 +224,23 @@ namespace C1.Win.C1Input
         /// <summary>Whether typed text is read back into Value.</summary>
         internal virtual bool ValueFollowsText => true;
 
+        /// <summary>Shows NegativeForeColor while Value is negative, else the colour last given to ForeColor.</summary>
         private void ApplyForeColor()
         {
-            base.ForeColor = IsNegative ? negativeForeColor : foreColor;
+            applyingForeColor = true;
+            try { ForeColor = IsNegative ? negativeForeColor : positiveForeColor; }
+            finally { applyingForeColor = false; }
+        }
+
+        protected override void OnForeColorChanged(EventArgs e)
+        {
+            if (!applyingForeColor)
+            {
+                positiveForeColor = ForeColor;
+                if (IsNegative)
+                    ApplyForeColor();
+            }
+            base.OnForeColorChanged(e);
         }
 
         /// <summary>Takes the theme's window colours.</summary>

@@ -22,7 +22,7 @@ namespace C1.Win.C1SuperTooltip
 
         public System.Windows.Forms.BorderStyle BorderStyle { get => borderStyle; set { borderStyle = value; Invalidate(); } }
 
-        /// <summary>When set, an ampersand marks the next letter as the mnemonic instead of being shown.</summary>
+        /// <summary>When set, a bare ampersand in the text marks the next letter as the mnemonic.</summary>
         public bool UseMnemonic { get => useMnemonic; set { useMnemonic = value; Invalidate(); } }
 
         protected override void OnTextChanged(EventArgs e)
@@ -32,7 +32,7 @@ namespace C1.Win.C1SuperTooltip
         }
 
         /// <summary>The text as lines of runs, each run bold or not.</summary>
-        private static (string text, bool bold, bool lineEnd)[] Runs(string html)
+        private static (string text, bool bold, bool lineEnd)[] Runs(string html, bool useMnemonic)
         {
             html = Regex.Replace(html ?? string.Empty, @"\r?\n", " ");
             html = Regex.Replace(html, @"<\s*(br|/p|/div)\s*/?\s*>", "\n", RegexOptions.IgnoreCase);
@@ -49,7 +49,13 @@ namespace C1.Win.C1SuperTooltip
                         bold = !part.StartsWith("</");
                 }
                 else if (part.Length > 0)
-                    runs.Add((WebUtility.HtmlDecode(part), bold, false));
+                    // Entities are decoded one by one; a written &amp; stays a shown ampersand
+                    // where a bare one marks a mnemonic.
+                    runs.Add((Regex.Replace(part, @"&#?\w+;", m =>
+                    {
+                        string d = WebUtility.HtmlDecode(m.Value);
+                        return useMnemonic && d == "&" ? "&&" : d;
+                    }), bold, false));
             }
             return runs.ToArray();
         }
@@ -62,7 +68,7 @@ namespace C1.Win.C1SuperTooltip
                 flags |= TextFormatFlags.NoPrefix;
             int x = 2, y = 2, lineHeight = Font.Height;
             using (var boldFont = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold))
-                foreach (var run in Runs(Text))
+                foreach (var run in Runs(Text, useMnemonic))
                 {
                     if (run.lineEnd)
                     {
@@ -71,9 +77,12 @@ namespace C1.Win.C1SuperTooltip
                         continue;
                     }
                     System.Drawing.Font f = run.bold ? boldFont : Font;
-                    System.Drawing.Size size = TextRenderer.MeasureText(e.Graphics, run.text, f, new System.Drawing.Size(int.MaxValue, int.MaxValue), flags);
+                    // Measured with a bar after it (and the bar's width taken off) so that spaces at
+                    // the end of a run count.
+                    var max = new System.Drawing.Size(int.MaxValue, int.MaxValue);
+                    int width = TextRenderer.MeasureText(e.Graphics, run.text + "|", f, max, flags).Width - TextRenderer.MeasureText(e.Graphics, "|", f, max, flags).Width;
                     TextRenderer.DrawText(e.Graphics, run.text, f, new System.Drawing.Point(x, y), Enabled ? ForeColor : System.Drawing.SystemColors.GrayText, flags);
-                    x += size.Width;
+                    x += width;
                 }
             if (borderStyle == System.Windows.Forms.BorderStyle.FixedSingle)
                 ControlPaint.DrawBorder(e.Graphics, ClientRectangle, System.Drawing.SystemColors.ControlDark, ButtonBorderStyle.Solid);

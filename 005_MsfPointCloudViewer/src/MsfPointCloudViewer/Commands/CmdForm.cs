@@ -5,6 +5,9 @@ using System.Windows.Forms;
 
 using MsfView;
 
+using CommandRegistry = CommandStack;
+using INamedElement = IHostApplication;
+
 namespace MsfPointCloudViewer.Commands {
 	public partial class CmdForm : Form, INamedElement {
 		#region Fields
@@ -79,7 +82,7 @@ namespace MsfPointCloudViewer.Commands {
 		#region Methods
 
 		public void ExitCommand() {
-			CommandManager.EndCurrentCommand();
+			CommandManager.PopCommand();
 		}
 
 		/// <summary>

@@ -6,12 +6,12 @@ using C1.Win.C1Command;
 using C1.Win.C1Input;
 using C1.Win.C1Themes;
 
-using Microsoft.WindowsAPICodePack.Dialogs;
-
 using TelneTo;
 
+using PanelLayout = PropertyGrid;
+
 namespace MsfPointCloudViewer.Commands {
-	public class CmdImportPoints : CmdForm {
+	public partial class CmdImportPoints : CmdForm {
 		#region Fields
 
 		private static readonly string[] sm_asciiExtensions = { ".asc", ".txt", ".dat", ".csv", ".xyz", ".pts", ".pc", ".points" };

@@ -3,11 +3,12 @@ using System.ComponentModel;
 
 using C1.Win.C1Themes;
 using MsfView;
-using MsfViewGL;
 using C1.Win.C1Command;
 
+using PanelLayout = PropertyGrid;
+
 namespace MsfPointCloudViewer.Commands {
-	public class CmdMeasureTwoPoints : CmdForm {
+	public partial class CmdMeasureTwoPoints : CmdForm {
 		private enum MeasurePhase {
 			Default,
 			Alternate,
@@ -38,7 +39,7 @@ namespace MsfPointCloudViewer.Commands {
 			base.Dispose(disposing);
 		}
 
-		private class MeasurementLabels {
+		private partial class MeasurementLabels {
 			private string _pointText;
 			private string _posText;
 			private string _xText;
