@@ -44,6 +44,14 @@ public struct Direction2D : IEquatable<Direction2D>
     }
 
     public static Direction2D operator +(Direction2D a, Direction2D b) => new Direction2D(a.Radians + b.Radians);
+    public static bool operator <(Direction2D a, Direction2D b) => a.Radians < b.Radians;
+    public static bool operator >(Direction2D a, Direction2D b) => a.Radians > b.Radians;
+
+    /// <summary>The angle in degrees (MsfView's drawer steps arcs by whole degrees).</summary>
+    public double Double => Radians * 180.0 / Math.PI;
+
+    /// <summary>An angle is usable when it is a finite number.</summary>
+    public bool Visible => !double.IsNaN(Radians) && !double.IsInfinity(Radians);
 
     public bool Equals(Direction2D other) => Radians.Equals(other.Radians);
     public override bool Equals(object obj) => obj is Direction2D d && Equals(d);

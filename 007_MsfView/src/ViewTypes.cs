@@ -102,9 +102,6 @@ internal static class AngleMath
 	public static Direction2D Round => Angles.FullTurn;
 	public static double Cos(int degrees) => Angles.Cos(degrees);
 	public static double Sin(int degrees) => Angles.Sin(degrees);
-	/// <summary>An angle is usable when it is a finite number.</summary>
-	public static bool Visible(Direction2D a) => !double.IsNaN(a.Radians) && !double.IsInfinity(a.Radians);
-	public static double Degrees(Direction2D a) => a.Radians * 180.0 / Math.PI;
 }
 
 internal static class DimensionHelper

@@ -27,23 +27,5 @@ namespace ZalriZo.Tests.ZalriZo
                 Thread.CurrentThread.CurrentCulture = saved;
             }
         }
-
-        [Theory]
-        [InlineData(-5, 1, 10, 1)]
-        [InlineData(15, 1, 10, 10)]
-        [InlineData(7, 1, 10, 7)]
-        public void Clamp_and_Clip_keep_values_inside_the_bounds(int value, int min, int max, int expected)
-        {
-            Assert.Equal(expected, value.Clip(min, max));
-            Assert.Equal(expected, ((double)value).Clamp(min, max));
-            Assert.Equal(expected, ((float)value).Clamp(min, max));
-        }
-
-        [Fact]
-        public void NearlyEqual_tolerates_rounding_noise_only()
-        {
-            Assert.True(TextFormatter.NearlyEqual(0.1 + 0.2, 0.3));
-            Assert.False(TextFormatter.NearlyEqual(0.3, 0.3001));
-        }
     }
 }

@@ -194,8 +194,8 @@ namespace MsfView.Drawer
 			// Radius must be strictly positive, and both angles must report Visible, or nothing is
 			// drawn.
 			if (radius <= 0.0) throw new ArgumentException(null, nameof(radius));
-			if (!AngleMath.Visible(startAngle)) throw new ArgumentException();
-			if (!AngleMath.Visible(endAngle)) throw new ArgumentException();
+			if (!startAngle.Visible) throw new ArgumentException();
+			if (!endAngle.Visible) throw new ArgumentException();
 
 			// Vertices are sent as float offsets from a whole-number origin, which keeps precision
 			// for large coordinates; the integer part goes to SetOffset, and only the small
@@ -218,10 +218,10 @@ namespace MsfView.Drawer
 			n++;
 			// Rounds the start up to the next multiple of 3 so step points fall on whole 3-degree
 			// marks; for example, a start of 10 degrees gives 12.
-			int sa = (int)Math.Ceiling(AngleMath.Degrees(startAngle) / 3.0) * 3;
+			int sa = (int)Math.Ceiling(startAngle.Double / 3.0) * 3;
 			// When the end angle is below the start, the sweep wraps past 0, so 360 is added; for
 			// example, a start of 350 and an end of 20 runs the loop from 351 up to 380.
-			int ea = (int)(AngleMath.Degrees(endAngle) < AngleMath.Degrees(startAngle) ? AngleMath.Degrees(endAngle) + 360 : AngleMath.Degrees(endAngle));
+			int ea = (int)(endAngle < startAngle ? endAngle.Double + 360 : endAngle.Double);
 			for (int i = sa; i < ea; i += 3)
 			{
 				buf[n].X = (float)(AngleMath.Cos(i) * radius) + (float)dx;
@@ -297,8 +297,8 @@ namespace MsfView.Drawer
 		{
 			if (radiusX <= 0) throw new ArgumentException(null, nameof(radiusX));
 			if (radiusY <= 0) throw new ArgumentException(null, nameof(radiusY));
-			if (!AngleMath.Visible(startAngle)) throw new ArgumentException(null, nameof(startAngle));
-			if (!AngleMath.Visible(endAngle)) throw new ArgumentException(null, nameof(endAngle));
+			if (!startAngle.Visible) throw new ArgumentException(null, nameof(startAngle));
+			if (!endAngle.Visible) throw new ArgumentException(null, nameof(endAngle));
 
 			var center = new BatchConfig((int)cx, (int)cy, (int)z);
 			_context.SetOffset(_camera, center);
@@ -316,8 +316,8 @@ namespace MsfView.Drawer
 			Vertex* buf = stackalloc Vertex[124];
 			int n = 0;
 			buf[n++] = (Vertex)m.TransformPoint(startAngle.Cos, startAngle.Sin, 0);
-			int sa = (int)Math.Ceiling(AngleMath.Degrees(startAngle) / 3.0) * 3;
-			int ea = (int)(AngleMath.Degrees(endAngle) < AngleMath.Degrees(startAngle) ? AngleMath.Degrees(endAngle) + 360 : AngleMath.Degrees(endAngle));
+			int sa = (int)Math.Ceiling(startAngle.Double / 3.0) * 3;
+			int ea = (int)(endAngle < startAngle ? endAngle.Double + 360 : endAngle.Double);
 			for (int i = sa; i < ea; i += 3)
 			{
 				buf[n++] = (Vertex)m.TransformPoint(AngleMath.Cos(i), AngleMath.Sin(i), 0);
