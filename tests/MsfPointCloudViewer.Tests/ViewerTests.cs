@@ -8,6 +8,7 @@ using Msf.Geometry;
 using MsfPointCloudViewer;
 using MsfPointCloudViewer.Commands;
 using Xunit;
+using TelneToCommands = CommandStack;
 
 namespace MsfPointCloudViewer.Tests
 {
@@ -116,7 +117,7 @@ namespace MsfPointCloudViewer.Tests
         {
             MainView view = Open("0 0 0", "3 4 12", "6 8 1");
             var cmd = new CmdMeasureTwoPoints();
-            view.Commands.ReplaceCommand(cmd);
+            Field<TelneToCommands>(view, "commandStack").ReplaceCommand(cmd);
             PointF a = ViewCanvas.ToScreen(view.Camera, new Point3(0, 0, 0));
             PointF b = ViewCanvas.ToScreen(view.Camera, new Point3(3, 4, 0));
             cmd.PickAt((int)a.X, (int)a.Y);
@@ -128,7 +129,7 @@ namespace MsfPointCloudViewer.Tests
             Assert.Equal("13.000", Text(cmd, "SegmentLength"));
             Assert.Equal(new[] { "3.000", "4.000", "12.000", "5.000", "240.000" },
                 new[] { "Dx", "Dy", "Dz", "Dh", "Dl" }.Select(n => Text(cmd, n)));
-            view.Commands.PopCommand();
+            Field<TelneToCommands>(view, "commandStack").PopCommand();
             Assert.True(cmd.IsDisposed);
         }
 
@@ -138,17 +139,17 @@ namespace MsfPointCloudViewer.Tests
             var lines = from x in Enumerable.Range(0, 11) from y in Enumerable.Range(0, 11) select x + " " + y + " " + (x * y % 3);
             MainView view = Open(lines.ToArray());
             var cmd = new CmdShowCrossSection();
-            view.Commands.ReplaceCommand(cmd);
+            Field<TelneToCommands>(view, "commandStack").ReplaceCommand(cmd);
             cmd.SectionWidth = 2.2;
             PointF a = ViewCanvas.ToScreen(view.Camera, new Point3(1.5, 5, 0));
             PointF b = ViewCanvas.ToScreen(view.Camera, new Point3(8.5, 5, 0));
             cmd.PickAt((int)Math.Round(a.X), (int)Math.Round(a.Y));
             cmd.PickAt((int)Math.Round(b.X), (int)Math.Round(b.Y));
             // y 4, 5 and 6 for x 2 to 8.
-            Assert.Equal(21, cmd.SectionPointCount);
+            Assert.Equal(21, Field<CrossSectionView>(cmd, "_lbParallelCrossSectionXorY").VertexCount);
             cmd.SectionWidth = 0.5;
-            Assert.Equal(7, cmd.SectionPointCount);
-            view.Commands.PopCommand();
+            Assert.Equal(7, Field<CrossSectionView>(cmd, "_lbParallelCrossSectionXorY").VertexCount);
+            Field<TelneToCommands>(view, "commandStack").PopCommand();
         }
 
         [Fact]
@@ -159,7 +160,7 @@ namespace MsfPointCloudViewer.Tests
             File.WriteAllText(Path.Combine(m_dir, "Layer1.las"), "");
             using (var dialog = new FormImportBaseProLayers(m_dir))
             {
-                Assert.Equal(new[] { "Roads", "Lane", "Curb" }, dialog.LayerNames);
+                Assert.Equal(new[] { "Roads", "Lane", "Curb" }, Field<System.Collections.IEnumerable>(dialog, "m_layers").Cast<object>().Select(layer => (string)layer.GetType().GetProperty("Name", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(layer)));
                 Assert.Equal(new[] { Path.Combine(m_dir, "Layer0.las") }, dialog.CheckedFiles);
             }
         }

@@ -52,12 +52,6 @@ namespace MsfPointCloudViewer
                 HierarchyLayers();
         }
 
-        /// <summary>Names of the grid rows, groups included, in grid order.</summary>
-        internal IEnumerable<string> LayerNames
-        {
-            get { return m_layers.Select(layer => layer.Name); }
-        }
-
         /// <summary>Files of the checked layers.</summary>
         internal IEnumerable<string> CheckedFiles
         {

@@ -39,18 +39,6 @@ namespace MsfPointCloudViewer
             get { return m_layer.Camera; }
         }
 
-        /// <summary>Eye-dome layer of the view.</summary>
-        internal EyeDomeEffect EyeDome
-        {
-            get { return m_layer; }
-        }
-
-        /// <summary>Runs the command windows one at a time.</summary>
-        internal CommandStack Commands
-        {
-            get { return commandStack; }
-        }
-
         /// <summary>
         /// Shows the given points, fits the camera to them and redraws.
         /// </summary>

@@ -22,9 +22,6 @@ namespace MsfPointCloudViewer.Commands {
 			Disposed += CmdShowCrossSection_Disposed;
 		}
 
-		/// <summary>Number of points shown in the section.</summary>
-		internal int SectionPointCount => _lbParallelCrossSectionXorY.VertexCount;
-
 		/// <summary>Width of the section band, in world units.</summary>
 		internal double SectionWidth {
 			get { return doubleEdit1.DoubleValue; }
