@@ -240,6 +240,7 @@ public partial class SettingsStore
     /// </summary>
     public void Save()
     {
+        _registered.ForEach(save => save());
         Save(FileName);
     }
 

@@ -12,4 +12,10 @@ internal static partial class AppHub
     {
         get { return m_preferences ?? (m_preferences = SettingsStore.OpenDefault()); }
     }
+
+    /// <summary>The same store, under the name the draw settings use.</summary>
+    internal static SettingsStore SettingStore
+    {
+        get { return Preferences; }
+    }
 }

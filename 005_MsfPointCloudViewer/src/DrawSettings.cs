@@ -21,7 +21,7 @@ internal class DrawSettings {
     /// </summary>
     internal static DrawSettings CreateDefault() {
         DrawSettings settings = new DrawSettings();
-        AppHub.Preferences.LoadPropertiesAt("DrawSettings", MSettingSaveLevels.User, settings);
+        AppHub.SettingStore.Register("DrawSettings", MSettingSaveLevels.User, settings);
         return settings;
     }
 

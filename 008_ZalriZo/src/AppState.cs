@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using ZalriZo.Data;
+using EditModel = Msf.Geometry.Point;
 
 internal sealed partial class AppState : IDisposable {
 	/// <summary>
@@ -26,8 +27,8 @@ internal sealed partial class AppState : IDisposable {
 
 	internal IRedrawable Viewer { set {
 		this.viewer = value;
-		this.viewer.OnProcessing += this.OnProcessing;
-		this.viewer.OnMouseDown += this.OnMouseDown;
+		this.viewer.OverlayDrawing += this.OnProcessing;
+		this.viewer.MouseDown += this.OnMouseDown;
 	} }
 
 	internal int SelectedIndex {
@@ -193,7 +194,7 @@ internal sealed partial class AppState : IDisposable {
 		this.OnCheckAdjustment?.Invoke(this, new DataEventArgs<bool>(false));
 	}
 
-	internal void Paint(CadToolBase tool, TimelineCursor cursor) {
+	internal void Paint(ViewOverlayEventArgs tool, TimelineCursor cursor) {
 		this.adjustmentPainter.DrawSnapPoint(tool, cursor, AppState2.Locale.Display.CursorMark, this.Mode == AppMode.Start);
 		this.adjustmentPainter.DrawLabel(tool, cursor);
 	}
@@ -218,6 +219,7 @@ internal sealed partial class AppState : IDisposable {
 			case AppEvent.Closing:
 				this.isClosing = true;
 				return;
+			case AppEvent.ProjectOpened:
 			case AppEvent.DataLoaded:
 				// Data bounds are only taken in views at or above ViewMode.Data; otherwise the old
 				// bounds stay.
@@ -226,19 +228,20 @@ internal sealed partial class AppState : IDisposable {
 				this.dataStart = TimelineCursor.FromNode(AppState2.Locale.PointData.FirstNode);
 				this.dataEnd = TimelineCursor.FromNode(AppState2.Locale.PointData.LastNode);
 				return;
+			case AppEvent.ProjectClosed:
 			case AppEvent.DataClosed:
 				this.dataStart = this.dataEnd = null;
 				return;
 		}
 	}
 
-	private void OnMouseDown(object sender, MessageHelper message) {
+	private void OnMouseDown(object sender, System.Windows.Forms.MouseEventArgs message) {
 		if (AppState2.Locale.ViewMode < ViewMode.Data || !this.Visible) return;
 
 		this.showInterval.HandleMouse(message);
 	}
 
-	private void OnProcessing(object sender, CadToolBase tool) {
+	private void OnProcessing(object sender, ViewOverlayEventArgs tool) {
 		if (AppState2.Locale.ViewMode < ViewMode.Data) return;
 
 		// Anti-aliasing is turned on just for the markers and restored so later drawing on the
@@ -355,7 +358,7 @@ internal sealed partial class AppState : IDisposable {
 			this.pointCount = PointBufferManager.FindRange(this.StartCursor, this.EndCursor, false, out this.pointStart);
 		}
 
-		internal void Paint(CadToolBase tool, AdjustmentGLPainter painter, AppMode mode) {
+		internal void Paint(ViewOverlayEventArgs tool, AdjustmentGLPainter painter, AppMode mode) {
 			DisplaySettings colors = AppState2.Locale.Display;
 
 			// The marker being edited (or both in Both mode) uses the highlight colour; the other
@@ -413,7 +416,15 @@ internal sealed partial class AppState : IDisposable {
 		Normal,
 		Start,
 		Stop,
-		Both
+		Both,
+		// The names the timeline, the segment bar and the palette tool give the same steps.
+		End = Stop,
+		PickStart = Start,
+		PickEnd = Stop,
+		RangeDone = Both,
+		SelectStart = Start,
+		SelectEnd = Stop,
+		Confirm = Both
 	}
 
 	private static partial class Snapping {

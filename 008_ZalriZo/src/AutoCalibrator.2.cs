@@ -1,4 +1,5 @@
 using System.Drawing;
+using CellCollection = MsfView.Camera;
 
 internal sealed partial class AutoCalibrator
 {

@@ -81,7 +81,7 @@ internal sealed partial class AutoCalibrator
         }
     }
 
-    internal unsafe bool Calibrate(IPanelHost host, SegmentList segments, long id)
+    internal unsafe bool Calibrate(ScanCloud host, SegmentList segments, long id)
     {
         // Each buffer holds 4 bytes per pixel (BGRA), so for example a 640×480 image needs
         // 1,228,800 bytes. The evaluator reads both buffers row by row with that stride.
@@ -526,7 +526,7 @@ internal sealed partial class AutoCalibrator
         private readonly int frameHeight;
         private CalibrationGlControl glControl;
 
-        internal FrameCapture(IPanelHost host, BlockStats stats, int width, int height)
+        internal FrameCapture(ScanCloud host, BlockStats stats, int width, int height)
         {
             panelHost = host;
             blockStats = stats;

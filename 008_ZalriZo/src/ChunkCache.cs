@@ -1,12 +1,12 @@
 using System;
 using System.Runtime.CompilerServices;
-using Msf.LowLevels;
+using MsfView;
 
 internal sealed unsafe partial class ChunkCache : IDeltaScheduleWorker
 {
 
     #region コンストラクタ
-    internal ChunkCache(IPanelHost owner, PersistentBufferPool cache,
+    internal ChunkCache(ScanCloud owner, PersistentBufferPool cache,
         ChunkSet chunkSet, int chunkSize, bool useFilter, bool useSourceIndex)
     {
         this.owner = owner;
@@ -75,9 +75,9 @@ internal sealed unsafe partial class ChunkCache : IDeltaScheduleWorker
     private void m_ensureRegistered()
     {
         // Registration happens once per key, so calling this again does nothing.
-        if ( !DataEventArgs.DataEventArgs.Contains ( ResourceStrings.GetString ( 50374 ) ) )
+        if ( !GLViewContext.Shaders.Contains ( ResourceStrings.GetString ( 50374 ) ) )
         {
-            DataEventArgs.DataEventArgs.Add ( ResourceStrings.GetString ( 50374 ),
+            GLViewContext.Shaders.Add ( ResourceStrings.GetString ( 50374 ),
                 EmbeddedResources.ReadEmbeddedText ( ResourceStrings.GetString ( 50393 ) ),
                 EmbeddedResources.ReadEmbeddedText ( ResourceStrings.GetString ( 52869 ) ) );
         }

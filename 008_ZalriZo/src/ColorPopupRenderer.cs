@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
+using NumberFormatter = TextFormatter;
 
 internal static class ColorPopupRenderer
 {

@@ -9,6 +9,7 @@ sealed partial class DualHistogramForm : global::System.Windows.Forms.Form
     private global::C1.Win.C1Input.C1Button cancelButton;
     private global::C1.Win.C1Input.C1Button clearButton;
     private global::System.Windows.Forms.Label label1;
+    private global::DecimalEdit numericEdit1;
     private global::ZalriZo.Commands.HistogramBox histogramBox2;
     private global::System.Windows.Forms.Label label2;
     private global::System.Windows.Forms.Label label3;

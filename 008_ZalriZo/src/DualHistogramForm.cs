@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using __nc52c5cb159fd21bc7eede5ba = MultiImageModel.BrightnessMprStretch;
 
 #pragma warning disable IDE1006 // 命名スタイル
 sealed partial class DualHistogramForm : global::System.Windows.Forms.Form

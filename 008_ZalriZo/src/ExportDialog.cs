@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using C1.Win.C1Input;
 using C1.Win.C1Themes;
 using ZalriZo.Properties;
+using ChunkBounds = NumberBox;
 
 /// <summary>
 /// SCN 파일 및 데이터베이스 내보내기 폼입니다.
@@ -34,14 +35,13 @@ internal partial class ExportDialog : ActivationAwareForm
 
 		InitializeComponent();
 
-		// Each binding mirrors the checked state of the paired check button into the control's
-		// Text, so that Text follows the check button from here on.
-		m_cbEncExtension.DataBindings.Add("Text", m_rbScnFile, "Checked");
-		m_cbDefaExtension.DataBindings.Add("Text", m_rbDbFile, "Checked");
-		m_cbTimeFormat.DataBindings.Add("Text", m_rbDbFile, "Checked");
-		m_cbAreaType.DataBindings.Add("Text", m_cbAutoRefreshz, "Checked");
-		m_cbTimeFormatz.DataBindings.Add("Text", m_cbAutoRefreshz, "Checked");
-		m_cbAreaTypez.DataBindings.Add("Text", m_rbUseCache, "Checked");
+		// Each binding enables the filter's boxes while the paired check button is checked.
+		m_cbEncExtension.DataBindings.Add("Enabled", m_rbScnFile, "Checked");
+		m_cbDefaExtension.DataBindings.Add("Enabled", m_rbDbFile, "Checked");
+		m_cbTimeFormat.DataBindings.Add("Enabled", m_rbDbFile, "Checked");
+		m_cbAreaType.DataBindings.Add("Enabled", m_cbAutoRefreshz, "Checked");
+		m_cbTimeFormatz.DataBindings.Add("Enabled", m_cbAutoRefreshz, "Checked");
+		m_cbAreaTypez.DataBindings.Add("Enabled", m_rbUseCache, "Checked");
 
 		//콘트롤 값 초기화
 		m_cbEncExtension.Value = AppState2.Session.EncExtension;
@@ -272,7 +272,7 @@ internal partial class ExportDialog : ActivationAwareForm
 		// after the whole loop has finished.
 		e.Result = false;
 
-		CadMouseEventArgs progress = sender as CadMouseEventArgs;
+		StepWorker progress = sender as StepWorker;
 		ExportJob job = e.Argument as ExportJob;
 
 		string templatePath = Path.Combine(AppState2.Locale.DataDirectory,
@@ -292,7 +292,7 @@ internal partial class ExportDialog : ActivationAwareForm
 				break;
 
 			case ExportScope.PerTimeRange:
-				num = AppState2.Locale.TimeRanges.Count;
+				num = AppState2.Locale.Segments.Count;
 				break;
 
 			default:
@@ -318,14 +318,14 @@ internal partial class ExportDialog : ActivationAwareForm
 				case ExportScope.PerTimeRange:
 					// Unselected ranges produce no output, but num1 still indexes the full range
 					// list when it is passed to Export.
-					if (!AppState2.Locale.TimeRanges.Items[num1].IsSelected)
+					if (!AppState2.Locale.Segments.Items[num1].IsEnabled)
 					{
 						continue;
 					}
 
-					str = FileTimeHelper.FormatFileTimeDetailed(AppState2.Locale.TimeRanges.Items[num1].StartTime)
+					str = FileTimeHelper.FormatFileTimeDetailed(AppState2.Locale.Segments.Items[num1].StartTicks)
 						+ Resources.gfx
-						+ FileTimeHelper.FormatFileTimeDetailed(AppState2.Locale.TimeRanges.Items[num1].EndTime);
+						+ FileTimeHelper.FormatFileTimeDetailed(AppState2.Locale.Segments.Items[num1].EndTicks);
 					break;
 
 				default:
@@ -346,7 +346,7 @@ internal partial class ExportDialog : ActivationAwareForm
 				num2++;
 			}
 
-			progress.Report(Path.GetFileNameWithoutExtension(directoryName));
+			progress.SetStep(Path.GetFileNameWithoutExtension(directoryName));
 
 			// On failure, the partial temporary output is removed and Result stays false. Outputs
 			// already moved in earlier iterations are kept.

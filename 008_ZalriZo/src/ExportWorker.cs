@@ -4,7 +4,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Text;
 using System.Threading;
-using Msf.GraphicsView;
 using TelneTo.Document;
 
 partial class ExportWorker : IDisposable
@@ -79,7 +78,7 @@ partial class ExportWorker : IDisposable
 
 	internal ExportWorker()
 	{
-		worker = new CadMouseEventArgs();
+		worker = new StepWorker();
 		worker.WorkerReportsProgress = true;
 		worker.WorkerSupportsCancellation = true;
 		worker.DoWork += new DoWorkEventHandler(this.DoExport);
@@ -143,7 +142,7 @@ partial class ExportWorker : IDisposable
 		string convertedFile = Path.Combine(outputFolder, ResourceStrings.GetString(49435));
 		try
 		{
-			if (!IPanelHost.RunExport(sourceFile, convertedFile, tempFolder, worker))
+			if (!TrajectoryCloud.RunExport(sourceFile, convertedFile, tempFolder, worker))
 			{
 				e.Result = false;
 				return;

@@ -211,7 +211,7 @@ internal partial class GlViewControl : UserControl
     /// Clears colour and depth only when the width reported by the tool is zero; any other width
     /// returns without touching GL.
     /// </summary>
-    private void ViewChanged(object sender, CadToolBase e)
+    private void ViewChanged(object sender, ViewOverlayEventArgs e)
     {
         int w = e.Width;
         if (w != 0)
@@ -228,7 +228,7 @@ internal partial class GlViewControl : UserControl
     /// text is drawn with alpha 192 of 255, about 75 percent opaque, and only on a plain white or
     /// black background.
     /// </summary>
-    private void HaveGraphics(object sender, CadToolBase e)
+    private void HaveGraphics(object sender, ViewOverlayEventArgs e)
     {
         if (AppState2.Locale.Mode <= EditMode.Browse)
         {
@@ -255,7 +255,7 @@ internal partial class GlViewControl : UserControl
                     ResourceStrings.Get(48186),
                     12d,
                     0d,
-                    CheckButton.Left);
+                    TextAnchor.Left);
             }
         }
 

@@ -4,6 +4,11 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using __nbc07fdc0d074166add6118ab = IRedrawable;
+using __n7251274eafa01bbf49e54d46 = TextFormatter;
+using EditModel = PolygonPoint;
+using CellBounds = PolygonPoint;
+using CellCollection = PolygonPointList;
 
 internal partial class GridReportForm : ActivationAwareForm
 {

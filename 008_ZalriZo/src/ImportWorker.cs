@@ -6,6 +6,7 @@ using ZalriZo.Data;
 using ZalriZo.Data.Import;
 using C1.C1Zip;
 using Msf.UI;
+using NumberFormatter = TextFormatter;
 
 internal partial class ImportWorker
 {
@@ -87,7 +88,7 @@ internal partial class ImportWorker
     internal void DoWork(object sender, DoWorkEventArgs e)
     {
         e.Result = false;
-        worker = sender as CadMouseEventArgs;
+        worker = sender as StepWorker;
         // All output paths share BaseName and differ only by suffix, so the cleanup below can
         // delete them by name.
         string pointsPath = string.Concat(BaseName, ResourceStrings.Get(49269));

@@ -297,7 +297,7 @@ internal partial class MainForm : ActivationAwareForm, IC1ThemeControl
     {
         StopActiveTool(false);
 
-        ((CadMouseEventArgs)cadHost).StartTool(new PaletteTool(), null);
+        ((CadHost)cadHost).StartTool(new PaletteTool(), null);
     }
 
     /// <summary>
@@ -509,7 +509,7 @@ internal partial class MainForm : ActivationAwareForm, IC1ThemeControl
             timelineCommand.Checked = false;
             AppState2.Tracker.SetEnabled(false);
 
-            ((CadMouseEventArgs)cadHost).StartTool(new StateToggleTool(), null);
+            ((CadHost)cadHost).StartTool(new StateToggleTool(), null);
         }
     }
 
@@ -521,7 +521,7 @@ internal partial class MainForm : ActivationAwareForm, IC1ThemeControl
             timelineCommand.Checked = false;
             AppState2.Tracker.SetEnabled(false);
 
-            ((CadMouseEventArgs)cadHost).StartTool(new SubviewDragTool(), null);
+            ((CadHost)cadHost).StartTool(new SubviewDragTool(), null);
         }
     }
 
@@ -717,7 +717,7 @@ internal partial class MainForm : ActivationAwareForm, IC1ThemeControl
 
         // Every other key is forwarded to the CAD host. Its result decides whether the key counts
         // as consumed.
-        return ((CadMouseEventArgs)cadHost).SendMessage(ResourceStrings.Get(42877), keyData, false);
+        return ((CadHost)cadHost).SendMessage(ResourceStrings.Get(42877), keyData, false);
     }
 
     /// <summary>
@@ -727,7 +727,7 @@ internal partial class MainForm : ActivationAwareForm, IC1ThemeControl
     /// </summary>
     private void StopActiveTool(bool stopTracker = true)
     {
-        ((CadMouseEventArgs)cadHost).CancelTool();
+        ((CadHost)cadHost).CancelTool();
         timelineNavigator.ResetPlayback();
         AppState2.Config.Commit();
 
@@ -755,7 +755,7 @@ internal partial class MainForm : ActivationAwareForm, IC1ThemeControl
         timelineCommand.Checked = false;
         AppState2.Tracker.SetEnabled(false);
 
-        ((CadMouseEventArgs)cadHost).StartTool(new ModeToggleTool(controlPanel), null);
+        ((CadHost)cadHost).StartTool(new ModeToggleTool(controlPanel), null);
     }
 
     /// <summary>

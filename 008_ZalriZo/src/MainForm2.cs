@@ -1,3 +1,6 @@
+using __nbc07fdc0d074166add6118ab = IRedrawable;
+using __n7251274eafa01bbf49e54d46 = TextFormatter;
+
 internal partial class MainForm2 : ActivationAwareForm {
 #pragma warning disable IDE1006
     private const double DefaultSpacing = 12.0;

@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using C1.Win.C1FlexGrid;
+using Vector3 = Msf.Geometry.Point3;
+using EditModel = SampleLine;
+using Math1 = TextFormatter;
+using ValueRange = MultiImageModel.BrightnessMprStretch;
 
 internal partial class GridRow
 {

@@ -80,14 +80,14 @@ internal partial class ModelViewPanel : ActivationAwareForm, IC1ThemeControl
                 // Each chunk set owns GL buffers, so the view's context must be current before
                 // either set is disposed.
                 glControl_View.MakeCurrent();
-                ((IPanelHost)modelChunks).Dispose();
+                ((IDisposable)modelChunks).Dispose();
                 modelChunks = null;
             }
 
             if (sharedChunks != null)
             {
                 glControl_View.MakeCurrent();
-                ((IPanelHost)sharedChunks).Dispose();
+                ((IDisposable)sharedChunks).Dispose();
                 sharedChunks = null;
             }
         }
@@ -157,7 +157,7 @@ internal partial class ModelViewPanel : ActivationAwareForm, IC1ThemeControl
         }
 
         AppState2.Notified -= HandleAppNotified;
-        AppState2.Config.Session.PaintOverlay -= HandleSessionPaintOverlay;
+        AppState2.Config.Session.OverlayDrawing -= HandleSessionPaintOverlay;
 
         if (e.CloseReason == CloseReason.UserClosing)
         {
@@ -218,7 +218,7 @@ internal partial class ModelViewPanel : ActivationAwareForm, IC1ThemeControl
 
     }
 
-    private void glControl_View_PaintOverlay(object sender, CadToolBase e)
+    private void glControl_View_PaintOverlay(object sender, ViewOverlayEventArgs e)
     {
         DisplaySettings settings = AppState2.Locale.Display;
         if (settings.ViewScaleBox)

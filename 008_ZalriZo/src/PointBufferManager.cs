@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ChunkBounds = (Msf.Geometry.Point3 Min, Msf.Geometry.Point3 Max);
 
 internal partial class PointBufferManager
 {
@@ -8,7 +9,7 @@ internal partial class PointBufferManager
     /// </summary>
     public PointBufferManager()
     {
-        this.chunks = new List<ColorEntry[]>();
+        this.chunks = new List<ChunkPoint[]>();
         this.chunkBounds = new List<ChunkBounds>();
     }
 
@@ -47,14 +48,14 @@ internal partial class PointBufferManager
         // Precondition: Refresh has already built chunk 0; otherwise chunks[0] throws.
         if (AppState2.AppPaths.Trajectory.Count == 0)
             return;
-        ColorEntry[] firstChunk = this.chunks[0];
+        ChunkPoint[] firstChunk = this.chunks[0];
         ChunkBounds bounds = this.chunkBounds[0];
         this.chunks.Clear();
         this.chunkBounds.Clear();
         this.chunks.Add(firstChunk);
         this.chunkBounds.Add(bounds);
         foreach (SegmentRange range in
-            AppState2.AppPaths.Segments.Ranges)
+            AppState2.AppPaths.Segments.Items)
         {
             this.chunks.Add(
                 this.BuildChunk(
@@ -75,9 +76,9 @@ internal partial class PointBufferManager
     internal void UpdateChunk(int index)
     {
         SegmentRange range =
-            AppState2.AppPaths.Segments.Ranges[index];
+            AppState2.AppPaths.Segments.Items[index];
         ChunkBounds bounds;
-        ColorEntry[] points = this.BuildChunk(
+        ChunkPoint[] points = this.BuildChunk(
             TimelineCursor.FromTime(range.StartTicks),
             TimelineCursor.FromTime(range.EndTicks),
             true,
@@ -100,7 +101,7 @@ internal partial class PointBufferManager
     /// Writes the points in blocks of at most 65536; for example, 150000 points go as 65536, 65536
     /// and 18928.
     /// </summary>
-    private static void UploadChunk(MessageHelper helper, ColorEntry[] points, in ChunkBounds bounds)
+    private static void UploadChunk(TrajectoryUpload helper, ChunkPoint[] points, in ChunkBounds bounds)
     {
         int offset = 0;
         // An empty array writes nothing.
@@ -112,6 +113,6 @@ internal partial class PointBufferManager
         }
     }
 
-    private readonly List<ColorEntry[]> chunks;
+    private readonly List<ChunkPoint[]> chunks;
     private readonly List<ChunkBounds> chunkBounds;
 }

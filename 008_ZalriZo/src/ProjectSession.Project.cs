@@ -11,17 +11,22 @@ partial class ProjectSession
 
     /// <summary>
     /// Closes the open project, then reads the header and what the data folder (the project file's
-    /// path with .tdotproj added) holds: project data, segments, mount offsets, boresight lines,
-    /// display and export settings and the scans. Files not yet written leave their defaults.
+    /// path with .tdotproj added) holds: project data, samples, segments, mount offsets, boresight
+    /// lines, display and export settings and the scans. Files not yet written leave their
+    /// defaults. LogUnloaded goes out once the old project is closed, LogLoaded after
+    /// ProjectOpened when the samples are in.
     /// </summary>
     internal void DisplayProject(string projectFile, float factor)
     {
         Reset(false);
+        AppState2.RaiseNotified(this, AppEvent.LogUnloaded, null);
         subsampleFactor = factor;
         ProjectPath = projectFile;
         FolderPath = projectFile + ".tdotproj";
         Header = ProjectHeader.Load(projectFile);
         ProjectData = ZalriZo.Data.DataProperties.Load(FolderPath);
+        Index = SampleIndex.Load(FolderPath);
+        Surface = NodeWalker.Create(Path.Combine(FolderPath, "GarlarelGarlarelPoserRefer.csv"), Index);
         Segments = SegmentList.LoadFromFolder(FolderPath);
         LoadMountOffsets();
         ReportLines = LoadReportLines(FolderPath);
@@ -31,12 +36,15 @@ partial class ProjectSession
         string primaryScanPath = Path.Combine(FolderPath, "GarlarelPoserRefer.txt");
         if (File.Exists(primaryScanPath))
         {
-            PrimaryScan = new IPanelHost();
+            PrimaryScan = new TrajectoryCloud();
             PrimaryScan.Load(primaryScanPath);
         }
         LoadSecondaryScan();
 
         AppState2.RaiseNotified(this, AppEvent.ProjectOpened, null);
+        // The log's samples are there: the timeline runs over them.
+        if (Index != null && Index.Count > 0)
+            AppState2.RaiseNotified(this, AppEvent.LogLoaded, null);
     }
 
     /// <summary>
@@ -122,4 +130,87 @@ partial class ProjectSession
     internal ZalriZo.Data.DataProperties DataProperties => ProjectData;
 
     internal SampleIndex Samples => Index;
+
+    internal SampleIndex PointData => Index;
+
+    internal SampleIndex Trajectory => Index;
+
+    internal SampleIndex LogData => Index;
+
+    /// <summary>
+    /// The view stage follows the project's stage: Data once samples and the primary scan are in.
+    /// </summary>
+    internal ViewMode ViewMode => (ViewMode)(int)State;
+
+    /// <summary>
+    /// The folder the tools keep their work files in (series, grid states, calibration frames):
+    /// the project's data folder.
+    /// </summary>
+    internal string gxv => FolderPath;
+
+    /// <summary>
+    /// The scan direction of each chunk of the view's cloud (0xff: none); null while no
+    /// directions are recorded, which shows every chunk.
+    /// </summary>
+    internal byte[] ChunkDirections { get; private set; }
+
+    private TrajectoryCloud modelSource;
+    private ScanCloud modelCloud;
+    private TrajectoryCloud sharedSource;
+    private ScanCloud sharedCloud;
+
+    /// <summary>
+    /// The points the main view shows: the converted scan once it is loaded, else the primary
+    /// scan; null without either. Built once per loaded scan.
+    /// </summary>
+    internal ScanCloud ModelCloud
+    {
+        get
+        {
+            TrajectoryCloud source = SecondaryScan ?? PrimaryScan;
+            if (source != modelSource)
+            {
+                modelSource = source;
+                modelCloud = source == null ? null : ScanCloud.FromReader(source);
+            }
+            return modelCloud;
+        }
+    }
+
+    internal ScanCloud Color => ModelCloud;
+
+    /// <summary>
+    /// The boresight angles the import read (DataProperties.Report72Boresight, three values joined
+    /// by the report separator), in degrees; 0 where none was read.
+    /// </summary>
+    internal double ReferenceAngleX => ReferenceAngle(0);
+
+    internal double ReferenceAngleY => ReferenceAngle(1);
+
+    internal double ReferenceAngleZ => ReferenceAngle(2);
+
+    private double ReferenceAngle(int index)
+    {
+        string text = ProjectData?.Report72Boresight;
+        if (string.IsNullOrEmpty(text))
+            return 0.0;
+        string[] parts = text.Split(new[] { ResourceStrings.Get(38316) }, System.StringSplitOptions.None);
+        return index < parts.Length && double.TryParse(parts[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double value) ? value : 0.0;
+    }
+
+    /// <summary>
+    /// The primary scan's points, which section windows can show instead of the model.
+    /// </summary>
+    internal ScanCloud SharedCloud
+    {
+        get
+        {
+            if (PrimaryScan != sharedSource)
+            {
+                sharedSource = PrimaryScan;
+                sharedCloud = sharedSource == null ? null : ScanCloud.FromReader(sharedSource);
+            }
+            return sharedCloud;
+        }
+    }
 }

@@ -17,8 +17,8 @@ partial class ProjectSession
     private SampleIndex _pointCloudManager;
     private NodeWalker _offset_filter;
     private SegmentList _ppk;
-    private IPanelHost _trajectory;
-    private IPanelHost _k_po;
+    private TrajectoryCloud _trajectory;
+    private TrajectoryCloud _k_po;
     private Dictionary<long, byte> _weightData;
     private RangeTracker _priorSearch;
     private RangeTracker _kPoSearch;
@@ -81,13 +81,13 @@ partial class ProjectSession
         }
     }
 
-    internal IPanelHost PrimaryScan
+    internal TrajectoryCloud PrimaryScan
     {
         get { return _trajectory; }
         private set { _trajectory = value; }
     }
 
-    internal IPanelHost SecondaryScan
+    internal TrajectoryCloud SecondaryScan
     {
         get { return _k_po; }
         private set { _k_po = value; }
@@ -295,7 +295,7 @@ partial class ProjectSession
         string trjFilePath = Path.Combine(FolderPath, "Trajectory.msf");
         if (File.Exists(trjFilePath))
         {
-            SecondaryScan = new IPanelHost();
+            SecondaryScan = new TrajectoryCloud();
             SecondaryScan.Load(trjFilePath);
             LoadStatusMap();
         }
@@ -403,7 +403,7 @@ partial class ProjectSession
         File.Move(argProcess.BaseName + "_Boresights.txt", pointOffsetFilePath);
         File.Move(argProcess.BaseName + "_GarlarelGarlarelPoserReferNme.csv", referCsvFilePath);
 
-        PrimaryScan = new IPanelHost();
+        PrimaryScan = new TrajectoryCloud();
         PrimaryScan.Load(srtkTrajFilePath);
         File.Delete(Path.Combine(FolderPath, "InsPp.nme"));
 

@@ -6,6 +6,7 @@ using System.Text;
 using C1.C1Zip;
 using ZalriZo.Data.Import;
 using Msf.UI;
+using PelbedorMessage = Msf.UI.EMessage;
 
 /// <summary>
 /// Reads a comma-separated survey log, either plain text or the first matching entry inside a zip

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Wraps the sample list with an index-addressable copy of its nodes for binary search by time.
 /// </summary>
-class SampleIndex
+partial class SampleIndex
 {
     private const int BufferMargin = 2;
 

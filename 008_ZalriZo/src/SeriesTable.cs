@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using Point3d = Msf.Geometry.Point3;
+using ValueRange = MultiImageModel.BrightnessMprStretch;
+using NumericUtil = TextFormatter;
 
 partial class SeriesTable
 {

@@ -14,14 +14,14 @@ internal partial class StepRunner
         private set { secondMatrix = value; }
     }
 
-    internal StepRunner(CadMouseEventArgs worker)
+    internal StepRunner(StepWorker worker)
     {
         this.worker = worker;
     }
 
     internal bool Run(string inputPath, string outputPath)
     {
-        if (!IPanelHost.ProcessFile(inputPath, outputPath, worker))
+        if (!TrajectoryCloud.ProcessFile(inputPath, outputPath, worker))
         {
             return false;
         }

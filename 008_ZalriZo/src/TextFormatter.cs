@@ -7,7 +7,7 @@ using System.Globalization;
 /// Rounding is half away from zero; written numbers use the invariant culture so data files read
 /// back the same on any machine.
 /// </summary>
-internal static class TextFormatter
+internal static partial class TextFormatter
 {
     internal static string FormatNumber(int value)
     {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using Msf.Base;
 using Msf.Geometry;
-using Msf.GraphicsView;
-using Msf.PointCloud;
-using Msf.Unit;
+using Point3d = Msf.Geometry.Point3;
 
 partial class TimelineCursor
 {
@@ -60,7 +57,7 @@ partial class TimelineCursor
 		}
 	}
 
-	internal CadToolBase Measure
+	internal Direction2D Measure
 	{
 		get
 		{
@@ -90,7 +87,7 @@ partial class TimelineCursor
 		}
 		this.Ticks = node.Value.Time;
 		this.Sample = node.Value.Kind;
-		this.Measure = CadToolBase.FromHeading(node.Value.Heading);
+		this.Measure = FromHeading(node.Value.Heading);
 	}
 
 	internal static TimelineCursor FromNode(System.Collections.Generic.LinkedListNode<LogSample> node)

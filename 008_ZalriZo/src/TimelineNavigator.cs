@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using C1.Win.C1Command;
 using C1.Win.C1Themes;
 using ZalriZo.Properties;
+using AppMode = AppState.AppMode;
+using Interpolation = MathUtil;
 
 /// <summary>
 /// Provides a playback control for a view.

@@ -1,5 +1,8 @@
 using System;
 using GL = OpenTK.Graphics.OpenGL4.GL;
+using CellCollection = MsfView.Camera;
+using ChunkBounds = Msf.Geometry.Point3;
+using PlanarPoint = Msf.Geometry.Point;
 
 /// <summary>
 /// Uploads viewer display settings as shader uniforms at fixed explicit locations; each location
@@ -47,7 +50,7 @@ internal static class UniformUploader {
 
 	internal static void ApplyMode(ColorType type) {
 		DisplaySettings settings = Session.Statistics;
-		double baseHeight = Session.PrimaryScan.Bounds.Min.Z;
+		double baseHeight = Session.Color.Bounds.Min.Z;
 
 		// The colour type is always sent, even for types with no ramp, so the shader switches mode
 		// while the ramp slots keep their old values.
@@ -123,7 +126,7 @@ internal static class UniformUploader {
 					foreach (SegmentRange segment in Session.Segments.Items) {
 						// While a new segment is being created, no existing segment counts as
 						// selected.
-						bool selected = !AppState2.Tracker.IsCreating && ReferenceEquals(segment, AppState2.Tracker.SelectedSegment);
+						bool selected = !AppState2.Tracker.IsNewAdjustment && ReferenceEquals(segment, AppState2.Tracker.Selected);
 
 						writer.AddEntry(segment, selected);
 					}
@@ -209,7 +212,7 @@ internal static class UniformUploader {
 			GL.Uniform1(RampPositionLocation + index, (float)MathUtil.Lerp(min, max, entry.Position));
 			// Colour bytes are divided by 256, so a component of 255 gives about 0.996 rather than
 			// 1.
-			GL.Uniform4(RampColorLocation + index, color.R / 256f, color.G / 256f, color.B / 256f, 1f);
+			GL.Uniform4(RampColorLocation + index, color.RedValue / 256f, color.GreenValue / 256f, color.BlueValue / 256f, 1f);
 
 			index++;
 		}
@@ -226,7 +229,7 @@ internal static class UniformUploader {
 			var color = entry.Color;
 
 			GL.Uniform1(RampPositionLocation + index, (float)MathUtil.Lerp(min, max, entry.Position));
-			GL.Uniform4(RampColorLocation + index, color.R / 256f, color.G / 256f, color.B / 256f, 1f);
+			GL.Uniform4(RampColorLocation + index, color.RedValue / 256f, color.GreenValue / 256f, color.BlueValue / 256f, 1f);
 
 			index++;
 		}
@@ -315,7 +318,7 @@ internal static class UniformUploader {
 			var color = entry.Color;
 
 			GL.Uniform1(RampPositionLocation + index, index * step);
-			GL.Uniform4(RampColorLocation + index, color.R / 256f, color.G / 256f, color.B / 256f, 1f);
+			GL.Uniform4(RampColorLocation + index, color.RedValue / 256f, color.GreenValue / 256f, color.BlueValue / 256f, 1f);
 
 			index++;
 		}
@@ -338,7 +341,7 @@ internal static class UniformUploader {
 			var color = entry.Color;
 
 			GL.Uniform1(RampPositionLocation + index, position);
-			GL.Uniform4(RampColorLocation + index, color.R / 256f, color.G / 256f, color.B / 256f, 1f);
+			GL.Uniform4(RampColorLocation + index, color.RedValue / 256f, color.GreenValue / 256f, color.BlueValue / 256f, 1f);
 
 			index--;
 
@@ -361,10 +364,10 @@ internal static class UniformUploader {
 
 			// The slot being edited shows the live edit range in place of the stored segment,
 			// whether or not that segment is enabled.
-			if (enabled && AppState2.Tracker.EditIndex != index) {
+			if (enabled && AppState2.Tracker.ShowIndex != index) {
 				WriteRange(segment);
-			} else if (AppState2.Tracker.EditIndex == index) {
-				WriteRange(AppState2.Tracker.EditRange);
+			} else if (AppState2.Tracker.ShowIndex == index) {
+				WriteRange(AppState2.Tracker.EditingRange);
 			} else {
 				// Disabled slots are zeroed rather than skipped, so slot numbers stay aligned with
 				// segment order.
@@ -376,8 +379,8 @@ internal static class UniformUploader {
 
 		internal void Flush(bool includeLog) {
 			// A segment still being created is appended after the stored ones.
-			if (AppState2.Tracker.IsCreating) {
-				WriteRange(AppState2.Tracker.EditRange);
+			if (AppState2.Tracker.IsNewAdjustment) {
+				WriteRange(AppState2.Tracker.EditingRange);
 				index++;
 			}
 
@@ -391,7 +394,7 @@ internal static class UniformUploader {
 		}
 
 		private void WriteRange(SegmentRange range) {
-			long originTicks = Session.Index.First.Value.Ticks;
+			long originTicks = Session.Index.First.Value.Time;
 
 			// Ticks are made relative to the first index time before the float cast, which keeps
 			// the values small enough to stay precise.

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using C1.Win.C1Input;
 using C1.Win.C1Themes;
+using ChunkBounds = ValueGridNumberBox;
 
 partial class ValueGridForm
 {
@@ -55,7 +56,7 @@ partial class ValueGridForm
     private Label mLblReferenceFrame;
     private ChunkBounds mNumReferenceRady;
     private Label mLblCoordinateFileName;
-    private ColorEntry mNumTieIntervalThreshold;
+    private ValueGridNumberBox mNumTieIntervalThreshold;
     private C1Button mBtnReferenceFile;
     private Panel mPanelMain;
     private C1Button mBtnReport;
@@ -123,7 +124,7 @@ partial class ValueGridForm
         this.mLblReferenceFrame = new Label();
         this.mNumReferenceRady = new ChunkBounds();
         this.mLblCoordinateFileName = new Label();
-        this.mNumTieIntervalThreshold = new ColorEntry();
+        this.mNumTieIntervalThreshold = new ValueGridNumberBox();
         this.mBtnReferenceFile = new C1Button();
         this.mPanelMain = new Panel();
         this.mBtnReport = new C1Button();

@@ -5,6 +5,10 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
+using PointCloudView = IRedrawable;
+using EditModel = SampleLine;
+using CellCollection = System.Collections.Generic.IList<SampleLine>;
+using NumberHelper = TextFormatter;
 
 /// <summary>
 /// 区間ごとの左右の値を一覧・比較するフォーム。

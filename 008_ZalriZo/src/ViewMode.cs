@@ -8,4 +8,6 @@ internal enum ViewMode : int
     Option2 = 2,
     Option3 = 3,
     Option4 = 4,
+    /// <summary>The samples and the primary scan are loaded (EditMode.Partial and above).</summary>
+    Data = Option2,
 }

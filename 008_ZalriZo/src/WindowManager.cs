@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ZalriZo.Properties;
 
-internal sealed class WindowManager : IDisposable
+internal sealed partial class WindowManager : IDisposable
 {
 	private static PersistentBufferPool sharedHost;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 
-internal sealed class WorldFileWriter
+internal sealed partial class WorldFileWriter
 {
     /// <summary>
     /// 2000000 ticks of 100 ns each is 0.2 seconds.

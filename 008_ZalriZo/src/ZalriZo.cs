@@ -5,6 +5,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using ZalriZo.Data;
 using Msf.UI;
+using Md5Hasher = System.Security.Cryptography.MD5CryptoServiceProvider;
 
 internal sealed class CycleReader : IDisposable
 {

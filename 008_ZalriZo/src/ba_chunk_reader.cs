@@ -1,3 +1,4 @@
+using ChunkBounds = (int XCount, int YCount, int Epsg);
 using System;
 using System.Collections.Concurrent;
 using System.Drawing;
@@ -6,7 +7,7 @@ using System.Runtime.InteropServices;
 
 internal sealed partial class ChunkCache2 : IChunkSource, IDisposable
 {
-    internal ChunkCache2(IPanelHost index, int cacheSize,SegmentList chunks, long fileSize,ChunkIndexTable? param)
+    internal ChunkCache2(ScanCloud index, int cacheSize,SegmentList chunks, long fileSize,ChunkIndexTable? param)
     {
         Index = index;
         Chunks=chunks;

@@ -18,7 +18,7 @@ class RenderHost : IRedrawable
 }
 sealed partial class FileChunkCache : IChunkSource, IDisposable
 {
-    internal FileChunkCache(IPanelHost index,PersistentBufferPool param,ChunkSet chunks,int cacheSize,RenderHost originalOrigin)
+    internal FileChunkCache(ScanCloud index,PersistentBufferPool param,ChunkSet chunks,int cacheSize,RenderHost originalOrigin)
     {
         this._index = index;
         this._param = param;

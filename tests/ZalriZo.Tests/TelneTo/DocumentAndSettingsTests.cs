@@ -52,6 +52,27 @@ namespace ZalriZo.Tests.TelneTo
         }
 
         [Fact]
+        public void Register_LoadsNow_AndWritesTheObjectBackOnEachSave()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid() + ".xml");
+            try
+            {
+                var store = new SettingsStore(path);
+                store.SetValue(@"Draw\Count", 3);
+                var sample = new Sample();
+                store.Register("Draw", MSettingSaveLevels.User, sample);
+                Assert.Equal(3, sample.Count);
+                sample.Count = 9;
+                store.Save();
+                Assert.Equal(9, SettingsStore.Open(path).GetInt(@"Draw\Count", 0));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void Open_MissingFile_GivesEmptyStoreAndDefaults()
         {
             var store = SettingsStore.Open(Path.Combine(Path.GetTempPath(), "h4-missing-" + Guid.NewGuid() + ".xml"));

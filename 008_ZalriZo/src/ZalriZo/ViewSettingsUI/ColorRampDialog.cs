@@ -301,7 +301,7 @@ namespace ZalriZo.ViewSettingsUI
 			// listBoxColors
 			// 
 			resources.ApplyResources( listBoxColors, "listBoxColors" );
-			listBoxColors.DrawMode = DrawMode.OwnerDrawVariable;
+			listBoxColors.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
 			listBoxColors.FormattingEnabled = true;
 			listBoxColors.Name = "listBoxColors";
 			themeController1.SetTheme( listBoxColors, "(default)" );

@@ -8,6 +8,10 @@ using System.Windows.Forms;
 
 namespace ZalriZo.ViewSettingsUI
 {
+	using ChunkBounds = RangeValueEdit;
+	using DecimalEdit = RangeValueEdit;
+	using RangeTracker = global::ColorRampRange;
+
 	/// <summary>
 	/// Dialog that allows the user to specify a color ramp range.
 	/// </summary>
@@ -255,17 +259,17 @@ namespace ZalriZo.ViewSettingsUI
 			this.m_NumericInputValue.Calculator.VisualStyle = C1.Win.C1Input.VisualStyle.Office2007Blue;
 			this.m_NumericInputValue.Calculator.VisualStyleBaseStyle = C1.Win.C1Input.VisualStyle.Office2007Blue;
 			m_NumericInputValue.DecimalPlaces = 2;
-			m_NumericInputValue.DisplayFormat.FormatType = ( FormatTypeEnum )resources.GetObject( "" );
-			m_NumericInputValue.DisplayFormat.Inherit = ( FormatInfoInheritFlags )resources.GetObject( "" );
-			m_NumericInputValue.EditFormat.FormatType = ( FormatTypeEnum )resources.GetObject( "" );
-			m_NumericInputValue.EditFormat.Inherit = ( FormatInfoInheritFlags )resources.GetObject( "" );
+			m_NumericInputValue.DisplayFormat.FormatType = FormatTypeEnum.CustomFormat;
+			m_NumericInputValue.DisplayFormat.Inherit = FormatInfoInheritFlags.NullText | FormatInfoInheritFlags.EmptyAsNull | FormatInfoInheritFlags.TrimStart | FormatInfoInheritFlags.TrimEnd;
+			m_NumericInputValue.EditFormat.FormatType = FormatTypeEnum.CustomFormat;
+			m_NumericInputValue.EditFormat.Inherit = FormatInfoInheritFlags.NullText | FormatInfoInheritFlags.EmptyAsNull | FormatInfoInheritFlags.TrimStart | FormatInfoInheritFlags.TrimEnd;
 			m_NumericInputValue.ErrorInfo.ErrorAction = ErrorActionEnum.ResetValue;
-			m_NumericInputValue.ErrorInfo.ShowErrorMessage = ( bool )resources.GetObject( "" );
+			m_NumericInputValue.ErrorInfo.ShowErrorMessage = false;
 			m_NumericInputValue.ImagePadding = new System.Windows.Forms.Padding( 0 );
 			m_NumericInputValue.Maximum = 9999.9D;
 			m_NumericInputValue.Minimum = -9999.9D;
 			m_NumericInputValue.Name = "m_NumericInputValue";
-			m_NumericInputValue.PostValidation.Validation = ( PostValidationTypeEnum )resources.GetObject( "" );
+			m_NumericInputValue.PostValidation.Validation = PostValidationTypeEnum.ValuesAndIntervals;
 			m_ThemeController.SetTheme( m_NumericInputValue, "(default)" );
 			this.m_NumericInputValue.VisualStyle = C1.Win.C1Input.VisualStyle.Office2007Blue;
 			this.m_NumericInputValue.VisualStyleBaseStyle = C1.Win.C1Input.VisualStyle.Office2007Blue;
