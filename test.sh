@@ -9,7 +9,7 @@ RUNNER="$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')/xunit.ru
 passed=0; failed=0; status=0
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
   xml="$(mktemp)"
-  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" "$dll" -noshadow -parallel none -xml "$xml" || status=1
+  timeout 1500 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" "$dll" -noshadow -parallel none -xml "$xml" || status=1
   p=$(grep -o '<assembly [^>]*' "$xml" | grep -o ' passed="[0-9]*"' | grep -o '[0-9]*' || echo 0)
   f=$(grep -o '<assembly [^>]*' "$xml" | grep -o ' failed="[0-9]*"' | grep -o '[0-9]*' || echo 1)
   [ -s "$xml" ] || { f=$((f + 1)); status=1; }
