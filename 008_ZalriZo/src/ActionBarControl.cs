@@ -82,12 +82,12 @@ internal class ActionBarControl : UserControl
 
     private void _c1Command_Click(object sender, ClickEventArgs e)
     {
-        AppState2.Tracker.ShowView();
+        AppState2.Tracker.ApplyAdjustment();
     }
 
     private void _c1CommandTable_Click(object sender, ClickEventArgs e)
     {
-        AppState2.Tracker.ShowTable(false);
+        AppState2.Tracker.Hide(false);
     }
 
     protected override void Dispose(bool disposing)
@@ -137,6 +137,7 @@ internal class ActionBarControl : UserControl
         this._c1CommandLinkTable});
         this._c1ToolbarView.Movable = false;
         this._c1ToolbarView.Name = "_c1ToolbarView";
+        this._c1ToolbarView.Dock = System.Windows.Forms.DockStyle.Top;
         this._themeController1.SetTheme(this._c1ToolbarView, "(default)");
         this._c1ToolbarView.VisualStyle = C1.Win.C1Command.VisualStyle.Office2007Blue;
         this._c1ToolbarView.VisualStyleBase = C1.Win.C1Command.VisualStyle.Office2007Blue;
@@ -181,6 +182,7 @@ internal class ActionBarControl : UserControl
         this.tableLayoutPanel4.Controls.Add(this.labelModeTable, 1, 1);
         this.tableLayoutPanel4.Controls.Add(this.labelVisualize, 0, 0);
         this.tableLayoutPanel4.Name = "tableLayoutPanel4";
+        this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
         this._themeController1.SetTheme(this.tableLayoutPanel4, "(default)");
         // 
         // labelDataTable

@@ -7,6 +7,7 @@ using ZalriZo.Properties;
 using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Themes;
+using ToolBarEx = ScalableToolBar;
 
 internal sealed partial class CellGridView : UserControl, IPanelHost
 {
@@ -22,7 +23,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         detailPanel.SetColors ( grid.Styles[CellStyleEnum.Focus].ForeColor, grid.Styles[CellStyleEnum.Focus].BackColor );
 
         AppState2.Notified += m_onEventMgrStateChanged;
-        if ( controller != null ) controller.EventCatalogChanged += m_onCatalogChanged;
+        if ( controller != null ) controller.OnCheckAdjustment += m_onCatalogChanged;
     }
 
     #region 公開アクセサ
@@ -136,7 +137,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
     private void m_onFocusedCandidateChanged()
     {
         // A negative index means no candidate is focused; the grid row is then left unchanged.
-        int index = controller.FocusedCandidate;
+        int index = controller.SelectedIndex;
 
         if ( grid.Row != index && index >= 0 )
         {
@@ -176,7 +177,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         if ( grid.Tag == this || AppState2.Locale.EditMode < EditMode.Editing ) return;
 
         // Math.Max clamps a grid row below -1 to -1, the value used for no focus.
-        controller.FocusedCandidate = Math.Max ( grid.Row, -1 );
+        controller.SelectedIndex = Math.Max ( grid.Row, -1 );
 
         // コール元に変更通知をする
         AppState2.RaiseNotified ( this, AppEvent.Focus, null );
@@ -234,7 +235,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
     {
         // Any pending edit is ended before the list changes, so the removed index matches what the
         // grid shows.
-        controller.EndEdit ( false );
+        controller.Hide ( false );
 
         // With no selected row there is nothing to remove, so no confirmation is shown.
         if ( grid.Row < 0 ) return;
@@ -253,7 +254,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
     // 全項目を削除する
     private void m_onLinkEvtClear ( object sender, ClickEventArgs e )
     {
-        controller.EndEdit ( false );
+        controller.Hide ( false );
 
         if ( !MessageHelper.Confirm ( Resources.gmj ) ) return;
 
@@ -268,7 +269,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
     // 開始位置順に並べ替える
     private void m_onLinkEvtSort ( object sender, ClickEventArgs e )
     {
-        controller.EndEdit ( false );
+        controller.Hide ( false );
 
         if ( !MessageHelper.Confirm ( Resources.gmi ) ) return;
 
@@ -282,7 +283,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
     // ファイル操作でファイルを開く
     private void m_onLinkOpen ( object sender, ClickEventArgs e )
     {
-        controller.EndEdit ( false );
+        controller.Hide ( false );
 
         // ダイアログで操作する
         using ( var dlg = new OpenFileDialog() )
@@ -320,7 +321,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
     // ファイル操作でファイル保存する
     private void m_onLinkSave ( object sender, ClickEventArgs e )
     {
-        controller.EndEdit ( false );
+        controller.Hide ( false );
 
         using ( var dlg = new SaveFileDialog() )
         {
@@ -399,6 +400,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         this.toolBar.MinButtonSize = 26;
         this.toolBar.Movable = false;
         this.toolBar.Name = ResourceStrings.GetString ( 39203 );
+        this.toolBar.Dock = DockStyle.Top;
         this.toolBar.Flat = true;
         this.themeController.SetTheme ( this.toolBar, ResourceStrings.GetString ( 33035 ) );
         this.toolBar.VisualStyle = VisualStyle.Office2007Blue;
@@ -525,6 +527,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         this.grid.DrawMode = DrawModeEnum.OwnerDraw;
         this.grid.ExtendLastCol = true;
         this.grid.Name = ResourceStrings.GetString ( 33042 );
+        this.grid.Dock = DockStyle.Fill;
         this.grid.Rows.Count = 0;
         this.grid.Rows.DefaultSize = 18;
         this.grid.Rows.Fixed = 0;
@@ -545,6 +548,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         //
         resources.ApplyResources ( this.detailPanel, ResourceStrings.GetString ( 48642 ) );
         this.detailPanel.Name = ResourceStrings.GetString ( 48642 );
+        this.detailPanel.Dock = DockStyle.Top;
         this.themeController.SetTheme ( this.detailPanel, ResourceStrings.GetString ( 33035 ) );
         //
         // CellGridView

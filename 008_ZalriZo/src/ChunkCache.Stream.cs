@@ -22,6 +22,9 @@ internal sealed partial class ChunkCache
     private ChunkIndexTable? activeChunkIndex;
     private LayerSettings currentChunk;
 
+    /// <summary>The cloud the cache streams.</summary>
+    internal ScanCloud Owner => owner;
+
     /// <summary>
     /// Lists the shown chunks for this pass, copying missing ones into the pool; at most chunkSize
     /// (the pool's slot count) chunks are shown. False while chunks are left for a later pass.

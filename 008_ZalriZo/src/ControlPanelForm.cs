@@ -618,6 +618,10 @@ internal partial class ControlPanelForm : ActivationAwareForm
         tableLayoutPanel.Controls.Add(label_y, 0, 2);
         tableLayoutPanel.Controls.Add(label_z, 0, 3);
         tableLayoutPanel.Name = ResourceStrings.Get(39102);
+        tableLayoutPanel.ColumnCount = 8;
+        tableLayoutPanel.RowCount = 4;
+        tableLayoutPanel.AutoSize = true;
+        tableLayoutPanel.Dock = DockStyle.Fill;
         c1ThemeController.SetTheme(tableLayoutPanel, ResourceStrings.Get(33035));
 
         resources.ApplyResources(c1NumericEdit_cloudHeightFilterOffsetZ, ResourceStrings.Get(43046));
@@ -822,6 +826,7 @@ internal partial class ControlPanelForm : ActivationAwareForm
         });
         c1ToolBar_cloudHeightFilter.Movable = false;
         c1ToolBar_cloudHeightFilter.Name = ResourceStrings.Get(39203);
+        c1ToolBar_cloudHeightFilter.Dock = DockStyle.Top;
         c1ToolBar_cloudHeightFilter.AutoStretch = true;
         c1ThemeController.SetTheme(c1ToolBar_cloudHeightFilter, ResourceStrings.Get(33035));
         c1ToolBar_cloudHeightFilter.VisualStyle = C1.Win.C1Command.VisualStyle.Office2007Blue;
@@ -889,7 +894,10 @@ internal partial class ControlPanelForm : ActivationAwareForm
         AutoScaleMode = AutoScaleMode.Dpi;
         Controls.Add(c1ToolBar_cloudHeightFilter);
         Controls.Add(tableLayoutPanel);
+        tableLayoutPanel.BringToFront();
         FormBorderStyle = FormBorderStyle.FixedToolWindow;
+        AutoSize = true;
+        AutoSizeMode = AutoSizeMode.GrowAndShrink;
         KeyPreview = true;
         MaximizeBox = false;
         MinimizeBox = false;

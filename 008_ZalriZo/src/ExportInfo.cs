@@ -12,6 +12,11 @@ internal abstract class ExportInfo
     /// </summary>
     protected readonly List<LogSample> samples = new List<LogSample>();
 
+    /// <summary>
+    /// What the last load read from the log: its name, bounds, time span and parameters.
+    /// </summary>
+    internal abstract SheetMetadata Data { get; }
+
     internal LinkedList<LogSample> ReadSamples(long timeOffset)
     {
         LinkedList<LogSample> list = new LinkedList<LogSample>();

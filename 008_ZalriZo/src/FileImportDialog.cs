@@ -7,6 +7,8 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Properties = ZalriZo.Properties;
+using ChunkBounds = ImportNumberBox;
+using OptionRadioButton = OptionButton;
 
 internal partial class FileImportDialog : ActivationAwareForm
 {
@@ -63,10 +65,11 @@ internal partial class FileImportDialog : ActivationAwareForm
         parameterFileLoader = new ParameterFileLoader();
 
         InitializeComponent();
+        LayOutPlainly();
 
         // Bind origin inputs to the origin option.
-        originX.DataBindings.Add("Checked", originCheckButton, "AutoFillPaths");
-        originY.DataBindings.Add("Checked", originCheckButton, "AutoFillPaths");
+        originX.DataBindings.Add("Enabled", originCheckButton, "Checked");
+        originY.DataBindings.Add("Enabled", originCheckButton, "Checked");
 
         // Set input control background color.
         dataFilePath.BackColor = Color.White;
@@ -78,8 +81,8 @@ internal partial class FileImportDialog : ActivationAwareForm
         itemsGrid.Styles["Highlight"].Border.Style = C1.Win.C1FlexGrid.BorderStyleEnum.None;
 
         // Bind offset inputs to the record time option.
-        offsetZ.DataBindings.Add("Checked", refechaRadioButton, "AutoFillPaths");
-        addRow.DataBindings.Add("Checked", refechaRadioButton, "AutoFillPaths");
+        offsetZ.DataBindings.Add("Enabled", refechaRadioButton, "Checked");
+        addRow.DataBindings.Add("Enabled", refechaRadioButton, "Checked");
         addRowText = addRow.Text;
 
         // Origin inputs start from the values held by the current session.

@@ -135,6 +135,12 @@ internal sealed class PersistentBufferPool : IDisposable
 
     internal int SlotCount => slotCount;
 
+    /// <summary>SlotCount under the name the tool-bar view reads it by.</summary>
+    internal int gsw => slotCount;
+
+    /// <summary>StorageBuffer under the name the tool-bar view reads it by.</summary>
+    internal StorageHandle gsy => StorageBuffer;
+
     internal int MemorySlotCount { get; }
 
     internal StorageHandle StorageBuffer
@@ -219,6 +225,9 @@ internal sealed class PersistentBufferPool : IDisposable
     internal sealed class StorageHandle
     {
         internal int Handle { get; set; }
+
+        /// <summary>Handle under the name the tool-bar view reads it by.</summary>
+        internal int __n42dc869db5c3559c5d8cc69d => Handle;
     }
 }
 

@@ -31,13 +31,20 @@ internal partial class GlViewControl
         // Ticks keep streaming chunks until every shown chunk is in the pool.
         m_openGLView.RedrawInterval = 50;
         m_backMap = new TileMapDrawer();
-        m_openGLView.BackgroundLayer.Rendering += (sender, e) => m_backMap.Draw(e);
+        m_openGLView.BackgroundLayer.Rendering += (sender, e) =>
+        {
+            // Finished unless the map asks for another pass for tiles still loading.
+            e.DrawFinished = true;
+            m_backMap.Draw(e);
+        };
         m_openGLView.Disposed += (sender, e) => m_backMap.Dispose();
+        m_openGLView.ContentPainting += (sender, context) => m_controller.Draw(context, m_openGLView.Camera, AppState2.Locale.Settings);
         m_openGLView.OverlayDrawing += DrawGrid;
         m_openGLView.OverlayDrawing += HaveGraphics;
         m_openGLView.HandleCreated += (sender, e) => UpdateView();
         m_openGLView.Resize += (sender, e) => m_openGLView.Redraw();
 
+        m_openGLView.MouseMove += ShowCursorPosition;
         m_mouseHandler = new ViewMouseHandler(m_openGLView);
         m_mouseHandler.CameraChanged += CameraPositionChanged;
         m_keyHandler = new ViewKeyHandler(m_openGLView);
@@ -50,8 +57,8 @@ internal partial class GlViewControl
     }
 
     /// <summary>
-    /// Builds the pool, chunk set and cache once the view has its GL context (the constructor's
-    /// call comes too early and the view's HandleCreated runs it again), then frames the points.
+    /// Sets the view up once it has its GL context (the constructor's call comes too early, and
+    /// the view's HandleCreated runs it again).
     /// </summary>
     private void UpdateView()
     {
@@ -60,13 +67,6 @@ internal partial class GlViewControl
             return;
         }
 
-        m_openGLView.MakeCurrent();
-        if (m_chunkCache == null || Model == null)
-        {
-            m_chunkCache = null;
-            CreateOpenGLView();
-        }
-        m_openGLView.Worker = m_chunkCache;
         ResetView();
     }
 
@@ -89,7 +89,16 @@ internal partial class GlViewControl
         }
         m_backMap.SetEpsgCode(map && AppState2.Locale.ProjectData != null ? AppState2.Locale.ProjectData.Epsg : 0);
 
+        // The pool, chunk set and cache are built with the view's context current, for the open
+        // cloud; another project or scan gets a new cache. Without a cloud nothing is drawn.
         var cloud = AppState2.Locale.Color;
+        if (cloud != null && (m_chunkCache == null || m_chunkCache.Owner != cloud || Model == null) && m_openGLView.IsHandleCreated)
+        {
+            m_openGLView.MakeCurrent();
+            m_chunkCache = null;
+            CreateOpenGLView();
+        }
+        m_openGLView.Worker = cloud == null ? null : m_chunkCache;
         if (cloud != null && cloud.Chunks.Count > 0)
         {
             var (min, max) = cloud.Bounds;
@@ -97,6 +106,12 @@ internal partial class GlViewControl
             double width = Math.Max(max.X - min.X, 1e-3);
             double height = Math.Max(max.Y - min.Y, 1e-3);
             m_openGLView.Camera.Scale = 0.9 * Math.Min(Math.Max(m_openGLView.Width, 1) / width, Math.Max(m_openGLView.Height, 1) / height);
+        }
+
+        // The trajectory and its segments as line chunks.
+        if (AppState2.AppPaths.Trajectory != null)
+        {
+            m_controller.Refresh();
         }
 
         m_chunkCache?.ClearCache();
@@ -123,6 +138,30 @@ internal partial class GlViewControl
         {
             e.Painter.DrawGrid(AppState2.Locale.Settings.BackgroundType == BackgroundMap.Black);
         }
+    }
+
+    /// <summary>
+    /// Shows the ground position under the mouse and the height of the point drawn there (read
+    /// back from the depth the points were drawn with; none where no point is).
+    /// </summary>
+    private void ShowCursorPosition(object sender, MouseEventArgs e)
+    {
+        if (m_cursorPosition == null || m_elevation == null || !m_openGLView.IsHandleCreated)
+        {
+            return;
+        }
+
+        var camera = m_openGLView.Camera;
+        double x = camera.Center.X + (e.X - m_openGLView.Width / 2.0) / camera.Scale;
+        double y = camera.Center.Y - (e.Y - m_openGLView.Height / 2.0) / camera.Scale;
+        m_cursorPosition.Text = TextFormatter.Format(x, 3) + ", " + TextFormatter.Format(y, 3);
+
+        m_openGLView.MakeCurrent();
+        float depth = 1f;
+        OpenTK.Graphics.OpenGL4.GL.ReadPixels(e.X, m_openGLView.Height - 1 - e.Y, 1, 1,
+            OpenTK.Graphics.OpenGL4.PixelFormat.DepthComponent, OpenTK.Graphics.OpenGL4.PixelType.Float, ref depth);
+        // ChunkCache draws a height h above the camera centre at depth -1e-4 h (clip units).
+        m_elevation.Text = depth < 1f ? TextFormatter.Format(camera.Center.Z - (2.0 * depth - 1.0) / 1e-4, 3) : string.Empty;
     }
 
     /// <summary>

@@ -28,6 +28,11 @@ internal class IRedrawable : GLView
 
     internal event EventHandler<ViewOverlayEventArgs> OverlayDrawing;
 
+    /// <summary>
+    /// Raised in each paint after the points, for what is drawn over them with the view's context.
+    /// </summary>
+    internal event EventHandler<GLViewContext> ContentPainting;
+
     internal Camera Camera { get; }
 
     /// <summary>
@@ -105,13 +110,10 @@ internal class IRedrawable : GLView
 
         public void Paint(GLViewContext glContext)
         {
-            if (view.Worker == null)
-            {
-                return;
-            }
             view.OnBeforeRendering();
-            view.Worker.Render(view.Camera);
+            view.Worker?.Render(view.Camera);
             GL.Disable(EnableCap.DepthTest);
+            view.ContentPainting?.Invoke(view, glContext);
         }
 
         public void Close()

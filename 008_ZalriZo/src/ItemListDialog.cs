@@ -36,6 +36,10 @@ internal partial class ItemListDialog : ActivationAwareForm
 
 	private Label captionLabel3;
 
+	private IconButton okButton;
+
+	private IconButton showButton;
+
 	private C1.Win.C1Input.C1Button cancelButton;
 
 	private C1.Win.C1Input.C1Button openButton;
@@ -546,5 +550,7 @@ internal partial class ItemListDialog : ActivationAwareForm
 		Default,
 		Detach,
 		Quit,
+		NewProject = Default,
+		Opened = Detach,
 	}
 }

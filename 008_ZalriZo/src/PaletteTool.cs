@@ -10,12 +10,14 @@ partial class PaletteTool : CadToolBase {
 	protected override void
 	OnStart() {
 		base.OnStart();
+		View.OverlayDrawing += OnOverlayDrawing;
 		AppState2.Guide.Show(Resources.ghy);
 	}
 
 	protected override void
 	OnEnd( bool isClose ) {
 		base.OnEnd( isClose );
+		View.OverlayDrawing -= OnOverlayDrawing;
 		AppState2.Guide.Clear();
 	}
 

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.InteropServices;
 using Msf.Geometry;
+using MsfView;
+using OpenTK.Graphics.OpenGL4;
 using ChunkBounds = (Msf.Geometry.Point3 Min, Msf.Geometry.Point3 Max);
 
 /// <summary>
@@ -26,7 +30,7 @@ internal partial class PointBufferManager
             {
                 break;
             }
-            world.Add((new Point3(node.Value.X, node.Value.Y, node.Value.Z), node.Value.Time));
+            world.Add((node.Value.Kind, node.Value.Time));
             if (node == end.First)
             {
                 break;
@@ -86,21 +90,71 @@ internal partial class PointBufferManager
     }
 
     /// <summary>
-    /// Where UploadChunk writes a chunk's points to, block by block, with the chunk's bounds.
+    /// Draws the trajectory (chunk 0) in the route colour and the segment chunks over it, the
+    /// selected segment in its own colour, as lines through the samples.
+    /// </summary>
+    internal void Draw(GLViewContext context, Camera camera, DisplaySettings settings)
+    {
+        if (this.chunks.Count == 0 || settings == null)
+            return;
+        context.Reset(camera);
+        var helper = new TrajectoryUpload(camera);
+        for (int i = 0; i < this.chunks.Count; i++)
+        {
+            bool selected = i > 0 && AppState2.Tracker != null && AppState2.Tracker.SelectedIndex == i - 1;
+            context.SetColor(selected ? settings.SelectedRouteColor : settings.RouteColor);
+            UploadChunk(helper, this.chunks[i], this.chunkBounds[i]);
+        }
+    }
+
+    /// <summary>
+    /// Where UploadChunk writes a chunk's points to, block by block: each block goes into the
+    /// view's shared vertex buffer and is drawn as a line strip placed at the chunk's lowest corner.
     /// </summary>
     private sealed class TrajectoryUpload
     {
-        internal ChunkWriter Writer { get; } = new ChunkWriter();
+        internal TrajectoryUpload(Camera camera)
+        {
+            Writer = new ChunkWriter(camera);
+        }
+
+        internal ChunkWriter Writer { get; }
 
         internal sealed class ChunkWriter
         {
-            internal List<(ChunkPoint[] Points, ChunkBounds Bounds)> Blocks { get; } = new List<(ChunkPoint[], ChunkBounds)>();
+            private readonly Camera camera;
+
+            internal ChunkWriter(Camera camera)
+            {
+                this.camera = camera;
+            }
 
             internal void Write(ChunkPoint[] points, int offset, int count, in ChunkBounds bounds, object tag)
             {
-                var block = new ChunkPoint[count];
-                Array.Copy(points, offset, block, 0, count);
-                Blocks.Add((block, bounds));
+                if (count < 2)
+                    return;
+                var xyz = new float[count * 3];
+                for (int i = 0; i < count; i++)
+                {
+                    xyz[i * 3] = points[offset + i].X;
+                    xyz[i * 3 + 1] = points[offset + i].Y;
+                    xyz[i * 3 + 2] = points[offset + i].Z;
+                }
+                var handle = GCHandle.Alloc(xyz, GCHandleType.Pinned);
+                try
+                {
+                    GLViewContext.Buffer.Set(IntPtr.Zero, xyz.Length * sizeof(float), handle.AddrOfPinnedObject());
+                }
+                finally
+                {
+                    handle.Free();
+                }
+                var modelview = OpenTK.Matrix4.CreateTranslation(
+                    (float)(bounds.Min.X - camera.Center.X),
+                    (float)(bounds.Min.Y - camera.Center.Y),
+                    (float)(bounds.Min.Z - camera.Center.Z));
+                GL.UniformMatrix4(GLViewContext.UniLoc_ModelView, false, ref modelview);
+                GL.DrawArrays(PrimitiveType.LineStrip, 0, count);
             }
         }
     }

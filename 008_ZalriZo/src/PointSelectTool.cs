@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
+using EditModel = SampleLine;
 
 partial class PointSelectTool : CadToolBase
 {
@@ -152,7 +153,7 @@ partial class PointSelectTool : CadToolBase
     {
             // The start and end sections are each taken from sectionStarts and sectionEnds at the
             // same index, so both indices must be valid (not -1) here.
-            dialog.SetData(new SegmentRange(true, sectionStarts[startIndex].Ticks, sectionEnds[startIndex].Ticks), new SegmentRange(true, sectionStarts[endIndex].Ticks, sectionEnds[endIndex].Ticks), chkApolyList);//ダイアログ内にデータ渡し
+            dialog.LoadItems(new SegmentRange(true, sectionStarts[startIndex].Ticks, sectionEnds[startIndex].Ticks), new SegmentRange(true, sectionStarts[endIndex].Ticks, sectionEnds[endIndex].Ticks), chkApolyList);//ダイアログ内にデータ渡し
             dialog.Show(AppState2.MainForm);//ダイアログ表示
     }
     /// <summary>

@@ -84,7 +84,7 @@ partial class ProfileTool : CadToolBase
     }
     void ShowPolygonDialog()
     {
-        dialog.SetPoints(chkList);//ダイアログ内にデータ渡し
+        dialog.SetResults(chkList);//ダイアログ内にデータ渡し
         dialog.Show(AppState2.MainForm);//ダイアログ表示
     }
     void UpdateGuide()
@@ -130,12 +130,15 @@ partial class ProfileTool : CadToolBase
                         return false;
                     }
 
-                    var converter = new IRedrawable();
-                    converter.SetEpsg(AppState2.Locale.Origin.Epsg);
+                    var converter = new MsfView.TileMap.CoordinateProjector();
+                    converter.SetEpsgCode(AppState2.Locale.ProjectData.Epsg);
                     // Each point is transformed with Y and X swapped, into the locale's EPSG
                     // system.
                     foreach (var c in geom.Boundary.Ring.Points)
-                        chkList.Add(converter.Transform(c.Y, c.X));
+                    {
+                        var p = converter.ToWorld(c.Y, c.X);
+                        chkList.Add(new PolygonPoint(p.X, p.Y));
+                    }
 
                     if (chkList.Count == 0)
                     {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 using System.Windows.Forms;
+using MathHelper = TextFormatter;
 
 #pragma warning disable 0067
 
@@ -39,7 +40,7 @@ internal class RangeSliderPanel : UserControl
             return;
         }
 
-        _navigator.BoundData += DatabaseReady;
+        _navigator.OnCheckAdjustment += DatabaseReady;
     }
 
     #region Private Methods
@@ -130,7 +131,7 @@ internal class RangeSliderPanel : UserControl
             return;
         }
 
-        _navigator.SetStartTicks(LowerValue);
+        _navigator.SetRangeStart(LowerValue);
     }
 
     /// <summary>
@@ -148,11 +149,11 @@ internal class RangeSliderPanel : UserControl
 
         if (!UpperSliderSelected)
         {
-            _navigator.SetEndTicks(UpperValue);
+            _navigator.SetRangeEnd(UpperValue);
             return;
         }
 
-        _navigator.SetRange(LowerValue, UpperValue);
+        _navigator.FillAdjustmentGap(LowerValue, UpperValue);
     }
 
     private void ResetTrackBar()
@@ -220,14 +221,14 @@ internal class RangeSliderPanel : UserControl
     /// </summary>
     private static double NormalizedValue(long value)
     {
-        var fileInfo = AppState2.Locale.MetaData;
-        return MathHelper.NormalizedValue(fileInfo.First.Value.Ticks, fileInfo.Last.Value.Ticks, value);
+        var fileInfo = AppState2.Locale.PointData;
+        return MathHelper.NormalizedValue(fileInfo.First.Value.Time, fileInfo.Last.Value.Time, value);
     }
 
     private static long LowValue(double percent)
     {
-        var fileInfo = AppState2.Locale.MetaData;
-        return (long) MathHelper.ToLowValue(fileInfo.First.Value.Ticks, fileInfo.Last.Value.Ticks, percent);
+        var fileInfo = AppState2.Locale.PointData;
+        return (long) MathHelper.ToLowValue(fileInfo.First.Value.Time, fileInfo.Last.Value.Time, percent);
     }
     #endregion
 
@@ -261,12 +262,14 @@ internal class RangeSliderPanel : UserControl
         // 
         resources.ApplyResources(this.labelEnd, "labelMin");
         this.labelEnd.Name = "labelMin";
+        this.labelEnd.Dock = DockStyle.Right;
         this.c1ThemeController1.SetTheme(this.labelEnd, "(default)");
         // 
         // labelStart
         // 
         resources.ApplyResources(this.labelStart, "labelMax");
         this.labelStart.Name = "labelMax";
+        this.labelStart.Dock = DockStyle.Left;
         this.c1ThemeController1.SetTheme(this.labelStart, "(default)");
         // 
         // c1RangeSliderFilter
@@ -276,6 +279,7 @@ internal class RangeSliderPanel : UserControl
         this.c1RangeSliderFilter.Maximum = 1;
         this.c1RangeSliderFilter.Minimum = 0;
         this.c1RangeSliderFilter.Name = "c1RangeSlider1";
+        this.c1RangeSliderFilter.Dock = DockStyle.Top;
         this.c1ThemeController1.SetTheme(this.c1RangeSliderFilter, "(default)");
         this.c1RangeSliderFilter.UpperValue = 1;
         this.c1RangeSliderFilter.LowerValueChanged += new System.EventHandler(this.LowerSliderChanged);

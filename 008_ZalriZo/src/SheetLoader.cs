@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using Msf.UI;
+using PelbedorMessage = Msf.UI.EMessage;
 
 internal partial class SheetLoader : ExportInfo
 {

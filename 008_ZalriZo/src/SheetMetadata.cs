@@ -32,4 +32,9 @@ internal class SheetMetadata
     internal double ParamK { get; set; }
     internal int Zone { get; set; }
     internal string Label { get; set; } = string.Empty;
+    // The names the import dialog reads: the logged time span (file-time ticks, UTC) and the X extent.
+    internal long StartTimeUtc => MinTimestamp;
+    internal long EndTimeUtc => MaxTimestamp;
+    internal double Right => MaxX;
+    internal double Left => MinX;
 }

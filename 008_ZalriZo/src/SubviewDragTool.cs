@@ -21,7 +21,7 @@ partial class SubviewDragTool : CadToolBase
 		case DragState.None: 
             // Start and end begin at the same point, so the line has zero length until the mouse
             // moves.
-            line.Start = line.End = View.GetMouseXyz( 1e-10 );
+            line.Start = line.End = View.GetMouseXyz( 1e-10 ).XY;
 			state = DragState.Dragging;
 			break;
 		case DragState.Dragging:
@@ -69,7 +69,7 @@ partial class SubviewDragTool : CadToolBase
 		base.OnMouseMove( sender, e );
 
 		if( state == DragState.Dragging ){
-            line.End = View.GetMouseXyz( 1e-10 );
+            line.End = View.GetMouseXyz( 1e-10 ).XY;
             View.RedrawOverride();
 		}
 	}

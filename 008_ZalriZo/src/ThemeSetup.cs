@@ -8,7 +8,7 @@ internal static class ThemeSetup
     /// Only English gets the Light theme and the font provider; every other language takes its
     /// theme name from a resource string.
     /// </summary>
-    private static void InitializeTheme()
+    internal static void InitializeTheme()
     {
         var lang = Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
         AppState2.ThemeName = lang;

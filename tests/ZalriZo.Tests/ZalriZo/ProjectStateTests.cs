@@ -256,6 +256,9 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.Equal(t0, tracker.EditingRange.StartTicks);
                 Assert.Equal(t0 + 40000000L, tracker.EditingRange.EndTicks);
                 AppState2.Tracker = null;
+                // Neither window leaves the shared notifications by itself; later tests must not reach them.
+                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), timeline, "OnAppNotified");
+                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), host, "HandleMessage");
             }
         }
     }

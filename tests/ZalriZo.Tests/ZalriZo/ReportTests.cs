@@ -138,6 +138,35 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.Empty(Directory.GetFiles(outDir));
             }
         }
+
+        [Fact]
+        public void The_settings_dialog_saves_the_fields_for_this_project_and_offers_them_to_the_next()
+        {
+            Settings2 previous = AppState2.Session;
+            AppState2.Session = Settings2.Create();
+            try
+            {
+                using (var dialog = new ReportSettingsDialog())
+                {
+                    dialog.Show();
+                    var settings = (ReportSettings)typeof(ReportSettingsDialog).GetField("settings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    settings.WorkOrganization = "Survey Co";
+                    ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
+                }
+                Assert.Equal("Survey Co", ReportSettings.Load(AppState2.AppPaths.ReportSettingsPath, null).WorkOrganization);
+
+                File.Delete(Path.Combine(AppState2.AppPaths.ReportSettingsPath, "ZalriZo.report"));
+                using (var dialog = new ReportSettingsDialog())
+                {
+                    var settings = (ReportSettings)typeof(ReportSettingsDialog).GetField("settings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    Assert.Equal("Survey Co", settings.WorkOrganization);
+                }
+            }
+            finally
+            {
+                AppState2.Session = previous;
+            }
+        }
     }
 
     /// <summary>

@@ -10,12 +10,15 @@ internal partial class ParameterFileLoader
 {
     private const int PayloadSize = 6 * sizeof(double);
 
+    internal override SheetMetadata Data => Result;
+
     /// <summary>
-    /// Collects every complete record as a sample and widens the bounds (X longitude, Y latitude)
+    /// Collects every complete record as a sample (those of an earlier load are dropped) and widens the bounds (X longitude, Y latitude)
     /// and the time span to hold it.
     /// </summary>
     private void ReadBounds()
     {
+        samples.Clear();
         PatternSearcher searcher = new PatternSearcher(HeaderPattern);
         int index = searcher.Search(buffer, 0, buffer.Length);
         while (index != -1 && index + FileHeader.StructSize + PayloadSize <= buffer.Length)

@@ -23,10 +23,9 @@ namespace ZalriZo.Data.Import
             // extension is never reached.
             foreach (C1ZipEntry entry in file.Entries)
             {
-                string tempExtension = Path.GetExtension(entry.FileName);
-                // Only the entry's extension is upper-cased, so the caller must pass the extension
-                // upper-case with its leading dot; a lower-case argument never matches.
-                if (tempExtension?.ToUpperInvariant() == extension) return entry;
+                // The name's end is compared in any case, so an extension of several parts
+                // (".calibrations.yaml") or in lower case matches too.
+                if (entry.FileName.EndsWith(extension, StringComparison.OrdinalIgnoreCase)) return entry;
             }
             // Null means no entry matched; an archive with no entries also gives null.
             return null;

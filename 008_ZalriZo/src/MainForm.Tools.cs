@@ -1,0 +1,121 @@
+using System;
+using System.Windows.Forms;
+using C1.Win.C1Command;
+
+/// <summary>
+/// The rest of MainForm: the application notifications it joins to its own handlers and passes
+/// on under the names the panels listen for, the start-up project on first show, and the commands
+/// that start the view tools, the section windows and the calibration.
+/// </summary>
+internal partial class MainForm
+{
+	private void OnAppNotified(object sender, ValueChangedEventArgs e)
+	{
+		switch (e.Source)
+		{
+			case AppEvent.ProjectOpened:
+				OnProjectOpened();
+				UpdateControlPanelState();
+				AppState2.RaiseNotified(this, AppEvent.DocOpened, null);
+				break;
+			case AppEvent.ProjectClosed:
+				UpdateCommandStates(AppState2.Locale.Mode);
+				UpdateControlPanelState();
+				AppState2.RaiseNotified(this, AppEvent.DocClosed, null);
+				break;
+			case AppEvent.FormActivationChanged:
+				UpdateControlPanelTopMost((bool)e.Value);
+				break;
+			// A view setting edited in the panel is saved with the project and shown.
+			case AppEvent.InfoProvider:
+				AppState2.RaiseNotified(this, AppEvent.DisplaySettingsChanged, null);
+				OnRedrawRequested(this, EventArgs.Empty);
+				break;
+			case AppEvent.RefreshView:
+				OnRedrawRequested(this, EventArgs.Empty);
+				break;
+			case AppEvent.ControlPanelAction:
+				StartModeToggleTool();
+				break;
+		}
+	}
+
+	private void OnMainFormShown(object sender, EventArgs e)
+	{
+		TryOpenStartupProject();
+	}
+
+	private void OnPaletteToolClick(object sender, ClickEventArgs e)
+	{
+		StartPaletteTool();
+	}
+
+	private void OnModeToggleToolClick(object sender, ClickEventArgs e)
+	{
+		StopActiveTool(true);
+		StartModeToggleTool();
+	}
+
+	private void OnWindowLauncherClick(object sender, ClickEventArgs e)
+	{
+		StopActiveTool(true);
+		cadHost.StartTool(new WindowLauncher(), null);
+	}
+
+	private void OnPointSelectToolClick(object sender, ClickEventArgs e)
+	{
+		StopActiveTool(true);
+		cadHost.StartTool(new PointSelectTool(), null);
+	}
+
+	private void OnProfileToolClick(object sender, ClickEventArgs e)
+	{
+		StopActiveTool(true);
+		cadHost.StartTool(new ProfileTool(), null);
+	}
+
+	private void OnTileWindowsClick(object sender, ClickEventArgs e)
+	{
+		AppState2.Config.TileForms();
+	}
+
+	private void OnCloseWindowsClick(object sender, ClickEventArgs e)
+	{
+		AppState2.Config.CloseAllForms();
+	}
+
+	/// <summary>
+	/// The offsets the calibration finds become the project's mount offsets.
+	/// </summary>
+	private void OnCalibrationClick(object sender, ClickEventArgs e)
+	{
+		StopActiveTool(true);
+		glView.Canvas.MakeCurrent();
+
+		using (CalibrationForm calibrationView = new CalibrationForm(null))
+		{
+			if (calibrationView.ShowDialog(this) == DialogResult.OK)
+			{
+				AppState2.Locale.MountOffsetX = calibrationView.ResultX;
+				AppState2.Locale.MountOffsetY = calibrationView.ResultY;
+				AppState2.Locale.MountOffsetZ = calibrationView.ResultZ;
+				AppState2.RaiseNotified(this, AppEvent.MountOffsetChanged, null);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The command host the view hands its key and mouse handlers to; they act on the view
+	/// themselves, so the host only keeps them.
+	/// </summary>
+	private sealed class ViewHandlerHost : DialogForm
+	{
+		public ViewKeyHandler KeyHandler { get; set; }
+
+		public ViewMouseHandler MouseHandler { get; set; }
+
+		public void Initialize()
+		{
+		}
+	}
+}

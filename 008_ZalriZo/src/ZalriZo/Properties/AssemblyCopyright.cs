@@ -1,0 +1,4 @@
+using System.Reflection;
+
+// The start page and the about box show it (the company is the one the point-file headers name).
+[assembly: AssemblyCopyright("Copyright © Example Works Ltd.")]
