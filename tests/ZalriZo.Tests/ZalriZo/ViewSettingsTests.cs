@@ -157,7 +157,7 @@ namespace ZalriZo.Tests
             {
                 dialog.Show();
                 var list = Field<ListBox>(dialog, "listBoxColors");
-                Assert.Equal(before.Reverse(), list.Items.Cast<Color>());
+                Assert.Equal(Enumerable.Reverse(before), list.Items.Cast<Color>());
 
                 Field<Button>(dialog, "btnDown").PerformClick();           // top two swap
                 list.SelectedIndex = list.Items.Count - 1;

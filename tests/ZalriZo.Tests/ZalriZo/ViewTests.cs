@@ -117,6 +117,7 @@ namespace ZalriZo.Tests
                     Assert.True(a2.R == a2.G && a2.G == a2.B && b2.R > a2.R);
                 }
             }
+            AppState2.MainForm = null;
             AppState2.Locale.Shutdown(false);
             Directory.Delete(dir, true);
         }
