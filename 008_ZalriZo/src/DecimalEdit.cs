@@ -9,7 +9,7 @@ using C1.Win.C1Input;
 /// NumberDisplayFormat its display format, InputFormat and NumberEditFormat its edit format; the
 /// arrow keys step it by Increment.
 /// </summary>
-internal class DecimalEdit : TelneTo.UI.MDoubleEdit
+internal partial class DecimalEdit : TelneTo.UI.MDoubleEdit
 {
     public new double Value
     {

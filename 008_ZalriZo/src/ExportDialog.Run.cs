@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using ZalriZo.Properties;
 
@@ -60,34 +62,45 @@ internal partial class ExportDialog
 			m_rbCreateList.Checked, m_rbNotCreateList.Checked,
 			AppState2.Locale.Header.Title);
 
+		// The dialog waits for the worker's own end rather than its completed event, so it does not
+		// depend on the event reaching this thread.
 		bool result = false;
-		bool done = false;
-		StepWorker worker = new StepWorker();
-		worker.DoWork += RunExport;
-		worker.ProgressChanged += (sender, e) => Text = e.UserState as string;
-		worker.RunWorkerCompleted += (sender, e) =>
+		Exception error = null;
+		using (ManualResetEvent finished = new ManualResetEvent(false))
 		{
-			if (e.Error != null)
+			StepWorker worker = new StepWorker();
+			worker.DoWork += (sender, e) =>
 			{
-				MessageHelper.ShowError(new[] { Resources.ghh, e.Error.Message });
-			}
-			else
-			{
-				result = (bool)e.Result;
-			}
-			done = true;
-		};
+				try
+				{
+					RunExport(sender, e);
+					result = (bool)e.Result;
+				}
+				catch (Exception ex)
+				{
+					error = ex;
+				}
+				finally
+				{
+					finished.Set();
+				}
+			};
+			worker.ProgressChanged += (sender, e) => Text = e.UserState as string;
 
-		UseWaitCursor = true;
-		Enabled = false;
-		worker.RunWorkerAsync(job);
-		while (!done)
-		{
-			Application.DoEvents();
-			System.Threading.Thread.Sleep(10);
+			UseWaitCursor = true;
+			Enabled = false;
+			worker.RunWorkerAsync(job);
+			while (!finished.WaitOne(10))
+			{
+				Application.DoEvents();
+			}
+			Enabled = true;
+			UseWaitCursor = false;
 		}
-		Enabled = true;
-		UseWaitCursor = false;
+		if (error != null)
+		{
+			MessageHelper.ShowError(new[] { Resources.ghh, error.Message });
+		}
 
 		files = job.Files;
 		return result;

@@ -4,13 +4,14 @@
 /// </summary>
 internal enum ExportMode
 {
-    Zone,
-    Profile,
-    Chainage,
-    Misc,
     FilesIntoOneFolder,
     FilesIntoNewFolders,
     FilesIntoSelectedFolder,
     FileNamesInText,
     FilePathsInText,
+    // The layout each of the main window's export commands asks for.
+    Zone = FilesIntoOneFolder,
+    Profile = FilesIntoSelectedFolder,
+    Chainage = FileNamesInText,
+    Misc = FilePathsInText,
 }

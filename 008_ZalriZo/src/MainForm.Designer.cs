@@ -268,12 +268,16 @@ internal partial class MainForm
 		Controls.Add(splitContainer1);
 		Controls.Add(mainToolBar);
 		Controls.Add(statusStrip);
-		KeyPreview = false;
 		Name = "MainForm";
 		Text = Name;
 		StartPosition = FormStartPosition.CenterScreen;
 		Shown += OnMainFormShown;
-		FormClosed += (sender, e) => AppState2.Notified -= OnAppNotified;
+		// The shared state outlives the window: it stops listening once the window is closed.
+		FormClosed += (sender, e) =>
+		{
+			AppState2.Notified -= OnAppNotified;
+			AppState2.Guide.MessageChanged -= OnMessageChanged;
+		};
 		ResumeLayout(false);
 		PerformLayout();
 	}

@@ -1,4 +1,7 @@
 namespace ZalriZo {
+    using ChunkBounds = NumberBox;
+    using DialogState = Msf.Geometry.Segment;
+    using EditModel = SampleLine;
     using System.ComponentModel;
     using System.Windows.Forms;
     using C1.Win.C1Themes;

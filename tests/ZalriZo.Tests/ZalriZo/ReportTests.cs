@@ -28,13 +28,10 @@ namespace ZalriZo.Tests.ZalriZo
             Assert.True(ProjectFileDialogs.SaveProject(Path.Combine(dir, "survey.tdotproj")));
             AppState2.Locale.CurrentCase.ScnStatuses = new ScnDataStatus[0];
             // The program finds its templates beside the executable (here the test runner).
-            if (!Directory.Exists(templateDir))
-            {
-                madeTemplates = true;
-                Directory.CreateDirectory(templateDir);
-                foreach (string file in Directory.GetFiles(RepositoryTemplates(), "*.xlsx"))
-                    File.Copy(file, Path.Combine(templateDir, Path.GetFileName(file)));
-            }
+            madeTemplates = !Directory.Exists(templateDir);
+            Directory.CreateDirectory(templateDir);
+            foreach (string file in Directory.GetFiles(RepositoryTemplates(), "*.xlsx"))
+                File.Copy(file, Path.Combine(templateDir, Path.GetFileName(file)), true);
         }
 
         public void Dispose()
