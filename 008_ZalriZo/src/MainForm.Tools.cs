@@ -23,6 +23,11 @@ internal partial class MainForm
 				UpdateControlPanelState();
 				AppState2.RaiseNotified(this, AppEvent.DocClosed, null);
 				break;
+			// The converted scan makes the project registered.
+			case AppEvent.SecondaryScanCreated:
+				UpdateCommandStates(AppState2.Locale.Mode);
+				UpdateControlPanelState();
+				break;
 			case AppEvent.FormActivationChanged:
 				UpdateControlPanelTopMost((bool)e.Value);
 				break;

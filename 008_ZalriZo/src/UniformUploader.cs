@@ -50,7 +50,7 @@ internal static class UniformUploader {
 
 	internal static void ApplyMode(ColorType type) {
 		DisplaySettings settings = Session.Statistics;
-		double baseHeight = Session.Color.Bounds.Min.Z;
+		double baseHeight = Session.PrimaryScan.Extent.MinZ;
 
 		// The colour type is always sent, even for types with no ramp, so the shader switches mode
 		// while the ramp slots keep their old values.

@@ -53,6 +53,15 @@ namespace MsfView
             inited = !designMode;
         }
 
+        /// <summary>
+        /// The mouse location follows the pointer, as it does on a press.
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            MouseLocation = new TileIndex(e.X, e.Y);
+            base.OnMouseMove(e);
+        }
+
         void View_OverlayPaint(object sender, DrawEventArgs<Graphics> e)
         {
             overlayPaintEventHandler?.Invoke(this, e);
