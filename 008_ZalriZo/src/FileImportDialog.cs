@@ -611,7 +611,7 @@ internal partial class FileImportDialog : ActivationAwareForm
         // 
         resources.ApplyResources(this.parameterDropDown, "parameterDropDown");
         this.parameterDropDown.Cursor = System.Windows.Forms.Cursors.Arrow;
-        this.parameterDropDown.DropDownFormClassName = "";
+        this.parameterDropDown.DropDownFormClassName = "ZalriZo.Parts.DropDownSelectProjectionCode";
         this.parameterDropDown.DropDownStyle = C1.Win.C1Input.DropDownStyle.DropDownList;
         this.parameterDropDown.ImagePadding = new System.Windows.Forms.Padding(0);
         this.parameterDropDown.Name = "parameterDropDown";

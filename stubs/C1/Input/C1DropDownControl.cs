@@ -259,7 +259,13 @@ namespace C1.Win.C1Input
         /// <summary>Closes the form; the owner then raises DropDownClosed.</summary>
         public void CloseDropDown()
         {
-            if (!IsDisposed)
+            // Closed once the current event is over, so a choice made in a control's event
+            // handler does not empty the control while it is still handling it.
+            if (IsDisposed)
+                return;
+            if (IsHandleCreated)
+                BeginInvoke((Action)Close);
+            else
                 Close();
         }
     }
