@@ -8,19 +8,10 @@ using System.Windows.Forms;
 /// right drag pans (Shift: zooms); in the zoom-center and pan modes a left click centres the view
 /// on the point (and zooms), a right click leaves the mode, and a middle click centres.
 /// </summary>
-public class ArcballNavigator : Component, IMouseTool
+public class ArcballNavigator : NavigatorTool
 {
-    private Control control;
-    private IDrawable target;
     private CameraController setup;
     private ZoomCamera camera;
-    private NavigatorMode mode;
-    private NavigatorMode previousMode;
-    private bool isMouseDown;
-    private bool isDragging;
-    private Point mouseDownLocation;
-
-    public event EventHandler MouseModeChanged;
 
     public ZoomCamera Camera
     {
@@ -33,7 +24,7 @@ public class ArcballNavigator : Component, IMouseTool
     /// </summary>
     public MapCanvas Canvas
     {
-        get { return this.target as MapCanvas; }
+        get { return this.Target as MapCanvas; }
         set { this.p_ = value; }
     }
 
@@ -42,8 +33,8 @@ public class ArcballNavigator : Component, IMouseTool
     /// </summary>
     public IDrawable p_
     {
-        get { return this.target; }
-        set { this.SetTarget(value); }
+        get { return this.Target; }
+        set { this.Target = value; }
     }
 
     /// <summary>
@@ -59,237 +50,29 @@ public class ArcballNavigator : Component, IMouseTool
         }
     }
 
-    [Browsable(false)]
-    public MouseMode MouseMode
+    protected override ICamera ViewCamera => this.camera;
+
+    protected override NavigatorMode DragModeFor(MouseButtons button)
     {
-        get
-        {
-            switch (this.mode)
-            {
-                case NavigatorMode.ZoomCenter:
-                case NavigatorMode.ZoomDrag:
-                    return MouseMode.ZoomCenter;
-                case NavigatorMode.Pan:
-                case NavigatorMode.PanDrag:
-                    return MouseMode.Pan;
-                default:
-                    return MouseMode.None;
-            }
-        }
+        if (button != MouseButtons.Left && button != MouseButtons.Middle && button != MouseButtons.Right)
+            return NavigatorMode.None;
+        return MapCanvas.IsShiftDown() ? NavigatorMode.ZoomDrag : NavigatorMode.PanDrag;
     }
 
-    public void CancelAction()
+    protected override bool Drag(int dx, int dy)
     {
-        this.SetMode(NavigatorMode.None);
-    }
-
-    /// <summary>
-    /// Toggles the zoom-center mode.
-    /// </summary>
-    public void ZoomCenter()
-    {
-        bool wasOn = this.mode == NavigatorMode.ZoomCenter;
-        this.CancelAction();
-        if (!wasOn)
-        {
-            this.SetMode(NavigatorMode.ZoomCenter);
-        }
-    }
-
-    public void ZoomWindow()
-    {
-    }
-
-    /// <summary>
-    /// Toggles the pan mode.
-    /// </summary>
-    public void Pan()
-    {
-        bool wasOn = this.mode == NavigatorMode.Pan;
-        this.CancelAction();
-        if (!wasOn)
-        {
-            this.SetMode(NavigatorMode.Pan);
-        }
-    }
-
-    private void OnControlDisposed(object sender, EventArgs e)
-    {
-        this.target = null;
-        this.CancelAction();
-    }
-
-    private void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        if (this.camera == null)
-            return;
-        this.isMouseDown = true;
-        this.mouseDownLocation = this.target.MouseLocation;
-    }
-
-    private void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        if (this.camera == null)
-            return;
-        this.isMouseDown = false;
-        if (this.isDragging)
-        {
-            this.isDragging = false;
-            this.EndDrag();
-            return;
-        }
-        this.HandleClick(e);
-    }
-
-    private void OnMouseMove(object sender, MouseEventArgs e)
-    {
-        if (this.camera == null || !this.isMouseDown)
-            return;
-        if (!this.isDragging)
-        {
-            this.isDragging = true;
-            this.BeginDrag(e);
-        }
-        Point location = this.target.MouseLocation;
-        int dx = location.X - this.mouseDownLocation.X;
-        int dy = location.Y - this.mouseDownLocation.Y;
-        this.mouseDownLocation = location;
-        switch (this.mode)
-        {
-            case NavigatorMode.PanDrag:
-                // The map follows the mouse: the center moves against the drag.
-                this.camera.Move(-dx * this.camera.Zoom, dy * this.camera.Zoom);
-                break;
-            case NavigatorMode.ZoomDrag:
-                ZoomInputHandler.HandleDragZoom(dy, this.camera);
-                break;
-            default:
-                return;
-        }
-        this.target.Draw();
-    }
-
-    private void OnMouseWheel(object sender, MouseEventArgs e)
-    {
-        if (this.camera == null)
-            return;
-        ZoomInputHandler.HandleWheelZoom(e.Delta, this.camera);
-        this.target.Draw();
-    }
-
-    private void HandleClick(MouseEventArgs e)
-    {
-        switch (e.Button)
-        {
-            case MouseButtons.Left:
-                if (this.mode == NavigatorMode.ZoomCenter)
-                {
-                    this.CenterOnPoint(e);
-                    ZoomInputHandler.HandleKeyZoom(this.camera);
-                    this.target.Draw();
-                }
-                else if (this.mode == NavigatorMode.Pan)
-                {
-                    this.CenterOnPoint(e);
-                    this.target.Draw();
-                }
-                break;
-            case MouseButtons.Right:
-                if (this.mode == NavigatorMode.ZoomCenter || this.mode == NavigatorMode.Pan)
-                {
-                    this.CancelAction();
-                }
-                break;
-            case MouseButtons.Middle:
-                this.CenterOnPoint(e);
-                this.target.Draw();
-                break;
-        }
-    }
-
-    private void BeginDrag(MouseEventArgs e)
-    {
-        this.previousMode = this.mode;
-        if (e.Button != MouseButtons.Left && e.Button != MouseButtons.Middle && e.Button != MouseButtons.Right)
-            return;
-        this.SetMode(MapCanvas.IsShiftDown() ? NavigatorMode.ZoomDrag : NavigatorMode.PanDrag);
-    }
-
-    private void EndDrag()
-    {
-        if (this.mode == NavigatorMode.PanDrag || this.mode == NavigatorMode.ZoomDrag)
-        {
-            this.CancelAction();
-            this.SetMode(this.previousMode);
-            this.target.Draw();
-        }
-    }
-
-    private void SetMode(NavigatorMode newMode)
-    {
-        if (this.mode == newMode)
-            return;
-        this.mode = newMode;
-        this.MouseModeChanged?.Invoke(this, EventArgs.Empty);
-        if (this.DesignMode || this.control == null)
-            return;
-        switch (this.mode)
-        {
-            case NavigatorMode.ZoomCenter:
-            case NavigatorMode.ZoomDrag:
-                this.control.Cursor = DrawingStyle.ResizeCursor;
-                break;
-            case NavigatorMode.Pan:
-            case NavigatorMode.PanDrag:
-                this.control.Cursor = DrawingStyle.RotateCursor;
-                break;
-            default:
-                this.control.Cursor = DrawingStyle.MoveCursor;
-                break;
-        }
-    }
-
-    private void SetTarget(IDrawable newTarget)
-    {
-        if (this.target == newTarget)
-            return;
-        if (this.target != null)
-        {
-            this.control.Disposed -= this.OnControlDisposed;
-            this.control.MouseDown -= this.OnMouseDown;
-            this.control.MouseUp -= this.OnMouseUp;
-            this.control.MouseMove -= this.OnMouseMove;
-            this.control.MouseWheel -= this.OnMouseWheel;
-            if (this.target.Action == this)
-                this.target.Action = null;
-        }
-        if (newTarget != null)
-        {
-            this.control = newTarget as Control;
-            this.control.Disposed += this.OnControlDisposed;
-            this.control.MouseDown += this.OnMouseDown;
-            this.control.MouseUp += this.OnMouseUp;
-            this.control.MouseMove += this.OnMouseMove;
-            this.control.MouseWheel += this.OnMouseWheel;
-            newTarget.Action = this;
-        }
-        this.target = newTarget;
+        if (this.Mode != NavigatorMode.PanDrag)
+            return false;
+        // The map follows the mouse: the center moves against the drag.
+        this.camera.Move(-dx * this.camera.Zoom, dy * this.camera.Zoom);
+        return true;
     }
 
     /// <summary>
     /// Moves the view center to the clicked point.
     /// </summary>
-    private void CenterOnPoint(MouseEventArgs e)
+    protected override void CenterOnPoint(MouseEventArgs e)
     {
         this.camera.Move((e.X - this.camera.View.Width / 2.0) * this.camera.Zoom, (this.camera.View.Height / 2.0 - e.Y) * this.camera.Zoom);
-    }
-
-    private enum NavigatorMode
-    {
-        None,
-        ZoomCenter,
-        Pan,
-        PanDrag,
-        ZoomDrag
     }
 }

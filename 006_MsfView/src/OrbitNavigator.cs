@@ -9,18 +9,9 @@ using System.Windows.Forms;
 /// click centres the view on the point (and zooms), a right click leaves the mode, and a middle
 /// click centres unless a handler of <see cref="a" /> cancels it.
 /// </summary>
-public class OrbitNavigator : Component, IMouseTool
+public class OrbitNavigator : NavigatorTool
 {
-    private Control control;
-    private IDrawable target;
     private CameraController setup;
-    private NavigatorMode mode;
-    private NavigatorMode previousMode;
-    private bool isMouseDown;
-    private bool isDragging;
-    private Point mouseDownLocation;
-
-    public event EventHandler MouseModeChanged;
 
     /// <summary>
     /// Raised before a middle click centres the view; setting Cancel stops it.
@@ -32,8 +23,8 @@ public class OrbitNavigator : Component, IMouseTool
     /// </summary>
     public IDrawable o
     {
-        get { return this.target; }
-        set { this.SetTarget(value); }
+        get { return this.Target; }
+        set { this.Target = value; }
     }
 
     /// <summary>
@@ -47,266 +38,56 @@ public class OrbitNavigator : Component, IMouseTool
 
     private RotatingCamera Camera => this.setup?.Globe;
 
-    [Browsable(false)]
-    public MouseMode MouseMode
+    protected override ICamera ViewCamera => this.Camera;
+
+    protected override NavigatorMode DragModeFor(MouseButtons button)
     {
-        get
-        {
-            switch (this.mode)
-            {
-                case NavigatorMode.ZoomCenter:
-                case NavigatorMode.ZoomDrag:
-                    return MouseMode.ZoomCenter;
-                case NavigatorMode.Pan:
-                case NavigatorMode.PanDrag:
-                    return MouseMode.Pan;
-                case NavigatorMode.RotateDrag:
-                    return MouseMode.Rotate;
-                default:
-                    return MouseMode.None;
-            }
-        }
+        if (button == MouseButtons.Right)
+            return MapCanvas.IsShiftDown() ? NavigatorMode.ZoomDrag : NavigatorMode.PanDrag;
+        if (this.Mode == NavigatorMode.Pan && button != MouseButtons.Middle)
+            return NavigatorMode.PanDrag;
+        if (button != MouseButtons.Left && button != MouseButtons.Middle)
+            return NavigatorMode.None;
+        if (MapCanvas.IsControlDown())
+            return NavigatorMode.PanDrag;
+        if (MapCanvas.IsShiftDown())
+            return NavigatorMode.ZoomDrag;
+        return NavigatorMode.RotateDrag;
     }
 
-    public void CancelAction()
-    {
-        this.SetMode(NavigatorMode.None);
-    }
-
-    /// <summary>
-    /// Toggles the zoom-center mode.
-    /// </summary>
-    public void ZoomCenter()
-    {
-        bool wasOn = this.mode == NavigatorMode.ZoomCenter;
-        this.CancelAction();
-        if (!wasOn)
-        {
-            this.SetMode(NavigatorMode.ZoomCenter);
-        }
-    }
-
-    public void ZoomWindow()
-    {
-    }
-
-    /// <summary>
-    /// Toggles the pan mode.
-    /// </summary>
-    public void Pan()
-    {
-        bool wasOn = this.mode == NavigatorMode.Pan;
-        this.CancelAction();
-        if (!wasOn)
-        {
-            this.SetMode(NavigatorMode.Pan);
-        }
-    }
-
-    private void OnControlDisposed(object sender, EventArgs e)
-    {
-        this.target = null;
-        this.CancelAction();
-    }
-
-    private void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        if (this.Camera == null)
-            return;
-        this.isMouseDown = true;
-        this.mouseDownLocation = this.target.MouseLocation;
-    }
-
-    private void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        if (this.Camera == null)
-            return;
-        this.isMouseDown = false;
-        if (this.isDragging)
-        {
-            this.isDragging = false;
-            this.EndDrag();
-            return;
-        }
-        this.HandleClick(e);
-    }
-
-    private void OnMouseMove(object sender, MouseEventArgs e)
+    protected override bool Drag(int dx, int dy)
     {
         RotatingCamera camera = this.Camera;
-        if (camera == null || !this.isMouseDown)
-            return;
-        if (!this.isDragging)
-        {
-            this.isDragging = true;
-            this.BeginDrag(e);
-        }
-        Point location = this.target.MouseLocation;
-        int dx = location.X - this.mouseDownLocation.X;
-        int dy = location.Y - this.mouseDownLocation.Y;
-        this.mouseDownLocation = location;
         double width = Math.Max(1, camera.View.Width);
         double degrees = 45.0 / Math.Max(1, Math.Min(camera.View.Width, camera.View.Height));
-        switch (this.mode)
+        switch (this.Mode)
         {
             case NavigatorMode.RotateDrag:
                 camera.Rotate(dx * degrees, dy * degrees);
-                break;
+                return true;
             case NavigatorMode.PanDrag:
                 camera.Move(-dx * camera.Zoom / width, dy * camera.Zoom / width);
-                break;
-            case NavigatorMode.ZoomDrag:
-                ZoomInputHandler.HandleDragZoom(dy, camera);
-                break;
+                return true;
             default:
-                return;
-        }
-        this.target.Draw();
-    }
-
-    private void OnMouseWheel(object sender, MouseEventArgs e)
-    {
-        if (this.Camera == null)
-            return;
-        ZoomInputHandler.HandleWheelZoom(e.Delta, this.Camera);
-        this.target.Draw();
-    }
-
-    private void HandleClick(MouseEventArgs e)
-    {
-        switch (e.Button)
-        {
-            case MouseButtons.Left:
-                if (this.mode == NavigatorMode.ZoomCenter)
-                {
-                    this.CenterOnPoint(e);
-                    ZoomInputHandler.HandleKeyZoom(this.Camera);
-                    this.target.Draw();
-                }
-                else if (this.mode == NavigatorMode.Pan)
-                {
-                    this.CenterOnPoint(e);
-                    this.target.Draw();
-                }
-                break;
-            case MouseButtons.Right:
-                if (this.mode == NavigatorMode.ZoomCenter || this.mode == NavigatorMode.Pan)
-                {
-                    this.CancelAction();
-                }
-                break;
-            case MouseButtons.Middle:
-                CancelEventArgs cancelArgs = new CancelEventArgs();
-                this.a?.Invoke(this, cancelArgs);
-                if (!cancelArgs.Cancel)
-                {
-                    this.CenterOnPoint(e);
-                    this.target.Draw();
-                }
-                break;
+                return false;
         }
     }
 
-    private void BeginDrag(MouseEventArgs e)
+    protected override void OnMiddleClick(MouseEventArgs e)
     {
-        this.previousMode = this.mode;
-        if (e.Button == MouseButtons.Right)
-        {
-            this.SetMode(MapCanvas.IsShiftDown() ? NavigatorMode.ZoomDrag : NavigatorMode.PanDrag);
-            return;
-        }
-        if (this.mode == NavigatorMode.Pan && e.Button != MouseButtons.Middle)
-        {
-            this.SetMode(NavigatorMode.PanDrag);
-            return;
-        }
-        if (e.Button != MouseButtons.Left && e.Button != MouseButtons.Middle)
-            return;
-        if (MapCanvas.IsControlDown())
-            this.SetMode(NavigatorMode.PanDrag);
-        else if (MapCanvas.IsShiftDown())
-            this.SetMode(NavigatorMode.ZoomDrag);
-        else
-            this.SetMode(NavigatorMode.RotateDrag);
-    }
-
-    private void EndDrag()
-    {
-        if (this.mode != NavigatorMode.RotateDrag && this.mode != NavigatorMode.PanDrag && this.mode != NavigatorMode.ZoomDrag)
-            return;
-        this.CancelAction();
-        this.SetMode(this.previousMode);
-        this.target.Draw();
-    }
-
-    private void SetMode(NavigatorMode newMode)
-    {
-        if (this.mode == newMode)
-            return;
-        this.mode = newMode;
-        this.MouseModeChanged?.Invoke(this, EventArgs.Empty);
-        if (this.DesignMode || this.control == null)
-            return;
-        switch (this.mode)
-        {
-            case NavigatorMode.ZoomCenter:
-            case NavigatorMode.ZoomDrag:
-                this.control.Cursor = DrawingStyle.ResizeCursor;
-                break;
-            case NavigatorMode.Pan:
-            case NavigatorMode.PanDrag:
-                this.control.Cursor = DrawingStyle.RotateCursor;
-                break;
-            default:
-                this.control.Cursor = DrawingStyle.MoveCursor;
-                break;
-        }
-    }
-
-    private void SetTarget(IDrawable newTarget)
-    {
-        if (this.target == newTarget)
-            return;
-        if (this.target != null)
-        {
-            this.control.Disposed -= this.OnControlDisposed;
-            this.control.MouseDown -= this.OnMouseDown;
-            this.control.MouseUp -= this.OnMouseUp;
-            this.control.MouseMove -= this.OnMouseMove;
-            this.control.MouseWheel -= this.OnMouseWheel;
-            if (this.target.Action == this)
-                this.target.Action = null;
-        }
-        if (newTarget != null)
-        {
-            this.control = newTarget as Control;
-            this.control.Disposed += this.OnControlDisposed;
-            this.control.MouseDown += this.OnMouseDown;
-            this.control.MouseUp += this.OnMouseUp;
-            this.control.MouseMove += this.OnMouseMove;
-            this.control.MouseWheel += this.OnMouseWheel;
-            newTarget.Action = this;
-        }
-        this.target = newTarget;
+        CancelEventArgs cancelArgs = new CancelEventArgs();
+        this.a?.Invoke(this, cancelArgs);
+        if (!cancelArgs.Cancel)
+            base.OnMiddleClick(e);
     }
 
     /// <summary>
     /// Moves the view center to the clicked point, the view width being the camera's zoom.
     /// </summary>
-    private void CenterOnPoint(MouseEventArgs e)
+    protected override void CenterOnPoint(MouseEventArgs e)
     {
         RotatingCamera camera = this.Camera;
         double unit = camera.Zoom / Math.Max(1, camera.View.Width);
         camera.Move((e.X - camera.View.Width / 2.0) * unit, (camera.View.Height / 2.0 - e.Y) * unit);
-    }
-
-    private enum NavigatorMode
-    {
-        None,
-        ZoomCenter,
-        Pan,
-        RotateDrag,
-        PanDrag,
-        ZoomDrag
     }
 }
