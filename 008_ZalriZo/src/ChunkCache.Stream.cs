@@ -94,6 +94,15 @@ internal sealed partial class ChunkCache
             0f, 0f, 0f, 1f);
         OpenTK.Graphics.OpenGL4.GL.UniformMatrix4(20, false, ref projection);
         UniformUploader.UploadRelativePosition(camera, owner.Origin.Position);
+        // The session's mount offsets move the secondary scan; any other cloud stays in place.
+        if (AppState2.Locale.SecondaryScan != null && owner == AppState2.Locale.ModelCloud)
+        {
+            UniformUploader.UploadScale();
+        }
+        else
+        {
+            UniformUploader.UploadVector3(0, 0, 0);
+        }
         UniformUploader.UploadScalar(owner.Origin.Position.Z - owner.Bounds.Min.Z);
         UniformUploader.ApplyMode(type);
         UniformUploader.UploadIntegerStyle();

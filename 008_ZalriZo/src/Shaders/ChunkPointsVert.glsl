@@ -19,6 +19,7 @@ layout(location = 101) uniform vec2 ranges[69];
 layout(location = 170) uniform ivec4 echoFlags;
 layout(location = 171) uniform ivec4 mirrorFlags;
 layout(location = 172) uniform ivec4 scanFlags[8];
+layout(location = 180) uniform vec3 mountOffset; // the session's mount offsets on the secondary scan
 layout(location = 181) uniform float heightBase; // cloud origin height above its lowest point
 
 out vec4 vColor;
@@ -46,7 +47,8 @@ int rangeOf(float t)
 
 void main()
 {
-    gl_Position = projection * vec4(position + offset, 1.0);
+    vec3 p = position + mountOffset;
+    gl_Position = projection * vec4(p + offset, 1.0);
     gl_PointSize = 3.0;
 
     int scn = int(numbers.x);
@@ -63,7 +65,7 @@ void main()
     }
 
     float v;
-    if (colorType == 0) v = position.z + heightBase;
+    if (colorType == 0) v = p.z + heightBase;
     else if (colorType == 1) v = reflectivity;
     else if (colorType == 2) v = float(scn);
     else if (colorType == 3) v = float(echo);
