@@ -4,12 +4,14 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using EditModel = SampleLine;
+using Vector3 = Msf.Geometry.Point3;
 
 /// <summary>
 /// The other half of PointSelectTool: the sections to choose from (the project's segments, as
 /// trajectory cursors), the two picked (startIndex, endIndex), the points entered (chkApolyList,
-/// at most 9; by clicks or from a CSV file), the comparison window they go to (dialog), and the
-/// bar with its four guide steps and the CSV, close and exit buttons.
+/// at most 9; by clicks or from a CSV file), the comparison window they go to (dialog) and its
+/// search for the points of each section near them, and the bar with its four guide steps and the
+/// CSV, close and exit buttons.
 /// </summary>
 partial class PointSelectTool
 {
@@ -51,6 +53,7 @@ partial class PointSelectTool
         isHoverAvailable = sectionStarts.Length > 0;
         dialog = new ValueGridForm(base.m_ctrl);
         dialog.CloseRequested2 += OnDialogHidden;
+        dialog.ExtraClicked2 += OnDialogSearch;
         arrow = new ArrowGlyph();
         buttonBar = new ToolButtonBar(4);
         buttonBar.AddButton("csvButton", OnCsvClick);
@@ -112,6 +115,46 @@ partial class PointSelectTool
             ShowSectionDialog();
         base.m_ctrl.RedrawOverride();
         UpdateGuide();
+    }
+
+    /// <summary>
+    /// The window's search: each item gets the cloud points of the first section (left) and of the
+    /// second (right) within the window's radius of it, nearest first; then its results are shown.
+    /// </summary>
+    void OnDialogSearch(object sender, EventArgs e)
+    {
+        ScanCloud cloud = AppState2.AppPaths.ModelCloud;
+        long origin = AppState2.AppPaths.Samples.First.Value.Time;
+        var points = new List<(Vector3 Position, float Time)>();
+        if (cloud != null)
+        {
+            Vector3 o = cloud.Origin.Position;
+            byte[] buffer = new byte[ChunkPoint.Stride * PersistentBufferPool.SlotPoints];
+            foreach (var chunk in cloud.Chunks)
+            {
+                int read = cloud.ReadChunk(chunk, buffer);
+                for (int i = 0; i < read; i++)
+                {
+                    int at = i * ChunkPoint.Stride;
+                    points.Add((new Vector3(o.X + BitConverter.ToSingle(buffer, at), o.Y + BitConverter.ToSingle(buffer, at + 4),
+                        o.Z + BitConverter.ToSingle(buffer, at + 8)), BitConverter.ToSingle(buffer, at + 16)));
+                }
+            }
+        }
+        double radius = dialog.SearchRadius;
+        Vector3[] Near(int section, EditModel item) => points
+            .Where(p => p.Time >= sectionStarts[section].Ticks - origin && p.Time <= sectionEnds[section].Ticks - origin
+                && (p.Position.X - item.End) * (p.Position.X - item.End) + (p.Position.Y - item.Start) * (p.Position.Y - item.Start) <= radius * radius)
+            .Select(p => p.Position).ToArray();
+        foreach (GridData item in dialog.Items)
+        {
+            EditModel range = item.Range;
+            Vector3[] left = Near(startIndex, range), right = Near(endIndex, range);
+            item.ReloadPrimary(left, in range, left.Length);
+            item.ReloadSecondary(right, in range, right.Length);
+            item.SortAll();
+        }
+        dialog.ShowResults();
     }
 
     /// <summary>
