@@ -147,6 +147,7 @@ namespace C1.Win.C1Input
     public class C1TextBox : TextBox, ISupportInitialize
     {
         private object value;
+        private Type valueType = typeof(string);
         private bool textDetached;
         private bool settingText;
         private System.Drawing.Color positiveForeColor = System.Drawing.SystemColors.WindowText;
@@ -176,6 +177,8 @@ namespace C1.Win.C1Input
             set
             {
                 this.value = value;
+                if (value != null && !(value is DBNull))
+                    valueType = value.GetType();
                 if (!textDetached)
                     ShowValue();
                 ApplyForeColor();
@@ -315,7 +318,7 @@ namespace C1.Win.C1Input
             ApplyForeColor();
         }
 
-        /// <summary>Reads text as a value of the type Value has (a string when it has none).</summary>
+        /// <summary>Reads text as a value of the type Value was last given (a string before that).</summary>
         private bool TryParse(string text, out object result)
         {
             FormatInfoInheritFlags flags = EditFormat.Inherit;
@@ -326,7 +329,7 @@ namespace C1.Win.C1Input
             result = null;
             if (!PreValidation.Accepts(text))
                 return false;
-            Type type = value == null || value is DBNull ? typeof(string) : value.GetType();
+            Type type = valueType;
             if (text.Length == 0 && (flags & FormatInfoInheritFlags.EmptyAsNull) != 0 && type != typeof(string))
                 return true;
             if (type == typeof(string))

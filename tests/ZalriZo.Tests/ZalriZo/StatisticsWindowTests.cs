@@ -17,17 +17,6 @@ namespace ZalriZo.Tests.ZalriZo
             return form.Controls.Find(name, true)[0].Text;
         }
 
-        /// <summary>
-        /// The series list's row 1 is picked as a click would (the grid stand-in raises no change
-        /// for the header row the window selects first).
-        /// </summary>
-        private static void SelectFirstSeries(Form form)
-        {
-            var grid = (C1.Win.C1FlexGrid.C1FlexGrid)form.Controls.Find("flexGrid1", true)[0];
-            grid.Row = 2;
-            grid.Row = 1;
-        }
-
         [Fact]
         public void The_statistics_window_shows_the_saved_table_and_keeps_unticked_points_out()
         {
@@ -41,7 +30,6 @@ namespace ZalriZo.Tests.ZalriZo
                     using (var form = new MainForm2(viewer))
                     {
                         form.Show();
-                        SelectFirstSeries(form);
                         Assert.Equal(new[] { "3", "0.100", "0.191", "-0.100", "0.300" },
                             new[] { "label649", "label370", "label438", "label675", "label691" }.Select(n => Label(form, n)));
 
@@ -56,7 +44,6 @@ namespace ZalriZo.Tests.ZalriZo
                     using (var form = new MainForm2(viewer))
                     {
                         form.Show();
-                        SelectFirstSeries(form);
                         Assert.Equal("2", Label(form, "label649"));
                     }
                 }
