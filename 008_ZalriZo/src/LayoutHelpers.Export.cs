@@ -1,14 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 /// <summary>
 /// The export of one output file: the project's point file (the import's X, Y, Z, intensity,
-/// time, scan angle, echo and scan-file number per record) is filtered for the output and written
-/// as a LAS 1.2 file of point format 1.
+/// time, scan angle, echo and scan-file number per record, and a mirror number where the file holds
+/// one) is filtered for the output and written as a LAS 1.2 file of point format 1.
 /// </summary>
 internal partial class LayoutHelpers
 {
+	private Dictionary<long, byte> statusMap;
+
+	private long[] statusTimes;
+
 	/// <summary>
 	/// Writes the points of output index (the scan file, the whole log or the time range, by the
 	/// scope) to outputPath. CheckSum then holds the number of points written, 0 when none passed
@@ -29,6 +35,10 @@ internal partial class LayoutHelpers
 				}
 				LayoutMetrics metrics = LayoutMetrics.Create(CompanyName, ProductName, Version);
 				double heightOffset = AppState2.Locale.Export.ExportHeightOffset;
+				PointField mirrorField = reader.Fields.FirstOrDefault(f => f.Name == "Mirror");
+				// The least GNSS quality compares with the session's status at the point's time.
+				statusMap = channel == 0 ? null : AppState2.Locale.StatusMap;
+				statusTimes = statusMap?.Keys.OrderBy(t => t).ToArray();
 				using (BinaryWriter writer = new BinaryWriter(File.Create(outputPath)))
 				{
 					// The header is written again at the end, when the counts and bounds are known.
@@ -48,7 +58,8 @@ internal partial class LayoutHelpers
 							double angle = BitConverter.ToDouble(buffer, offset + 36);
 							byte echo = buffer[offset + 44];
 							byte scn = buffer[offset + 45];
-							if (!IsExported(index, time, angle, intensity, echo, scn))
+							byte mirror = mirrorField == null ? (byte)0 : buffer[offset + mirrorField.Offset];
+							if (!IsExported(index, time, angle, intensity, echo, mirror, scn))
 							{
 								continue;
 							}
@@ -85,9 +96,10 @@ internal partial class LayoutHelpers
 	/// <summary>
 	/// The output's part (its scan file, or for the per-range scope its time range), then the
 	/// filters: enabled segments unless filtering is off, the field-of-view band, the reflectivity
-	/// range and the view's echo choices when flagA is set.
+	/// range, the least GNSS quality (channel, 0: off), the view's mirror choices when flagB is set
+	/// and its echo choices when flagA is set.
 	/// </summary>
-	private bool IsExported(int index, long time, double angle, float intensity, byte echo, byte scn)
+	private bool IsExported(int index, long time, double angle, float intensity, byte echo, byte mirror, byte scn)
 	{
 		if (scanOptions == ExportScope.PerScnFile && scn != index + 1)
 		{
@@ -101,7 +113,29 @@ internal partial class LayoutHelpers
 		{
 			return false;
 		}
+		if (statusTimes != null && StatusAt(time) < channel)
+		{
+			return false;
+		}
+		if (flagB && mirror >= 1 && mirror <= flagsHigh.Length && !flagsHigh[mirror - 1])
+		{
+			return false;
+		}
 		return !flagA || echo < 1 || echo > flagsLow.Length || flagsLow[echo - 1];
+	}
+
+	/// <summary>
+	/// The status of the last sample at or before time; a time before every sample has none to
+	/// fall short of.
+	/// </summary>
+	private byte StatusAt(long time)
+	{
+		int i = Array.BinarySearch(statusTimes, time);
+		if (i < 0)
+		{
+			i = ~i - 1;
+		}
+		return i < 0 ? byte.MaxValue : statusMap[statusTimes[i]];
 	}
 
 	/// <summary>

@@ -206,10 +206,9 @@ internal partial class ReportForm : ActivationAwareForm //프로젝트 리포트
                 var line = reader.ReadLine();
                 if (string.IsNullOrWhiteSpace(line)) continue;
                 var index = line.IndexOf('=');
-                // Only lines with '=' at position 2 or later are kept, so keys must have at least
-                // two characters. Keys are lowercased and stripped of spaces the same way GetText
-                // does, and a later duplicate key overwrites an earlier one.
-                if (index > 1)
+                // Only lines with a key before the '=' are kept. Keys are lowercased and stripped of
+                // spaces the same way GetText does, and a later duplicate key overwrites an earlier one.
+                if (index > 0)
                     _texts[line.Substring(0, index).ToLowerInvariant().Trim().Replace(" ", string.Empty)] = line.Substring(index + 1).Trim();
             }
         }
