@@ -32,9 +32,9 @@ internal class SplashForm : ActivationAwareForm
     internal static void ShowSplash()
     {
         // Without its background image no splash is shown at all.
-        var introPath = Application.StartupPath + "\\Assets\\IntroScreen\\";
+        var introPath = System.IO.Path.Combine(Application.StartupPath, "Assets", "IntroScreen");
 
-        var bgPath = introPath + (AppState2.UseAltLogo ? "BGBasic.jpg" : "BG.jpg");            
+        var bgPath = System.IO.Path.Combine(introPath, AppState2.UseAltLogo ? "BGBasic.jpg" : "BG.jpg");
 
         if (!System.IO.File.Exists(bgPath))
             return;
@@ -69,6 +69,9 @@ internal class SplashForm : ActivationAwareForm
     private void OnTimerTick(object sender, EventArgs e)
     {
         m_timer.Stop();
+        // The modal start page disables this form by now, and Mono ignores Close() on a disabled
+        // form; hiding it still takes the splash off the screen.
+        Hide();
         Close();
     }
 

@@ -46,7 +46,7 @@ namespace ZalriZo.Tests.ZalriZo
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        private static T WaitFor<T>(Func<T> probe) where T : class
+        internal static T WaitFor<T>(Func<T> probe) where T : class
         {
             for (int i = 0; i < 600; i++)
             {
@@ -61,7 +61,7 @@ namespace ZalriZo.Tests.ZalriZo
             throw new TimeoutException();
         }
 
-        private static TForm OpenForm<TForm>(Func<TForm, bool> ready = null) where TForm : Form
+        internal static TForm OpenForm<TForm>(Func<TForm, bool> ready = null) where TForm : Form
         {
             return WaitFor(() => Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && (ready == null || (bool)f.Invoke(new Func<bool>(() => ready(f))))));
         }
@@ -70,7 +70,7 @@ namespace ZalriZo.Tests.ZalriZo
         /// Runs Program.Main with args on an STA thread, hands the shown main window to act, then
         /// closes it and waits for the program to end.
         /// </summary>
-        private static void RunProgram(string[] args, Action<MainForm> act)
+        internal static void RunProgram(string[] args, Action<MainForm> act)
         {
             Exception error = null;
             var thread = new Thread(() =>

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -32,6 +33,27 @@ namespace ZalriZo.Tests.ZalriZo
         private static T Field<T>(ItemListDialog dialog, string name)
         {
             return (T)typeof(ItemListDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+        }
+
+        [Fact]
+        public void The_start_page_shows_its_buttons_beside_the_list_and_Cancel_closes_it()
+        {
+            MainFormTests.RunProgram(new string[0], main =>
+            {
+                ItemListDialog start = MainFormTests.OpenForm<ItemListDialog>();
+                start.Invoke(new Action(() =>
+                {
+                    Rectangle grid = Field<C1.Win.C1FlexGrid.C1FlexGrid>(start, "projectGrid").Bounds;
+                    foreach (string name in new[] { "okButton", "showButton", "openButton", "removeButton", "cancelButton" })
+                    {
+                        Button button = Field<Button>(start, name);
+                        Rectangle bounds = start.RectangleToClient(button.Parent.RectangleToScreen(button.Bounds));
+                        Assert.True(start.ClientRectangle.Contains(bounds) && !bounds.IntersectsWith(grid) && button.Text != "", name);
+                    }
+                    Field<Button>(start, "cancelButton").PerformClick();
+                }));
+                MainFormTests.WaitFor(() => start.IsDisposed ? start : null);
+            });
         }
 
         [Fact]
