@@ -18,6 +18,8 @@ internal class PropertyRowPanel : CollapsiblePanel
         this.category = category;
         category?.Add(this);
         Dock = DockStyle.Top;
+        // The row starts as wide as the grid, so controls anchored to its right edge stay inside.
+        Width = grid.ClientSize.Width;
         SetStyle(ControlStyles.ResizeRedraw, true);
     }
 

@@ -68,7 +68,16 @@ partial class OptionsForm
         this.ShowInTaskbar = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "Options";
+        this.Load += new System.EventHandler(this.OptionsForm_Load);
         this.ResumeLayout(false);
+    }
+
+    /// <summary>
+    /// Opens on the index the dialog was given.
+    /// </summary>
+    private void OptionsForm_Load(object sender, System.EventArgs e)
+    {
+        this.comboBoxFrame.SelectedIndex = this.SelectedIndex;
     }
 
     /// <summary>

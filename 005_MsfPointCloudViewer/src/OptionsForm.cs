@@ -30,7 +30,7 @@ internal partial class OptionsForm : Form
     internal int SelectedIndex
     {
         get { return m_selectedIndex; }
-        private set { m_selectedIndex = value; }
+        set { m_selectedIndex = value; }
     }
     /// <summary>
     /// Handler for OK button click. Keeps the selected index.

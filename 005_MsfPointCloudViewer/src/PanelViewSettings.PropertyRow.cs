@@ -33,7 +33,7 @@ internal partial class ButtonRow : RowBase {
 		// A failure while setting up disposes the new button before rethrowing, so no half-built
 		// control is kept.
 		try {
-			_button.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+			_button.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			_button.Location = new System.Drawing.Point(left, Owner.RowSpacing);
 			_button.Name = "PropRow" + Index;
 			// A zero attribute width uses the width passed in. Otherwise the width is characters
@@ -58,11 +58,13 @@ internal partial class ButtonRow : RowBase {
 	}
 
 	private void OnButtonClick(object sender, EventArgs e) {
-		// The dialog is modal and is disposed once ShowDialog returns. Applied fires while it is
-		// still open.
+		// The dialog is modal and is disposed once ShowDialog returns; on OK its colour is stored
+		// in the user's draw settings.
 		using (PickerDialog dialog = new PickerDialog()) {
-			dialog.Applied += new EventHandler(this.OnPickerApplied);
-			dialog.ShowDialog(AppHub.Options);
+			if (dialog.ShowDialog(AppHub.Options) == DialogResult.OK) {
+				AppHub.Services.ViewSettings.CurrentColor = dialog.Color;
+				OnPickerApplied(dialog, EventArgs.Empty);
+			}
 		}
 	}
 

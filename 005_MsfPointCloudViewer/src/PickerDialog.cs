@@ -2,20 +2,13 @@ using System;
 using System.Windows.Forms;
 
 /// <summary>
-/// Colour dialog of the view settings: starts at the current colour, and on OK stores the chosen
-/// colour in the user's draw settings and raises Applied.
+/// Colour dialog of the view settings: starts at the current colour of the user's draw settings.
 /// </summary>
 internal class PickerDialog : ColorDialog
 {
-    internal event EventHandler Applied;
-
     protected override bool RunDialog(IntPtr hwndOwner)
     {
         Color = AppHub.Services.ViewSettings.CurrentColor;
-        if (!base.RunDialog(hwndOwner))
-            return false;
-        AppHub.Services.ViewSettings.CurrentColor = Color;
-        Applied?.Invoke(this, EventArgs.Empty);
-        return true;
+        return base.RunDialog(hwndOwner);
     }
 }

@@ -12,6 +12,19 @@ internal static class Program
 	{
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
+		// An exception out of a handler is shown in the host's error dialog and the program goes
+		// on; Abort ends it. The dialog is posted, as Mono ends the program on an exception
+		// raised while a ThreadException handler still runs; Mono's event is shared by all
+		// threads, so the handler is removed again when the program's run ends.
+		System.Threading.ThreadExceptionEventHandler showError = (sender, e) => System.Threading.SynchronizationContext.Current.Post(state =>
+		{
+			using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+			{
+				if (dialog.ShowDialog() == DialogResult.Abort)
+					Application.Exit();
+			}
+		}, null);
+		Application.ThreadException += showError;
 
 		ThemeSetup.InitializeTheme();
 		AppState2.Session = Settings2.Create();
@@ -26,5 +39,6 @@ internal static class Program
 		}
 
 		Application.Run(new MainForm());
+		Application.ThreadException -= showError;
 	}
 }

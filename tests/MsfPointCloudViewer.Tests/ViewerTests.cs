@@ -15,7 +15,7 @@ namespace MsfPointCloudViewer.Tests
     /// <summary>
     /// The viewer's jobs, each through its main view as Program.Main makes it.
     /// </summary>
-    public class ViewerTests : IDisposable
+    public partial class ViewerTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "h9viewer" + Guid.NewGuid().ToString("N"));
         private MainView m_view;

@@ -148,6 +148,7 @@ namespace MsfPointCloudViewer
         {
             using (OptionsForm dialog = new OptionsForm())
             {
+                dialog.SelectedIndex = m_layer.ShowDepth ? 1 : m_layer.ShowOcclusion ? 2 : 0;
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     m_layer.ShowDepth = dialog.SelectedIndex == 1;

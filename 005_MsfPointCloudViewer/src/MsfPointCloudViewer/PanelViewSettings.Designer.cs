@@ -60,6 +60,7 @@ namespace MsfPointCloudViewer
             //
             this.m_panelLayout.Dock = DockStyle.Fill;
             this.m_panelLayout.Name = "m_panelLayout";
+            this.m_panelLayout.Size = new Size(260, 320);
             this.m_panelLayout.EditorRequested += new EventHandler<PropertyAttributeEventArgs>(this.PanelLayout_EditorRequested);
             this.m_panelLayout.ControlUpdating += new EventHandler<PropertyControlEventArgs>(this.PanelLayout_ControlUpdating);
             //

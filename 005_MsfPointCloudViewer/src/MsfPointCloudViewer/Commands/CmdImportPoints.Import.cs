@@ -108,18 +108,23 @@ namespace MsfPointCloudViewer.Commands {
 		}
 
 		/// <summary>
-		/// Intensities give grey levels scaled to the highest one (up to 200, so that the brightest
-		/// stays visible on the white view); without them every point takes the view settings'
-		/// colour.
+		/// Intensities give grey levels up to 200 (so that the brightest stays visible on the white
+		/// view): scaled to the highest one, or with the view settings' Stretch colour type
+		/// stretched over their range (from the lowest to the highest one with auto range);
+		/// without them every point takes the view settings' colour.
 		/// </summary>
 		private static void AddColors(List<Color> colors, List<double> intensities, int count, Color color) {
 			if (intensities.Count == 0) {
 				colors.AddRange(Enumerable.Repeat(color, count));
 				return;
 			}
-			double max = Math.Max(intensities.Max(), 1e-9);
+			DrawSettings vs = AppHub.Services.ViewSettings;
+			bool stretch = vs.ColorType == Overlay.Stretch;
+			double min = !stretch ? 0 : vs.AutoSize ? intensities.Min() : vs.RangeMin;
+			double max = stretch && !vs.AutoSize ? vs.RangeMax : intensities.Max();
+			double span = Math.Max(max - min, 1e-9);
 			foreach (double i in intensities) {
-				int g = (int)Math.Round(Math.Max(0, Math.Min(1, i / max)) * 200);
+				int g = (int)Math.Round(Math.Max(0, Math.Min(1, (i - min) / span)) * 200);
 				colors.Add(Color.FromArgb(g, g, g));
 			}
 		}
