@@ -219,7 +219,6 @@ internal sealed partial class AppState : IDisposable {
 			case AppEvent.Closing:
 				this.isClosing = true;
 				return;
-			case AppEvent.ProjectOpened:
 			case AppEvent.DataLoaded:
 				// Data bounds are only taken in views at or above ViewMode.Data; otherwise the old
 				// bounds stay.
@@ -228,7 +227,6 @@ internal sealed partial class AppState : IDisposable {
 				this.dataStart = TimelineCursor.FromNode(AppState2.Locale.PointData.FirstNode);
 				this.dataEnd = TimelineCursor.FromNode(AppState2.Locale.PointData.LastNode);
 				return;
-			case AppEvent.ProjectClosed:
 			case AppEvent.DataClosed:
 				this.dataStart = this.dataEnd = null;
 				return;

@@ -5,13 +5,14 @@
 internal sealed partial class CellGridView
 {
     /// <summary>
-    /// EvtSel (false) brings the list with its tool bar back; AddEvtSel passes true while a
-    /// segment is being edited, which shows the detail panel with its start and end.
+    /// EvtSel (an edit opened) passes false and AddEvtSel (an edit ended) passes whether the next
+    /// new segment follows at once; the detail panel with its start and end shows while an edit is
+    /// open or follows, and the list takes row clicks again once it is hidden.
     /// </summary>
-    private void m_onEvtsSelected ( bool editing )
+    private void m_onEvtsSelected ( bool continuing )
     {
         toolBar.Visible = true;
-        detailPanel.Visible = editing;
-        if ( editing ) detailPanel.UpdateLabels();
+        detailPanel.Visible = continuing || controller.Visible;
+        if ( detailPanel.Visible ) detailPanel.UpdateLabels();
     }
 }

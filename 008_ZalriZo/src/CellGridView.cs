@@ -218,13 +218,13 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         }
     }
 
-    // 属性選択を下移動させる
+    // 新しい項目の編集を始める
     private void m_onLinkEvtDown ( object sender, ClickEventArgs e )
     {
         controller.AddSelectShift ( true );
     }
 
-    // 属性編集選択を上移動させる
+    // 選択中の項目の編集を始める
     private void m_onLinkEvtUp ( object sender, ClickEventArgs e )
     {
         controller.AddSelectShift ( false );
@@ -549,6 +549,7 @@ internal sealed partial class CellGridView : UserControl, IPanelHost
         resources.ApplyResources ( this.detailPanel, ResourceStrings.GetString ( 48642 ) );
         this.detailPanel.Name = ResourceStrings.GetString ( 48642 );
         this.detailPanel.Dock = DockStyle.Top;
+        this.detailPanel.Visible = false;
         this.themeController.SetTheme ( this.detailPanel, ResourceStrings.GetString ( 33035 ) );
         //
         // CellGridView

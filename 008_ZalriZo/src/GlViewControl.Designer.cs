@@ -41,7 +41,15 @@ internal partial class GlViewControl
         m_openGLView.ContentPainting += (sender, context) => m_controller.Draw(context, m_openGLView.Camera, AppState2.Locale.Settings);
         m_openGLView.OverlayDrawing += DrawGrid;
         m_openGLView.OverlayDrawing += HaveGraphics;
-        m_openGLView.HandleCreated += (sender, e) => UpdateView();
+        // The GL view makes its window again for its last GL calls while it closes with this
+        // control; nothing is set up then.
+        m_openGLView.HandleCreated += (sender, e) =>
+        {
+            if (!Disposing)
+            {
+                ResetView();
+            }
+        };
         m_openGLView.Resize += (sender, e) => m_openGLView.Redraw();
 
         m_openGLView.MouseMove += ShowCursorPosition;
@@ -57,8 +65,8 @@ internal partial class GlViewControl
     }
 
     /// <summary>
-    /// Sets the view up once it has its GL context (the constructor's call comes too early, and
-    /// the view's HandleCreated runs it again).
+    /// Shows the view settings (background colour and map) once the view has its GL context (the
+    /// constructor's call comes too early; the view's HandleCreated sets the whole view up).
     /// </summary>
     private void UpdateView()
     {
@@ -67,13 +75,11 @@ internal partial class GlViewControl
             return;
         }
 
-        ResetView();
+        ShowBackground();
+        m_openGLView.Redraw();
     }
 
-    /// <summary>
-    /// Centres the camera on the points so that all of them fit, sets the background and draws.
-    /// </summary>
-    private void ResetView()
+    private void ShowBackground()
     {
         var settings = AppState2.Locale.Settings;
         m_openGLView.BackColor = settings != null && settings.BackgroundType == BackgroundMap.Black ? Color.Black : Color.White;
@@ -88,6 +94,14 @@ internal partial class GlViewControl
             m_backMap.CacheFolder = AppState2.Session?.BackMapFolder;
         }
         m_backMap.SetEpsgCode(map && AppState2.Locale.ProjectData != null ? AppState2.Locale.ProjectData.Epsg : 0);
+    }
+
+    /// <summary>
+    /// Centres the camera on the points so that all of them fit, sets the background and draws.
+    /// </summary>
+    private void ResetView()
+    {
+        ShowBackground();
 
         // The pool, chunk set and cache are built with the view's context current, for the open
         // cloud; another project or scan gets a new cache. Without a cloud nothing is drawn.

@@ -13,15 +13,18 @@ internal partial class MainForm
 	{
 		switch (e.Source)
 		{
+			// The view is set up again for the opened or closed project's points.
 			case AppEvent.ProjectOpened:
 				OnProjectOpened();
 				UpdateControlPanelState();
 				AppState2.RaiseNotified(this, AppEvent.DocOpened, null);
+				AppState2.RaiseNotified(this, AppEvent.Reset, null);
 				break;
 			case AppEvent.ProjectClosed:
 				UpdateCommandStates(AppState2.Locale.Mode);
 				UpdateControlPanelState();
 				AppState2.RaiseNotified(this, AppEvent.DocClosed, null);
+				AppState2.RaiseNotified(this, AppEvent.Reset, null);
 				break;
 			// The converted scan makes the project registered.
 			case AppEvent.SecondaryScanCreated:
@@ -41,6 +44,12 @@ internal partial class MainForm
 				break;
 			case AppEvent.ControlPanelAction:
 				StartModeToggleTool();
+				break;
+			// The settings form's values are kept in the user settings; its timeline colours are
+			// display settings, saved and shown as a view setting is.
+			case AppEvent.SettingsApplied:
+				AppState2.Session.Save();
+				AppState2.RaiseNotified(this, AppEvent.DisplaySettingsChanged, null);
 				break;
 		}
 	}

@@ -10,6 +10,8 @@ partial class PaletteTool : CadToolBase {
 	protected override void
 	OnStart() {
 		base.OnStart();
+		// A new segment is opened unless an edit is already open (the tool then works on that).
+		AppState2.Tracker.Show( true );
 		View.OverlayDrawing += OnOverlayDrawing;
 		AppState2.Guide.Show(Resources.ghy);
 	}

@@ -38,6 +38,13 @@ partial class ProjectSession
         {
             PrimaryScan = new TrajectoryCloud();
             PrimaryScan.Load(primaryScanPath);
+            // Without saved display settings the height ramp spans the scan's heights, as the
+            // import sets it.
+            if (!File.Exists(Path.Combine(FolderPath, "DisplaySettings.xml")))
+            {
+                Statistics.HeightColorRampRangeMin = TextFormatter.RoundTo(PrimaryScan.Extent.MinZ, 2);
+                Statistics.HeightColorRampRangeMax = TextFormatter.RoundTo(PrimaryScan.Extent.MaxZ, 2);
+            }
         }
         LoadSecondaryScan();
 

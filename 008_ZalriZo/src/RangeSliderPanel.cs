@@ -280,6 +280,7 @@ internal class RangeSliderPanel : UserControl
         this.c1RangeSliderFilter.Minimum = 0;
         this.c1RangeSliderFilter.Name = "c1RangeSlider1";
         this.c1RangeSliderFilter.Dock = DockStyle.Top;
+        this.c1RangeSliderFilter.Enabled = false;
         this.c1ThemeController1.SetTheme(this.c1RangeSliderFilter, "(default)");
         this.c1RangeSliderFilter.UpperValue = 1;
         this.c1RangeSliderFilter.LowerValueChanged += new System.EventHandler(this.LowerSliderChanged);

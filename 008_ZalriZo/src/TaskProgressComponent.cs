@@ -86,7 +86,6 @@ internal partial class TaskProgressComponent : Component
 		switch (e.Source)
 		{
 			case AppEvent.ProjectOpened:
-			case AppEvent.DataLoaded:
 			case AppEvent.EditModeChanged:
 			{
 				// 待机
@@ -95,7 +94,6 @@ internal partial class TaskProgressComponent : Component
 			}
 			case AppEvent.ProjectClosing:
 			case AppEvent.ProjectClosed:
-			case AppEvent.DataUnloaded:
 			{
 				// 消除
 				close();

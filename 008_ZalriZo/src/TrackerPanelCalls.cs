@@ -5,16 +5,12 @@
 internal static class TrackerPanelCalls
 {
     /// <summary>
-    /// Moves the selection one segment down (true) or up (false) and tells the panels; a move past
-    /// either end of the list leaves it where it is, and down from no selection selects the first.
+    /// The list's first two commands: opens a new segment (true) or the selected one (false) for
+    /// editing, as Show does.
     /// </summary>
-    internal static void AddSelectShift(this AppState tracker, bool down)
+    internal static void AddSelectShift(this AppState tracker, bool add)
     {
-        int index = tracker.SelectedIndex + (down ? 1 : -1);
-        if (index < 0 || index >= AppState2.Locale.Segments.Count) return;
-
-        tracker.SelectedIndex = index;
-        AppState2.RaiseNotified(tracker, AppEvent.Focus, null);
+        tracker.Show(add);
     }
 
     extension(AppState tracker)

@@ -33,6 +33,7 @@ namespace ZalriZo.Tests.ZalriZo
             for (int i = 0; i < 5; i++)
                 samples.AddLast(new LogSample { Time = T0 + i * Second, X = 139.8 + i * 0.0001, Y = 35.7, Z = 10 + i, Heading = 90 });
             SampleIndex.Create(samples, 6677, 0.5).Save(AppState2.Locale.FolderPath);
+            new global::ZalriZo.Data.DataProperties { ScnStatuses = new[] { new global::ZalriZo.Data.ScnDataStatus { StartTime = T0, EndTime = T0 + 4 * Second } } }.Save(AppState2.Locale.FolderPath);
             AppState2.Locale.Refresh();
             AppState2.Tracker = new AppState { Viewer = view };
             AppState2.Notified += OnNotified;
@@ -95,7 +96,7 @@ namespace ZalriZo.Tests.ZalriZo
         }
 
         [Fact]
-        public void The_segment_list_shows_the_segments_and_moves_the_selection()
+        public void The_segment_list_shows_the_segments_and_opens_a_new_or_the_selected_one()
         {
             AppState2.Locale.Segments.Add(new SegmentRange(true, T0, T0 + Second));
             AppState2.Locale.Segments.Add(new SegmentRange(false, T0 + 2 * Second, T0 + 4 * Second));
@@ -111,15 +112,17 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.Equal(false, grid[1, 1]);
                 Assert.Equal(AppState2.Locale.Segments.Items[1].Label, grid[1, 2]);
 
-                // Down from no selection selects the first segment, down again the second; the
-                // grid row follows the tracker.
-                var down = Field<C1.Win.C1Command.C1Command>(list, "expandCommand");
-                InvokeCommand(down);
-                InvokeCommand(down);
-                Assert.Equal(1, AppState2.Tracker.SelectedIndex);
-                Assert.Equal(1, grid.Row);
-                InvokeCommand(down);
-                Assert.Equal(1, AppState2.Tracker.SelectedIndex);
+                // The first command opens a new segment for editing; the second opens the selected
+                // one, and none without a selection.
+                InvokeCommand(Field<C1.Win.C1Command.C1Command>(list, "expandCommand"));
+                Assert.True(AppState2.Tracker.IsNewAdjustment);
+                AppState2.Tracker.Hide();
+                var open = Field<C1.Win.C1Command.C1Command>(list, "collapseCommand");
+                InvokeCommand(open);
+                Assert.False(AppState2.Tracker.Visible);
+                AppState2.Tracker.SelectedIndex = 1;
+                InvokeCommand(open);
+                Assert.Equal(1, AppState2.Tracker.ShowIndex);
                 Detach(list, "m_onEventMgrStateChanged");
             }
         }
