@@ -83,22 +83,9 @@ namespace ZalriZo.Tests.ZalriZo
         internal static T Field<T>(object owner, string name) =>
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
-        internal static T WaitFor<T>(Func<T> probe) where T : class
-        {
-            for (int i = 0; i < 600; i++)
-            {
-                T found = null;
-                try { found = probe(); }
-                catch (InvalidOperationException) { }
-                if (found != null)
-                    return found;
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException();
-        }
+        internal static T WaitFor<T>(Func<T> probe) where T : class => MainFormTests.WaitFor(probe);
 
-        internal static TForm OpenForm<TForm>() where TForm : Form =>
-            WaitFor(() => Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible));
+        internal static TForm OpenForm<TForm>() where TForm : Form => MainFormTests.OpenForm<TForm>();
 
         private Thread thread;
         private Exception error;
