@@ -183,20 +183,15 @@ internal partial class GridReportForm
         if (cloud != null)
         {
             Msf.Geometry.Point3 origin = cloud.Origin.Position;
-            byte[] buffer = new byte[ChunkPoint.Stride * PersistentBufferPool.SlotPoints];
-            foreach (var chunk in cloud.Chunks)
+            foreach (ChunkPoint point in cloud.Points)
             {
-                int read = cloud.ReadChunk(chunk, buffer);
-                for (int i = 0; i < read; i++)
+                double x = origin.X + point.X;
+                double y = origin.Y + point.Y;
+                int column = (int)Math.Floor((x - grid.Origin.X) / cellSize);
+                int row = (int)Math.Floor((y - grid.Origin.Y) / cellSize);
+                if (column >= 0 && column < grid.Columns && row >= 0 && row < grid.Rows && Contains(outline, x, y))
                 {
-                    double x = origin.X + BitConverter.ToSingle(buffer, i * ChunkPoint.Stride);
-                    double y = origin.Y + BitConverter.ToSingle(buffer, i * ChunkPoint.Stride + 4);
-                    int column = (int)Math.Floor((x - grid.Origin.X) / cellSize);
-                    int row = (int)Math.Floor((y - grid.Origin.Y) / cellSize);
-                    if (column >= 0 && column < grid.Columns && row >= 0 && row < grid.Rows && Contains(outline, x, y))
-                    {
-                        counts[row * grid.Columns + column]++;
-                    }
+                    counts[row * grid.Columns + column]++;
                 }
             }
         }

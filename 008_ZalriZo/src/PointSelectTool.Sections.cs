@@ -129,17 +129,7 @@ partial class PointSelectTool
         if (cloud != null)
         {
             Vector3 o = cloud.Origin.Position;
-            byte[] buffer = new byte[ChunkPoint.Stride * PersistentBufferPool.SlotPoints];
-            foreach (var chunk in cloud.Chunks)
-            {
-                int read = cloud.ReadChunk(chunk, buffer);
-                for (int i = 0; i < read; i++)
-                {
-                    int at = i * ChunkPoint.Stride;
-                    points.Add((new Vector3(o.X + BitConverter.ToSingle(buffer, at), o.Y + BitConverter.ToSingle(buffer, at + 4),
-                        o.Z + BitConverter.ToSingle(buffer, at + 8)), BitConverter.ToSingle(buffer, at + 16)));
-                }
-            }
+            points.AddRange(cloud.Points.Select(p => (new Vector3(o.X + p.X, o.Y + p.Y, o.Z + p.Z), p.Time)));
         }
         double radius = dialog.SearchRadius;
         Vector3[] Near(int section, EditModel item) => points

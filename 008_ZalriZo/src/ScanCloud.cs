@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Msf.Geometry;
 
@@ -35,6 +36,11 @@ internal partial class ScanCloud
     internal (Point3 Min, Point3 Max) Bounds => (min, max);
 
     internal IReadOnlyList<ChunkInfo> Chunks => chunks;
+
+    /// <summary>
+    /// Every chunk's points (relative to Origin), as ReadChunk copies them, chunk by chunk.
+    /// </summary>
+    internal IEnumerable<ChunkPoint> Points => chunks.SelectMany(c => chunkPoints[c.Sequential].Take(c.PointCount));
 
     /// <summary>
     /// The chunks' grid over the cloud's extent (one row of chunks, as they were added).
