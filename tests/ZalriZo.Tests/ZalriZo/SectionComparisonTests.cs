@@ -12,30 +12,8 @@ namespace ZalriZo.Tests.ZalriZo
     /// <summary>
     /// The two-section comparison (job 17) as MainForm runs its tool: on a CadHost over the view.
     /// </summary>
-    [Collection("AppState2")]
-    public class SectionComparisonTests : IDisposable
+    public partial class ToolTests
     {
-        private const long T0 = 130000000000000000L;
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "h21-sections-" + Guid.NewGuid().ToString("N"));
-        private readonly ClickView view = new ClickView();
-        private readonly CadHost host;
-
-        public SectionComparisonTests()
-        {
-            Directory.CreateDirectory(dir);
-            AppState2.AppConfig = new SettingsStore(Path.Combine(dir, "settings.xml"));
-            AppState2.Session = Settings2.Create();
-            host = new CadHost(view);
-        }
-
-        public void Dispose()
-        {
-            host.CancelTool();
-            view.Dispose();
-            AppState2.Locale.Reset(false);
-            Directory.Delete(dir, true);
-        }
-
         [Fact]
         public void The_search_gives_each_point_the_heights_of_both_sections_near_it_and_opens_the_results()
         {
@@ -86,31 +64,6 @@ namespace ZalriZo.Tests.ZalriZo
             Assert.Equal(new[] { 10.5 }, item.GetFilteredRows(1).Select(r => Math.Round(r.Source.Z, 3)));
             Assert.True(control("mPanelMain").Enabled);
             Assert.Equal(new[] { "10.100", "10.500" }, new[] { "mLblLeftTotalValue", "mLblRightTotalValue" }.Select(n => control(n).Text));
-        }
-
-        private sealed class ClickView : IRedrawable
-        {
-            internal ClickView()
-            {
-                Size = new Size(400, 400);
-            }
-
-            internal void Press(PointF at)
-            {
-                var e = new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(at.X), (int)Math.Round(at.Y), 0);
-                OnMouseDown(e);
-                OnMouseMove(e);
-                OnMouseUp(e);
-                OnMouseClick(e);
-            }
-
-            internal void DoubleClick(PointF at)
-            {
-                var e = new MouseEventArgs(MouseButtons.Left, 2, (int)Math.Round(at.X), (int)Math.Round(at.Y), 0);
-                OnMouseDown(e);
-                OnMouseUp(e);
-                OnMouseDoubleClick(e);
-            }
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ZalriZo.Tests.ZalriZo
     /// events and keys.
     /// </summary>
     [Collection("AppState2")]
-    public class ToolTests : IDisposable
+    public partial class ToolTests : IDisposable
     {
         private const long T0 = 130000000000000000L;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "h18-tools-" + Guid.NewGuid().ToString("N"));
