@@ -51,7 +51,6 @@ internal enum AppEvent
     TaskCancelRequested,
     ThicknessIntervalChanged,
     UpdateColor,
-    UpdateScale,
     WindowCountChanged,
     geq,
     ges,
@@ -87,4 +86,5 @@ internal enum AppEvent
     SessionReset = ProjectClosed,
     SettingsChanged = DisplaySettingsChanged,
     ShowGridBase = EvtVisible,
+    UpdateScale = MountOffsetChanged,
 }

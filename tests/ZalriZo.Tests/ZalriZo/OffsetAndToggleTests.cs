@@ -113,7 +113,7 @@ namespace ZalriZo.Tests.ZalriZo
         }
 
         [Fact]
-        public void An_offset_changed_on_the_panel_moves_the_drawn_secondary_scan_by_that_amount()
+        public void An_offset_changed_on_the_panel_is_saved_and_moves_the_drawn_secondary_scan_at_once()
         {
             string project = Path.Combine(dir, "survey.tdotproj");
             Assert.True(ProjectFileDialogs.SaveProject(project));
@@ -129,10 +129,9 @@ namespace ZalriZo.Tests.ZalriZo
                 int before = LeftEdge(view, Path.Combine(dir, "before.png"));
 
                 Field<DecimalEdit>(Field<ControlPanelForm>(main, "controlPanel"), "c1NumericEdit_cloudHeightFilterOffsetX").Value = 2.0;
-                view.Canvas.Redraw();
                 int after = LeftEdge(view, Path.Combine(dir, "after.png"));
 
-                Assert.Equal(2.0, AppState2.Locale.MountOffsetX);
+                Assert.Equal("2.0000", File.ReadAllLines(AppState2.Locale.FolderPath + "\\PointOffset.dat")[0]);
                 Assert.True(before > 0);
                 Assert.InRange(after - before, 2.0 * view.Canvas.Camera.Scale - 1, 2.0 * view.Canvas.Camera.Scale + 1);
             });
