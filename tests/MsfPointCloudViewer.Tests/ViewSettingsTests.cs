@@ -38,8 +38,17 @@ namespace MsfPointCloudViewer.Tests
             return m_view.Points.Colors.ToArray();
         }
 
+        /// <summary>Clears the box and types the digits one key at a time at the caret.</summary>
+        private static void Type(MDoubleEdit box, string digits)
+        {
+            box.Focus();
+            box.SelectAll();
+            foreach (char c in digits)
+                box.SelectedText = c.ToString();
+        }
+
         [Fact]
-        public void ViewSettings_PickedColourAndStretchedRangeColourTheNextImport()
+        public void ViewSettings_PickedColourAndTypedStretchedRangeColourTheNextImport()
         {
             DrawSettings vs = AppHub.Services.ViewSettings;
             Color old = vs.CurrentColor;
@@ -67,10 +76,11 @@ namespace MsfPointCloudViewer.Tests
 
                 ((CheckBox)layout.FindControlByName("ColorTypeStretch")).Checked = true;
                 Control[] range = layout.FindControlsByName("ColorTypeStretchRange");
-                ((MDoubleEdit)range[0]).DoubleValue = 50;
-                ((MDoubleEdit)range[1]).DoubleValue = 150;
+                Type((MDoubleEdit)range[0], "60");
+                Type((MDoubleEdit)range[1], "160");
+                Assert.Equal(new[] { 60.0, 160.0 }, new[] { vs.RangeMin, vs.RangeMax });
                 Assert.Equal(new[] { 0, 0, 100, 200, 200 },
-                    ImportColours("0 0 0 0", "1 0 0 50", "2 0 0 100", "3 0 0 150", "4 0 0 400").Select(c => (int)c.G));
+                    ImportColours("0 0 0 0", "1 0 0 60", "2 0 0 110", "3 0 0 160", "4 0 0 400").Select(c => (int)c.G));
             }
             finally
             {

@@ -54,7 +54,8 @@ namespace TelneTo.UI
                 double clamped = Math.Min(Math.Max(value, minValue), maxValue);
                 bool changed = clamped != this.value;
                 this.value = clamped;
-                Value = clamped;
+                if (!Equals(Value, clamped))
+                    Value = clamped;
                 if (changed)
                     ValueChanged?.Invoke(this, EventArgs.Empty);
             }
