@@ -312,7 +312,8 @@ namespace ZalriZo.Tests.ZalriZo
                 run.Do(() => ProgramRun.Field<C1.Win.C1FlexGrid.C1FlexGrid>(list, "grid").Row = 0);
                 run.Main.BeginInvoke(new Action(() => ProgramRun.Click(ProgramRun.Field<C1Command>(list, "addRowCommand"))));
                 run.AnswerYes();
-                run.Do(() => Assert.Equal(1, AppState2.Locale.Segments.Count));
+                // The delete runs once the message box's loop has ended.
+                ProgramRun.WaitFor(() => run.Get(() => AppState2.Locale.Segments.Count == 1 ? run : null));
                 Assert.Equal(1, ProgramRun.SavedSegments(run.Folder));
             });
         }
