@@ -79,6 +79,10 @@ namespace MsfPointCloudViewer.Tests
                 Type((MDoubleEdit)range[0], "60");
                 Type((MDoubleEdit)range[1], "160");
                 Assert.Equal(new[] { 60.0, 160.0 }, new[] { vs.RangeMin, vs.RangeMax });
+                // A mistyped text is put back on Enter.
+                range[0].Text = "abc";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(range[0], new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.Equal(("60.00", 60.0), (range[0].Text, vs.RangeMin));
                 Assert.Equal(new[] { 0, 0, 100, 200, 200 },
                     ImportColours("0 0 0 0", "1 0 0 60", "2 0 0 110", "3 0 0 160", "4 0 0 400").Select(c => (int)c.G));
             }

@@ -54,7 +54,7 @@ namespace TelneTo.UI
                 double clamped = Math.Min(Math.Max(value, minValue), maxValue);
                 bool changed = clamped != this.value;
                 this.value = clamped;
-                if (!Equals(Value, clamped))
+                if (!(double.TryParse(Text, out double shown) && shown == clamped))
                     Value = clamped;
                 if (changed)
                     ValueChanged?.Invoke(this, EventArgs.Empty);
