@@ -210,6 +210,7 @@ namespace ZalriZo.Tests.ZalriZo
                 // About opens its dialog; exit ends the program.
                 main.BeginInvoke(new Action(() => Click(holder.Commands.Single(c => c.Name == "c1Command18"))));
                 AboutDialog about = OpenForm<AboutDialog>();
+                Assert.StartsWith(global::ZalriZo.Properties.Resources.PelbedorTdotVer + "1" + global::ZalriZo.Properties.Resources.gjq + "0", ((Label)typeof(AboutDialog).GetField("versionLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(about)).Text);
                 CloseDialog(about, ((Button)about.AcceptButton).PerformClick);
                 main.Invoke(new Action(() => Click(holder.Commands.Single(c => c.Name == "c1Command6"))));
                 Assert.True(main.IsDisposed || !main.Visible);
