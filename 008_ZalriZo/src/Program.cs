@@ -12,19 +12,8 @@ internal static class Program
 	{
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
-		// An exception out of a handler is shown in the host's error dialog and the program goes
-		// on; Abort ends it. The dialog is posted, as Mono ends the program on an exception
-		// raised while a ThreadException handler still runs; Mono's event is shared by all
-		// threads, so the handler is removed again when the program's run ends.
-		System.Threading.ThreadExceptionEventHandler showError = (sender, e) => System.Threading.SynchronizationContext.Current.Post(state =>
-		{
-			using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
-			{
-				if (dialog.ShowDialog() == DialogResult.Abort)
-					Application.Exit();
-			}
-		}, null);
-		Application.ThreadException += showError;
+		// An exception out of a handler is shown in the error dialog and the program goes on.
+		Application.ThreadException += TelneTo.UI.ErrorDialog.Show;
 
 		ThemeSetup.InitializeTheme();
 		AppState2.Session = Settings2.Create();
@@ -39,6 +28,6 @@ internal static class Program
 		}
 
 		Application.Run(new MainForm());
-		Application.ThreadException -= showError;
+		Application.ThreadException -= TelneTo.UI.ErrorDialog.Show;
 	}
 }
