@@ -193,23 +193,23 @@ public static partial class CollisionTests {
         // The inclusive comparisons let a vertex exactly at the height count for both edges that
         // meet at it, so the first matching pair below still forms a segment. It can have zero
         // length when only that vertex touches the height.
-        if (triangle.A.Z <= height && triangle.B.Z >= height || triangle.B.Z <= height && triangle.A.Z >= height) {
+        if (triangle.A.Z != triangle.B.Z && (triangle.A.Z <= height && triangle.B.Z >= height || triangle.B.Z <= height && triangle.A.Z >= height)) {
             double ratio = MathUtil.InverseLerp(triangle.A.Z, triangle.B.Z, height);
             pointAB = new Point(MathUtil.Lerp(triangle.A.X, triangle.B.X, ratio), MathUtil.Lerp(triangle.A.Y, triangle.B.Y, ratio));
             crossesAB = true;
         }
-        if (triangle.A.Z <= height && triangle.C.Z >= height || triangle.C.Z <= height && triangle.A.Z >= height) {
+        if (triangle.A.Z != triangle.C.Z && (triangle.A.Z <= height && triangle.C.Z >= height || triangle.C.Z <= height && triangle.A.Z >= height)) {
             double ratio = MathUtil.InverseLerp(triangle.A.Z, triangle.C.Z, height);
             pointAC = new Point(MathUtil.Lerp(triangle.A.X, triangle.C.X, ratio), MathUtil.Lerp(triangle.A.Y, triangle.C.Y, ratio));
             crossesAC = true;
         }
-        if (triangle.B.Z <= height && triangle.C.Z >= height || triangle.C.Z <= height && triangle.B.Z >= height) {
+        if (triangle.B.Z != triangle.C.Z && (triangle.B.Z <= height && triangle.C.Z >= height || triangle.C.Z <= height && triangle.B.Z >= height)) {
             double ratio = MathUtil.InverseLerp(triangle.B.Z, triangle.C.Z, height);
             pointBC = new Point(MathUtil.Lerp(triangle.B.X, triangle.C.X, ratio), MathUtil.Lerp(triangle.B.Y, triangle.C.Y, ratio));
             crossesBC = true;
         }
         // At most one pair is used. Pairs are tried in the order AB-AC, AB-BC, AC-BC.
-        if (crossesAB && crossesAC) {
+        if (crossesAB && crossesAC && !(crossesBC && triangle.A.Z == height)) {
             slice = new Segment(in pointAB, in pointAC);
             return true;
         }
