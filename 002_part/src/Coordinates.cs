@@ -35,19 +35,8 @@ public static class Coordinates
         angle = degree + minute / 60 + second / 3600;
         angle = MathUtil.DecimalComma6(angle);
 
-        // A negative latitude is returned as 360 minus the angle, not with its sign; only
-        // longitude keeps the sign.
-        if (isLatitude && nega == -1)
-        {
-            return 360 - angle;
-        }
-
-        if (!isLatitude)
-        {
-            return angle * nega;
-        }
-
-        return angle;
+        // Latitude and longitude both keep their sign.
+        return angle * nega;
     }
 
     /// <summary>
@@ -59,8 +48,10 @@ public static class Coordinates
         // The input is passed through DecimalComma6 first, so the minutes and seconds below are
         // split from that value.
         double value = MathUtil.DecimalComma6(degree);
-        // Math.Floor assumes a non-negative degree; for a negative input it lowers the degree by
-        // one and leaves the minutes and seconds positive.
+        // The sign is set aside so Math.Floor splits a non-negative degree; it is put back on the
+        // packed result.
+        double sign = Math.Sign(value);
+        value = Math.Abs(value);
         double deg = Math.Floor(value);
         value = (value - deg) * 60;
         double minute = Math.Floor(value);
@@ -75,7 +66,7 @@ public static class Coordinates
 
         // Minutes go into the first two decimal places and seconds into the next two, so 12.665278
         // packs to about 12.3955.
-        return deg + minute / 100 + second / 10000;
+        return sign * (deg + minute / 100 + second / 10000);
     }
 
     /// <summary>
@@ -84,6 +75,8 @@ public static class Coordinates
     /// <param name="degreeMinute">度分形式の値</param>
     public static double ToPackedMinutes(double degreeMinute)
     {
+        double sign = Math.Sign(degreeMinute);
+        degreeMinute = Math.Abs(degreeMinute);
         double temp1 = Math.Floor(degreeMinute);
         degreeMinute = (degreeMinute - temp1) * 100;
         double temp2 = Math.Floor(degreeMinute);
@@ -91,7 +84,7 @@ public static class Coordinates
         // 30 seconds).
         double temp3 = (degreeMinute - temp2) * 60 / 100;
 
-        return temp1 + (temp2 + temp3) / 100;
+        return sign * (temp1 + (temp2 + temp3) / 100);
     }
 
     /// <summary>
@@ -100,6 +93,8 @@ public static class Coordinates
     /// <param name="degreeMinute60">度分形式の値</param>
     public static double FromPackedMinutes(double degreeMinute60)
     {
+        double sign = Math.Sign(degreeMinute60);
+        degreeMinute60 = Math.Abs(degreeMinute60);
         double temp1 = Math.Floor(degreeMinute60);
         degreeMinute60 = (degreeMinute60 - temp1) * 100;
         double temp2 = Math.Floor(degreeMinute60);
@@ -107,7 +102,7 @@ public static class Coordinates
         // by 60 instead of scaled by 100/60.
         double temp3 = (degreeMinute60 - temp2) / 60;
 
-        return temp1 + temp2 / 100 + temp3;
+        return sign * (temp1 + temp2 / 100 + temp3);
     }
 
     /// <summary>
@@ -123,7 +118,7 @@ public static class Coordinates
         FormatStyle roundResult = FormatStyle.Round)
     {
         //度取得
-        double angle = ToPackedDms(degree);
+        double angle = ToPackedDms(Math.Abs(degree));
         double deg = Math.Floor(angle);
         angle = (angle - deg) * 100;
 
@@ -163,11 +158,12 @@ public static class Coordinates
             : string.Empty;
 
         //基本書式
-        return string.Format("{0}°{1}′{2:D2}{3}″",
+        return string.Format("{4}{0}°{1}′{2:D2}{3}″",
             (int)(deg),
             (int)(minute),
             (int)(byouSeisuu),
-            secondOfSmallerPart);
+            secondOfSmallerPart,
+            degree < 0 ? "-" : string.Empty);
     }
 
     /// <summary>
@@ -201,7 +197,7 @@ public static class Coordinates
             '度',
             '分',
             '秒'
-        });
+        }, StringSplitOptions.RemoveEmptyEntries);
 
         //度分秒形式
         if (temps.Length >= 3)
@@ -231,7 +227,7 @@ public static class Coordinates
         }
 
         //度分形式
-        if (temps.Length >= 2)
+        if (temps.Length >= 1)
         {
             double d;
             if (!double.TryParse(temps[0], out d))
@@ -240,7 +236,7 @@ public static class Coordinates
             }
 
             double m;
-            if (!double.TryParse(temps[1], out m))
+            if (temps.Length < 2 || !double.TryParse(temps[1], out m))
             {
                 m = 0;
             }

@@ -138,6 +138,7 @@ namespace ZalriZo.Tests.Geometry
         public void Packed_dms_reads_back_to_degrees()
         {
             Assert.Equal(12.665278, Coordinates.FromPackedDms(12.3955, true), 6);
+            Assert.Equal(-12.665278, Coordinates.FromPackedDms(-12.3955, true), 6);
             Assert.Equal(-12.665278, Coordinates.FromPackedDms(-12.3955, false), 6);
             Assert.Equal(12.3955, Coordinates.ToPackedDms(12.665278), 4);
             Assert.Equal(12.665278, Coordinates.ParseCoordinate("12°39′55″"), 6);
