@@ -760,14 +760,14 @@ public static class GeometryTransforms
     }
 
     /// <summary>
-    /// Only the location is scaled; width and height are copied through unchanged.
+    /// Location, width and height are all scaled by the same factor.
     /// </summary>
     public static Bounds2D ScaleFrameBy(in Bounds2D bounds, double scale)
     {
         return new Bounds2D
         {
             Location = ScaleVectorValues(bounds.X, bounds.Y, scale),
-            Size = new Point(bounds.Width, bounds.Height)
+            Size = ScaleVectorValues(bounds.Width, bounds.Height, scale)
         };
     }
 
