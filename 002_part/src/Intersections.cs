@@ -843,11 +843,16 @@ public static partial class Intersections
         double distanceSquared = distance * distance;
         double firstRadiusSquared = first.Radius * first.Radius;
         double secondRadiusSquared = second.Radius * second.Radius;
-        // No test of distance or radii comes before this step. If the centres coincide, the
-        // division is by zero. If the circles are apart or nested, firstRadiusSquared - along² is
-        // negative and Math.Sqrt returns NaN. The method still returns true in both cases.
+        // Circles whose centres coincide, or that are apart or nested, have no crossing points,
+        // so false is returned for them before the division.
+        if (MathUtil.IsZero(distance) || distance > first.Radius + second.Radius || distance < Math.Abs(first.Radius - second.Radius))
+        {
+            point1 = Point.Zero;
+            point2 = Point.Zero;
+            return false;
+        }
         double along = (distanceSquared - secondRadiusSquared + firstRadiusSquared) / (2.0 * distance);
-        double height = Math.Sqrt(firstRadiusSquared - along * along);
+        double height = Math.Sqrt(Math.Max(0.0, firstRadiusSquared - along * along));
         double alongRatio = along / distance;
         double heightRatio = height / distance;
         double dx = second.CenterX - first.CenterX;
