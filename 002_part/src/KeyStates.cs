@@ -9,8 +9,8 @@ public static class KeyStates
         // On little-endian machines GetBytes puts the low-order byte first, so bits[1] holds the
         // high byte.
         var bits = System.BitConverter.GetBytes(state);
-        var isUpper = bits[1] > 0;
-        var isLower = bits[0] > 0;
+        var isUpper = (bits[1] & 0x80) != 0;
+        var isLower = (bits[0] & 0x01) != 0;
 
         return new KeyState(key, isUpper, isLower);
     }
