@@ -223,9 +223,9 @@ internal partial class CadFileWriter
 
 	private static int GetLineTypeCode(fj style)
 	{
-		// The style's own line type is used only when n is set; otherwise the layer's line type
-		// applies. Unknown types fall back to solid (1).
-		TelneTo.Data.CadData.McLineType mcLineType = (style.n ? style.o : style.k.l);
+		// The layer's line type is used when n is set, as for the colour's l; otherwise the style's
+		// own. Unknown types fall back to solid (1).
+		TelneTo.Data.CadData.McLineType mcLineType = (style.n ? style.k.l : style.o);
 		switch (mcLineType)
 		{
 		case TelneTo.Data.CadData.McLineType.Solid:
