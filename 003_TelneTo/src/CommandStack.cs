@@ -62,7 +62,7 @@ public class  CommandStack : Component
     {
         // A type that does not implement IHostApplication gives null here, and StartProcess then
         // throws on it.
-        return this.ReplaceCommand(Activator.CreateInstance(type, param) as IHostApplication);
+        return this.PushCommand(Activator.CreateInstance(type, param) as IHostApplication);
     }
 
     public bool ReplaceCommand(IHostApplication command)
