@@ -50,8 +50,8 @@ internal class KmlStyleResolver
 		}
 		else if (feature is SharpKml.Dom.Placemark placemark)
 		{
-			// The placemark's style URL must name a collected style, or the lookup throws.
-			placemarks.Add(new System.Tuple<SharpKml.Dom.Geometry, SharpKml.Dom.Style>(placemark.Geometry, styles[StripHashPrefix(placemark.StyleUrl.OriginalString)]));
+			// A placemark without a style URL gets no style; otherwise the URL must name a collected style, or the lookup throws.
+			placemarks.Add(new System.Tuple<SharpKml.Dom.Geometry, SharpKml.Dom.Style>(placemark.Geometry, (placemark.StyleUrl == null) ? null : styles[StripHashPrefix(placemark.StyleUrl.OriginalString)]));
 		}
 	}
 
