@@ -108,7 +108,10 @@ public class LinkedLabel : Control
 		// clipboard.
 		if (linkedControl == null || string.IsNullOrEmpty(linkedControl.Text))
 		{
-			Clipboard.SetText(Text);
+			if (!string.IsNullOrEmpty(Text))
+			{
+				Clipboard.SetText(Text);
+			}
 			return;
 		}
 		Clipboard.SetText(Text + ResourceStrings.a(7997) + linkedControl?.Text);
