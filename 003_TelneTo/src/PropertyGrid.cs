@@ -36,7 +36,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
 
   public void UpdateAllItems()
   {
-    foreach (var item in items)
+    foreach (var item in items ?? Array.Empty<EditorItem>())
     {
       item.UpdateData();
     }
@@ -50,7 +50,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   {
     var height = 0;
     var count = 0;
-    foreach (var item in items)
+    foreach (var item in items ?? Array.Empty<EditorItem>())
     {
       Control parent = item.LeadControl?.Parent;
       if (parent is WrapperPanel)
@@ -74,7 +74,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   /// </summary>
   public int IndexOfProperty(string name)
   {
-    for (var index = 0; index < items.Length; index++)
+    for (var index = 0; index < (items?.Length ?? 0); index++)
     {
       var item = items[index];
       if (item.PropertyInfo != null && item.PropertyInfo.Name == name)
@@ -117,12 +117,12 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
 
   public Control FindControlByName(string name)
   {
-    return items.Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.LeadControl).FirstOrDefault();
+    return (items ?? Array.Empty<EditorItem>()).Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.LeadControl).FirstOrDefault();
   }
 
   public Control[] FindControlsByName(string name)
   {
-    return items.Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.Controls.ToArray()).FirstOrDefault();
+    return (items ?? Array.Empty<EditorItem>()).Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.Controls.ToArray()).FirstOrDefault();
   }
 
   /// <summary>
