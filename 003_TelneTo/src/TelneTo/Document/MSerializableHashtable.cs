@@ -125,6 +125,12 @@ namespace TelneTo.Document
             //  XmlSerializerを使用してハッシュテーブルを書き込む
             foreach (object key in Keys)
             {
+                // 値がnullの要素は読み込み時にも追加されないため書き込まない
+                if (this[key] == null)
+                {
+                    continue;
+                }
+
                 // ハッシュテーブルの要素の書き込み
                 writer.WriteStartElement("item");
 
