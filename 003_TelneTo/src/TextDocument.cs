@@ -144,12 +144,12 @@ public class TextDocument
 
         if (lines.Length > 4)
         {
-            // Every content line gets a newline appended, including the last one. Content "body"
-            // saved as "T\r\nA\r\nN\r\nR\r\nbody" loads back as "body\r\n". With four or fewer
+            // Content lines are joined with a newline between them, not after the last one. Content
+            // "body" saved as "T\r\nA\r\nN\r\nR\r\nbody" loads back as "body". With four or fewer
             // lines Content stays null.
             for (int index = 4; index < lines.Length; index++)
             {
-                document.Content += lines[index] + Environment.NewLine;
+                document.Content += (index > 4 ? Environment.NewLine : string.Empty) + lines[index];
             }
         }
 

@@ -146,12 +146,12 @@ namespace ZalriZo.Tests.TelneTo
                 string nl = Environment.NewLine;
                 File.WriteAllText(path, "Title" + nl + nl + "Notes" + nl + "R2" + nl + "body");
                 var doc = TextDocument.Load(path);
-                Assert.Equal(("Title", ResourceStrings.a(7428), "Notes", "R2", "body" + nl), (doc.Title, doc.Author, doc.Notes, doc.Revision, doc.Content));
+                Assert.Equal(("Title", ResourceStrings.a(7428), "Notes", "R2", "body"), (doc.Title, doc.Author, doc.Notes, doc.Revision, doc.Content));
 
                 doc.Author = "Me";
                 doc.Save();
                 var again = TextDocument.Load(path);
-                Assert.Equal(("Title", "Me", "Notes", "R2"), (again.Title, again.Author, again.Notes, again.Revision));
+                Assert.Equal(("Title", "Me", "Notes", "R2", "body"), (again.Title, again.Author, again.Notes, again.Revision, again.Content));
             }
             finally
             {
