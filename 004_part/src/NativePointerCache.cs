@@ -13,12 +13,13 @@ public sealed class NativePointerCache : IDisposable
     private readonly System.Collections.Generic.LinkedList<int> linedListTable;
 
     /// <summary>
-    /// Each cached pointer came from CoTaskMem and is freed here. Disposing twice frees the same
-    /// pointers twice, because the dictionary is not cleared.
+    /// Each cached pointer came from CoTaskMem and is freed here. The dictionary is then
+    /// cleared, so a second Dispose frees nothing.
     /// </summary>
     public void Dispose()
     {
         foreach (var pair in dictionary)
             System.Runtime.InteropServices.Marshal.FreeCoTaskMem(pair.Value);
+        dictionary.Clear();
     }
 }
