@@ -69,6 +69,11 @@ partial class PointCloudWriter
       blocks.Enqueue(EncodedBlock.CreateEnd());
       progress.Finish();
     }
+    catch
+    {
+      cancellation.Cancel();
+      throw;
+    }
     finally
     {
       // Waiting in finally means the output file is always closed before returning, including
