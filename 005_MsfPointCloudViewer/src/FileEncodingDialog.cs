@@ -47,9 +47,9 @@ internal partial class FileEncodingDialog : Form
         }
 
         // Shift-JIS counts two bytes for each double-byte character, so a byte count of the first
-        // line that differs from the length of the second suggests Japanese text; for example 10
+        // line that differs from its own length suggests Japanese text; for example 10
         // characters of which 4 are double-byte give 14 bytes.
-        if (Encoding.GetEncoding("shift-jis").GetByteCount(lines[0]) != lines[1].Length)
+        if (Encoding.GetEncoding("shift-jis").GetByteCount(lines[0]) != lines[0].Length)
         {
             intEditEncoding.IntValue = 1;//jp
         }

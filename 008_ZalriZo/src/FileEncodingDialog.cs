@@ -75,7 +75,7 @@ internal class FileEncodingDialog : ActivationAwareForm
 	{
 		base.OnLoad(e);
 		string[] array = ReadPreview();
-		if (System.Text.Encoding.GetEncoding(ResourceStrings.fzy(50269)).GetByteCount(array[0]) != array[1].Length)
+		if (System.Text.Encoding.GetEncoding(ResourceStrings.fzy(50269)).GetByteCount(array[0]) != array[0].Length)
 		{
 			secondOptionRadioButton.Checked = true;
 			return;
