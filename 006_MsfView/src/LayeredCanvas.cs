@@ -187,8 +187,8 @@ public class LayeredCanvas : MapCanvas
 
         using (Graphics graphics = Graphics.FromImage(toolBuffer))
         {
-            graphics.Clear(Color.FromArgb(128, Color.Black));
-            // SourceCopy is set after the clear, so tool pixels replace the half-transparent black
+            graphics.Clear(Color.Transparent);
+            // SourceCopy is set after the clear, so tool pixels replace the transparent
             // backing instead of blending with it.
             graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
