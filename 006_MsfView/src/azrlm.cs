@@ -391,8 +391,15 @@ internal sealed class Inflater {
         /// after AlignToByte.
         /// </summary>
         internal void ReadRaw(byte[] buffer, int offset, int count) {
-            int num = this.stream.Read(buffer, offset, count);
-            this.Position += (long)(num << 3);
+            while (count > 0) {
+                int num = this.stream.Read(buffer, offset, count);
+                if (num <= 0) {
+                    throw new System.IO.EndOfStreamException();
+                }
+                this.Position += (long)(num << 3);
+                offset += num;
+                count -= num;
+            }
         }
     }
     /// <summary>
