@@ -46,7 +46,7 @@ class ColorBuffer : BufferBase
 		int count = VertexCount;
 		if (count > 0)
 		{
-			GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, ColorVertex.Size * VertexCount, _data);
+			GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, ColorVertex.Size * VertexCount, _vertexes.ToArray());
 			OnFlush();
 		}
 	}
