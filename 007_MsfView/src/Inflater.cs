@@ -387,8 +387,17 @@ internal sealed class Inflater
 		}
 		internal void ReadBytes(byte[] target, int offset, int count)
 		{
-			int read = stream.Read(target, offset, count);
-			Position += read << 3;
+			while (count > 0)
+			{
+				int read = stream.Read(target, offset, count);
+				if (read <= 0)
+				{
+					throw new EndOfStreamException();
+				}
+				Position += read << 3;
+				offset += read;
+				count -= read;
+			}
 		}
 	}
 	/// <summary>
