@@ -401,15 +401,15 @@ public partial class MapCanvas : Control, ISupportInitialize, ISizeProvider, IDr
 			return;
 		}
 
-		// The timer only restarts when an interval above 0 was set; otherwise Draw redraws without
-		// resetting the animation counter.
+		// The timer only restarts when an interval above 0 was set; the animation counter is reset
+		// either way.
 		var startFlag = _startAnimeTimer;
+		_animationNumerator = 0;
 
 		if (startFlag) {
-			// Stop, reset, then Start restarts the full timer interval, so the first tick comes
-			// one whole interval after frame 0 is drawn.
+			// Stop, then Start restarts the full timer interval, so the first tick comes one whole
+			// interval after frame 0 is drawn.
 			_animeTimer.Stop();
-			_animationNumerator = 0;
 			_animeTimer.Start();
 		}
 

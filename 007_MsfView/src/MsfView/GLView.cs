@@ -526,7 +526,7 @@ namespace MsfView
         public void WaitRendering()
         {
             Cursor = Cursors.WaitCursor;
-            while (!DrawFinished)
+            while (!DrawFinished && !designMode && inited && !SuspendRedraw && Visible && ClientSize != Size.Empty)
             {
                 object sender = null;
                 EventArgs e = null;
@@ -548,12 +548,12 @@ namespace MsfView
                     return;
                 }
 
+                DrawTimes = 0;
                 if (implicitDrawTimer)
                 {
                     // Stop then Start resets the timer phase so the first tick comes a full
-                    // interval after this pass, and DrawTimes restarts from 0.
+                    // interval after this pass.
                     drawTimer.Stop();
-                    DrawTimes = 0;
                     drawTimer.Start();
                 }
                 DrawAllLayers();
