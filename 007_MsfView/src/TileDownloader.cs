@@ -116,7 +116,8 @@ internal sealed class TileDownloader : IDisposable {
             // Entries with level -1 are never disposed or removed here, so if such an entry is the
             // oldest this loop keeps picking it again.
             if (oldest.Key.Level != -1) {
-                oldest.Value.Bitmap.Dispose();
+                if (!ReferenceEquals(oldest.Value.Bitmap, cacheBitmap))
+                    oldest.Value.Bitmap.Dispose();
                 cachedImages.Remove(oldest.Key);
             }
         }
