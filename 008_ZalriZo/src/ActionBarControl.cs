@@ -52,7 +52,7 @@ internal class ActionBarControl : UserControl
     {
         AppState.AppMode mode = AppState2.Tracker.Mode;
         bool startActive = mode == AppState.AppMode.Start || mode == AppState.AppMode.Both;
-        bool endActive = mode == AppState.AppMode.End || mode == AppState.AppMode.Both;
+        bool endActive = mode == AppState.AppMode.Stop || mode == AppState.AppMode.Both;
         SegmentRange range = AppState2.Tracker.m_SelectedData;
 
         labelModeView.Text = FileTimeHelper.FormatFileTimeCustom(range.StartTicks);
@@ -77,7 +77,7 @@ internal class ActionBarControl : UserControl
 
     private void labelModeTable_Click(object sender, EventArgs e)
     {
-        AppState2.Tracker.SetMode(AppState.AppMode.End);
+        AppState2.Tracker.SetMode(AppState.AppMode.Stop);
     }
 
     private void _c1Command_Click(object sender, ClickEventArgs e)
