@@ -259,11 +259,13 @@ internal partial class ControlPanelForm : ActivationAwareForm
             c1CommandLink_cloudHeightFilterOffset.Checked = true;
         }
         // Tabbing forward and back commits any text still being typed in an editor. Without it,
-        // the row would be built from Text that has not yet been applied.
+        // the row would be built from a value that has not yet been applied. Cells are written as
+        // invariant-culture text, which is how picked rows are parsed.
         ProcessTabKey(true);
         ProcessTabKey(false);
-        _cloudHeightFilterOffsetForm.AppendRow(c1NumericEdit_cloudHeightFilterOffsetX.Text,
-            c1NumericEdit_cloudHeightFilterOffsetY.Text, c1NumericEdit_cloudHeightFilterOffsetZ.Text);
+        _cloudHeightFilterOffsetForm.AppendRow(c1NumericEdit_cloudHeightFilterOffsetX.DoubleValue.ToString("F" + c1NumericEdit_cloudHeightFilterOffsetX.Digits, CultureInfo.InvariantCulture),
+            c1NumericEdit_cloudHeightFilterOffsetY.DoubleValue.ToString("F" + c1NumericEdit_cloudHeightFilterOffsetY.Digits, CultureInfo.InvariantCulture),
+            c1NumericEdit_cloudHeightFilterOffsetZ.DoubleValue.ToString("F" + c1NumericEdit_cloudHeightFilterOffsetZ.Digits, CultureInfo.InvariantCulture));
     }
 
     private void c1CommandLink_cloudHeightFilterOffset_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
