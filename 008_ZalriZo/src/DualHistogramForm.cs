@@ -67,8 +67,8 @@ sealed partial class DualHistogramForm : global::System.Windows.Forms.Form
     void OnOkButtonClick(object? sender, global::System.EventArgs e)
     {
         savedThresholds[selectedIndex] = (double)numericEdit1.Value;
-        // Both components are selected using the range of histogramBox2.
-        current[selectedIndex].SelectByRange(0, histogramBox2.ScaledRange);
+        // Each component is selected using the range of its own histogram box.
+        current[selectedIndex].SelectByRange(0, histogramBox1.ScaledRange);
         current[selectedIndex].SelectByRange(1, histogramBox2.ScaledRange);
     }
 

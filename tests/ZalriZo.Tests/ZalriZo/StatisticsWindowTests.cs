@@ -94,13 +94,15 @@ namespace ZalriZo.Tests.ZalriZo
             using (var form = new DualHistogramForm(items, 0, "left", "right"))
             {
                 form.Show();
-                // Right side bins of 0.1 from 1.1 to 1.4; the handles at 0 and 0.5 take 1.1 to 1.25.
-                Field<global::ZalriZo.Commands.HistogramBox>(form, "histogramBox2").HandleRatios = new MultiImageModel.BrightnessMprStretch(0, 0.5);
+                // Both boxes take the handles at 0 and 0.5, as moving either one copies them to the
+                // other; each side's bins of 0.1 give its own range: left 1.0 to 1.25, right 1.1 to 1.25.
+                foreach (string box in new[] { "histogramBox1", "histogramBox2" })
+                    Field<global::ZalriZo.Commands.HistogramBox>(form, box).HandleRatios = new MultiImageModel.BrightnessMprStretch(0, 0.5);
                 Field<Button>(form, "okButton").PerformClick();
             }
-            Assert.Equal(1.2, items[0].GetAverageValue(0, out int left, false), 9);
+            Assert.Equal(1.1, items[0].GetAverageValue(0, out int left, false), 9);
             Assert.Equal(1.1, items[0].GetAverageValue(1, out int right, false), 9);
-            Assert.Equal(new[] { 1, 1 }, new[] { left, right });
+            Assert.Equal(new[] { 2, 1 }, new[] { left, right });
         }
     }
 }
