@@ -52,8 +52,8 @@ internal class EntryListForm : ActivationAwareForm {
         int row = 1;
         foreach (string item in AppState2.AppPaths.Entries) {
             if (!string.IsNullOrWhiteSpace(item)) {
-                // Entries that are blank or have fewer than four fields are skipped, so the grid
-                // may end with empty trailing rows beyond the last filled one.
+                // Entries that are blank or have fewer than four fields are skipped; the unused
+                // trailing rows are dropped after the loop.
                 string[] lines = item.Split('\t');
                 if (lines.Length > 3) {
                     grid[row, 1] = lines[0];
@@ -64,6 +64,7 @@ internal class EntryListForm : ActivationAwareForm {
                 }
             }
         }
+        grid.Rows.Count = row;
         if (row > 1) {
             grid.Col = 4;
             grid.Row = 1;
