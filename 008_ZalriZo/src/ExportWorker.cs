@@ -97,11 +97,11 @@ partial class ExportWorker : IDisposable
 
 	/// <summary>
 	/// Completed is raised only when the export reports success; on failure subscribers hear
-	/// nothing. Casting e.Result throws if DoExport threw and left no result.
+	/// nothing. e.Result is read only when DoExport neither threw nor was cancelled.
 	/// </summary>
 	private void OnWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 	{
-		if ((bool)e.Result)
+		if (e.Error == null && !e.Cancelled && (bool)e.Result)
 		{
 			EventHandler<RunWorkerCompletedEventArgs> eventHandler = completed;
 			if (eventHandler != null)
