@@ -176,7 +176,7 @@ internal partial class FileImportDialog : ActivationAwareForm
 
     private void TimeZones_SelectedItemChanged(object sender, EventArgs e)
     {
-        if (isInitialized)
+        if (isInitialized && exportInfo != null)
             UpdateFileInfo();
     }
 
