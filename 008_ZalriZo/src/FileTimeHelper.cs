@@ -74,9 +74,17 @@ internal static class FileTimeHelper
 		{
 			return TimeZoneInfo.Utc;
 		}
-		// An unknown non-empty id makes this call throw rather than return null, so the fallback
-		// below applies only to empty ids.
-		TimeZoneInfo timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(id);
+		// An unknown non-empty id makes this call throw rather than return null, so that case
+		// falls back to UTC as well.
+		TimeZoneInfo timeZoneInfo;
+		try
+		{
+			timeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById(id);
+		}
+		catch (TimeZoneNotFoundException)
+		{
+			return TimeZoneInfo.Utc;
+		}
 		if (timeZoneInfo == null)
 		{
 			return TimeZoneInfo.Utc;
