@@ -80,6 +80,8 @@ internal partial class GlViewControl : UserControl
     {
         if (disposing)
         {
+            AppState2.Notified -= HandleMessage;
+
             // clean up any components being used
             if (components != null)
             {
@@ -270,14 +272,21 @@ internal partial class GlViewControl : UserControl
     }
 
     /// <summary>
-    /// The pool and chunk set are created as a pair, only while Model is null, so the chunk set
-    /// always refers to the current pool's storage buffer.
+    /// The pool is created only while Model is null, and each instance's chunk set is created from
+    /// the current pool's storage buffer, again whenever the pool is new.
     /// </summary>
     private void CreateOpenGLView()
     {
         if (Model == null)
         {
             Model = new PersistentBufferPool(Resolution, 0);
+            // A chunk set made on an earlier pool points at that pool's deleted buffer.
+            m_chunkSet?.Dispose();
+            m_chunkSet = null;
+        }
+
+        if (m_chunkSet == null)
+        {
             m_chunkSet = new ChunkSet(Model.StorageBuffer.Handle);
         }
 
