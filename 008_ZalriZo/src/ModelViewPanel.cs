@@ -291,6 +291,7 @@ internal partial class ModelViewPanel : ActivationAwareForm, IC1ThemeControl
         flowLayoutPanel_Subview.SuspendLayout();
         decimalEdit_ViewWidth.Enabled = isSubviewEnabled;
         decimalEdit_SectionPosition.Enabled = isSubviewEnabled;
+        flowLayoutPanel_Subview.ResumeLayout();
         TextFormatter.EndUpdate(flowLayoutPanel_Subview);
         if (redrawOnChange)
         {
