@@ -26,8 +26,8 @@ internal partial class TaskProgressComponent : Component
 				new EventHandler<ProgressChangedEventArgs>(progressEngine_ProgressChanged);
 		m_progressEngine.Completed +=
 				new EventHandler<RunWorkerCompletedEventArgs>(progressEngine_RunWorkerCompleted);
-		// The handler on the shared AppState2.Notified is not removed in Dispose, so the event
-		// keeps this component reachable afterwards.
+		// The handler on the shared AppState2.Notified is removed in Dispose, so the event
+		// does not keep this component reachable afterwards.
 		AppState2.Notified +=
 				new EventHandler<ValueChangedEventArgs>(
 				TaskProgressComponent_Notified);
@@ -69,6 +69,9 @@ internal partial class TaskProgressComponent : Component
 		if (disposing)
 		{
 			// 托管资源的释放
+			AppState2.Notified -=
+					new EventHandler<ValueChangedEventArgs>(
+					TaskProgressComponent_Notified);
 			this.m_progressEngine.Dispose();
 		}
 
