@@ -17,8 +17,8 @@ sealed partial class ThemedGridControl : UserControl, IPanelHost
         InitializeComponent();
         Information();
 
-        // The handler stays subscribed to the static AppState2.Notified, so the event keeps this
-        // control reachable for its lifetime.
+        // The handler stays subscribed to the static AppState2.Notified until the control is
+        // disposed, so the event keeps this control reachable until then.
         AppState2.Notified += OnItemSelectorEvent;
 
     }
@@ -114,6 +114,10 @@ sealed partial class ThemedGridControl : UserControl, IPanelHost
     /// <param name="disposing">관리되는 리소스를 삭제해야 하면 true이고, 그렇지 않으면 false입니다.</param>
     protected override void Dispose(bool disposing)
     {
+        if (disposing)
+        {
+            AppState2.Notified -= OnItemSelectorEvent;
+        }
         if (disposing && (components != null))
         {
             components.Dispose();
