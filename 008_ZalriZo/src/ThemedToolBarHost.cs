@@ -106,8 +106,12 @@ internal partial class ThemedToolBarHost : ActivationAwareForm, IC1ThemeControl
 
                 case AppEvent.geq:
                 case AppEvent.DataCleared:
-                        // The cache reference is dropped without Dispose; EnsureChunkCache will
+                        // The cache is disposed and dropped; EnsureChunkCache will
                         // build a new one against the current data.
+                        if (dbg != null) {
+                            this.dcf.MakeCurrent();
+                            dbg.Dispose();
+                        }
                         dbg = null;
                     break;
                 case AppEvent.ges:
