@@ -197,6 +197,7 @@ internal partial class TimelineNavigator : ActivationAwareForm
         {
             // CurNode is cleared before the bounds. UpdateStates only reads m_minNode and
             // m_maxNode when the current node is not null.
+            ResetPlayback();
             CurNode = null;
             m_minNode = m_maxNode = null;
         }
