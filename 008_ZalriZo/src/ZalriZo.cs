@@ -76,7 +76,7 @@ internal sealed class CycleReader : IDisposable
 				{
 					// When even the refilled buffer holds no further marker, the tail is treated
 					// as the final block and parsed as it is.
-					SampleRecord[] lastRecords = ParseBlock(0, remaining);
+					SampleRecord[] lastRecords = ParseBlock(0, bytesRead);
 					if (lastRecords != null)
 					{
 						yield return lastRecords;
