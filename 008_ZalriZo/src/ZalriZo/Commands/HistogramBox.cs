@@ -242,7 +242,7 @@ namespace ZalriZo.Commands
                             float localX = x + (float)((double)step / memoryStep * (maxY - memory));
 
                             g.DrawLine(Pens.Red, localX, gh, localX, _layoutLabelShift);
-                            g.DrawString(FormatMemory(maxY), Font, Brushes.Red, localX, 0, sf);
+                            g.DrawString(FormatMemory(maxY), Font, Brushes.Red, localX, Font.Height, sf);
                         }
 
                         x += step;
