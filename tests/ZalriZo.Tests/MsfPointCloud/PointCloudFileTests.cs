@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Msf.UI;
 using MsfPointCloud;
 using Xunit;
@@ -139,6 +140,27 @@ namespace ZalriZo.Tests.PointCloud
 
             var cancelled = new Sink { IsCancelled = true };
             Assert.False(new PointCloudWriter(new ProgressReporter(cancelled)).ConvertFile(source, Path.Combine(dir, "b.msfoct"), 0));
+        }
+
+        sealed class FailingWriteSink : IProgressSink
+        {
+            int stage;
+            public bool IsCancelled => false;
+            public void SetStatus(int stage, string text) => this.stage = stage;
+            public void SetProgress(int percent)
+            {
+                if (stage == (int) ProgressStage.Writing && percent > 0)
+                    throw new IOException("progress sink failed");
+            }
+        }
+
+        [Fact]
+        public void A_failure_while_writing_makes_the_conversion_throw_instead_of_hanging()
+        {
+            string source = Write("a.msfpcd", Cloud(1000));
+            var run = Task.Run(() => new PointCloudWriter(new ProgressReporter(new FailingWriteSink())).ConvertFile(source, Path.Combine(dir, "a.msfoct"), 0));
+            Assert.Same(run, Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(20))).Result);
+            Assert.Equal("progress sink failed", Assert.IsType<IOException>(run.Exception?.InnerException).Message);
         }
 
         [Theory]

@@ -52,6 +52,29 @@ namespace ZalriZo.Tests.TelneTo
         }
 
         [Fact]
+        public void SaveAs_WithANullStringProperty_SavesTheOtherValuesAndLeavesTheNullOut()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "h4-null-" + Guid.NewGuid() + ".xml");
+            try
+            {
+                var store = new SettingsStore(null);
+                store.SavePropertiesAt("Main", MSettingSaveLevels.User, new Sample { Count = 4, Name = null });
+                store.SaveAs(path);
+
+                var read = SettingsStore.Open(path);
+                Assert.Equal(4, read.GetInt(@"Main\Count", 0));
+                Assert.False(read.Values.ContainsKey(@"Main\Name"));
+                var target = new Sample();
+                read.LoadPropertiesAt("Main", MSettingSaveLevels.User, target);
+                Assert.Equal("x", target.Name);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void Register_LoadsNow_AndWritesTheObjectBackOnEachSave()
         {
             string path = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid() + ".xml");
