@@ -101,6 +101,19 @@ namespace ZalriZo.Tests.ZalriZo
             Assert.Throws<MException>(() => ReadScan(ScanBlock(8, 1, distances, "sentinel", seconds: 0)));
         }
 
+        [Fact]
+        public void A_last_block_that_runs_past_the_end_of_the_read_buffer_is_still_read()
+        {
+            byte[] first = ScanBlock(8, 1, new[] { 10000, 20000 }, "sentinel");
+            byte[] last = ScanBlock(8, 1, new[] { 30000, 40000, 50000 }, "md5");
+            byte[] padding = new byte[1048576 - 8 - first.Length];
+
+            List<SampleRecord[]> blocks = ReadScan(padding, first, last);
+
+            Assert.Equal(2, blocks.Count);
+            Assert.Equal(new[] { 3.0, 4.0, 5.0 }, blocks[1].Select(r => Math.Round(r.Minimum, 6)));
+        }
+
         [Theory]
         [InlineData(10, 3)]
         [InlineData(200, 2)]
@@ -160,6 +173,19 @@ namespace ZalriZo.Tests.ZalriZo
 
                 Assert.Equal(archive, field("pathFilePath").Text);
                 Assert.Equal(archive, field("exportDir").Text);
+            }
+        }
+
+        [Fact]
+        public void Changing_the_time_zone_before_a_data_file_is_chosen_leaves_the_dialog_usable()
+        {
+            using (var dialog = new FileImportDialog())
+            {
+                var timeZones = (C1.Win.C1Input.C1ComboBox)typeof(FileImportDialog).GetField("timeZones", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                int next = (timeZones.SelectedIndex + 1) % timeZones.Items.Count;
+
+                Assert.Null(Xunit.Record.Exception(() => timeZones.SelectedIndex = next));
+                Assert.Same(timeZones.Items[next], timeZones.SelectedItem);
             }
         }
 
