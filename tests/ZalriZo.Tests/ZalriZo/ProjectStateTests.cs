@@ -202,8 +202,7 @@ namespace ZalriZo.Tests.ZalriZo
             }
         }
 
-        [Fact]
-        public void The_background_conversion_replaces_the_source_with_the_converted_cloud()
+        void WriteSourceCloud()
         {
             var fields = new System.Collections.Generic.List<PointField>
             {
@@ -216,6 +215,12 @@ namespace ZalriZo.Tests.ZalriZo
                 PointCloudReader.WriteHeader(writer, fields);
                 writer.Write(1.0); writer.Write(2.0); writer.Write(3.0);
             }
+        }
+
+        [Fact]
+        public void The_background_conversion_replaces_the_source_with_the_converted_cloud()
+        {
+            WriteSourceCloud();
             File.WriteAllText(Path.Combine(dir, ResourceStrings.GetString(49398)), "companion");
             using (var export = new ExportWorker())
             using (var done = new System.Threading.ManualResetEventSlim())
@@ -231,6 +236,22 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.True(reader.Open(Path.Combine(dir, ResourceStrings.GetString(49391))));
                 Assert.Equal(1, reader.PointCount);
             }
+        }
+
+        [Fact]
+        public void A_background_conversion_that_fails_midway_reports_no_completion_and_throws_nothing()
+        {
+            WriteSourceCloud();
+            // No companion file: moving it fails after the cloud has been converted.
+            bool completed = false;
+            using (var export = new ExportWorker())
+            {
+                export.Completed += (s, e) => completed = true;
+                export.Start(dir);
+                while (export.IsBusy) System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
+            }
+            Assert.False(completed);
         }
 
         [Fact]
@@ -257,6 +278,30 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.Equal(t0 + 40000000L, tracker.EditingRange.EndTicks);
                 AppState2.Tracker = null;
                 // Neither window leaves the shared notifications by itself; later tests must not reach them.
+                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), timeline, "OnAppNotified");
+                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), host, "HandleMessage");
+            }
+        }
+
+        [Fact]
+        public void Opening_another_project_during_playback_stops_the_play_timer()
+        {
+            const long t0 = 130000000000000000L;
+            using (var host = new GlViewControl())
+            using (var timeline = new TimelineNavigator { Host = host })
+            using (var tracker = new AppState())
+            {
+                tracker.Viewer = host.Canvas;
+                AppState2.Tracker = tracker;
+                OpenProjectWithSamples(Path.Combine(dir, "survey.tdotproj"), t0);
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var timer = (System.Windows.Forms.Timer)typeof(TimelineNavigator).GetField("m_timerPlay", flags).GetValue(timeline);
+
+                typeof(TimelineNavigator).GetMethod("playButtonClicked", flags).Invoke(timeline, new object[] { null, null });
+                Assert.True(timer.Enabled);
+                Assert.True(ProjectFileDialogs.SaveProject(Path.Combine(dir, "other.tdotproj")));
+                Assert.False(timer.Enabled);
+                AppState2.Tracker = null;
                 AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), timeline, "OnAppNotified");
                 AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), host, "HandleMessage");
             }
