@@ -49,5 +49,35 @@ namespace ZalriZo.Tests.ZalriZo
                 AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), panel, "AppState2_Notified");
             }
         }
+
+        [Fact]
+        public void An_offset_added_to_the_list_under_a_decimal_comma_culture_is_applied_unchanged_when_picked()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                using (var panel = new ControlPanelForm())
+                {
+                    panel.Show();
+                    var offsetX = Field<DecimalEdit>(panel, "c1NumericEdit_cloudHeightFilterOffsetX");
+                    offsetX.Value = 1.5;
+                    typeof(ControlPanelForm).GetMethod("c1Command_cloudHeightFilterOffsetAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, null });
+                    offsetX.Value = 0.0;
+
+                    // The added row, the last, is picked with a click on its Y field; the view counts from the first data row and column.
+                    var grid = Field<C1.Win.C1FlexGrid.C1FlexGrid>(Field<EntryListForm>(panel, "_cloudHeightFilterOffsetForm"), "grid");
+                    var cell = grid.GetCellDisplayRectangle(1, grid.Rows.Count - 2, false);
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                    typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+                    AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), panel, "AppState2_Notified");
+                }
+                Assert.Equal(1.5, AppState2.Locale.MountOffsetX);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

@@ -255,6 +255,27 @@ namespace ZalriZo.Tests.ZalriZo
         }
 
         [Fact]
+        public void Clicking_the_last_stored_offset_picks_it_when_blank_and_short_lines_were_skipped()
+        {
+            AppState2.AppPaths.Entries.AddRange(new[] { "0.1\t0.2\t0.3\tfirst", "", "1\t2", "1\t2\t3\tlast", "   " });
+            string[] picked = null;
+            using (Form owner = new Form())
+            using (EntryListForm list = new EntryListForm())
+            {
+                owner.Show();
+                list.Show(owner);
+                list.RowPicked += (s, e) => picked = e.Data;
+                list.LoadRows();
+                var grid = Get<C1.Win.C1FlexGrid.C1FlexGrid>(list, "grid");
+                // The last grid row's second field; grid row r and column c are the view's r - 1 and c - 1.
+                Rectangle cell = grid.GetCellDisplayRectangle(1, grid.Rows.Count - 2, false);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+            }
+            Assert.Equal(new[] { "1", "2", "3" }, picked);
+        }
+
+        [Fact]
         public void File_list_returns_the_chosen_name()
         {
             using (FileListDialog dialog = new FileListDialog(new[] { Path.Combine(dir, "a.fccal"), Path.Combine(dir, "b.fccal") }))
