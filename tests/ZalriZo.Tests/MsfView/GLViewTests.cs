@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -89,6 +90,36 @@ namespace ZalriZo.Tests.GLViews
                 Assert.True(IsColor(bmp.GetPixel(40, 31), Color.Blue));
                 Assert.True(IsColor(bmp.GetPixel(58, 58), Color.Lime));
                 Assert.True(IsColor(bmp.GetPixel(32, 50), Color.White));
+            }
+        }
+
+        [Fact]
+        public void GetCapture_ReturnsWhileRedrawIsSuspended()
+        {
+            using (var bmp = Capture((view, camera) => view.SuspendRedraw = true))
+                Assert.Equal(new Size(64, 64), bmp.Size);
+        }
+
+        [Fact]
+        public void Draw_AfterWaitRendering_StartsTheLayersAgainFromPassZero()
+        {
+            var passes = new List<int>();
+            using (Capture((view, camera) =>
+            {
+                var frame = new GLViewLayerFrame(camera);
+                frame.Rendering += (s, e) =>
+                {
+                    passes.Add(e.Times);
+                    e.DrawFinished = e.Times >= 1;
+                };
+                view.AddLayer(frame);
+                view.Draw();
+                view.WaitRendering();
+                passes.Clear();
+            }))
+            {
+                // Capture draws once more, then waits for the second pass.
+                Assert.Equal(new[] { 0, 1 }, passes);
             }
         }
     }

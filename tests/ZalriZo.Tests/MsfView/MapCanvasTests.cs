@@ -76,6 +76,21 @@ namespace ZalriZo.Tests.Map
         }
 
         [Fact]
+        public void LayeredCanvas_PaintWithNoToolActive_LeavesTheMapUncovered()
+        {
+            using (var form = new Form { ClientSize = new Size(200, 150) })
+            using (var bmp = new Bitmap(200, 150))
+            {
+                var canvas = new LayeredCanvas { Dock = DockStyle.Fill, BackColor = Color.White };
+                form.Controls.Add(canvas);
+                form.Show();
+                Application.DoEvents();
+                canvas.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 150));
+                Assert.Equal(Color.FromArgb(255, 255, 255), bmp.GetPixel(100, 75));
+            }
+        }
+
+        [Fact]
         public void MouseNavigator_LeftDragOnTheOrbitCamera_TurnsItThroughRotateTool()
         {
             using (var form = new Form { ClientSize = new Size(200, 150) })
