@@ -12,7 +12,7 @@ using TelneToCommands = CommandStack;
 namespace MsfPointCloudViewer.Tests
 {
     /// <summary>
-    /// A number typed into the cross section's emptied width box (job 27).
+    /// A number typed into the cross section's emptied width box.
     /// </summary>
     public partial class ViewerTests
     {

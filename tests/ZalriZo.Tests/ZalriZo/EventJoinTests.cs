@@ -183,7 +183,7 @@ namespace ZalriZo.Tests.ZalriZo
 
     /// <summary>
     /// The notifications one part of the program raises reach the parts that act on them, each
-    /// job seen from the program's start (issue 19).
+    /// job seen from the program's start.
     /// </summary>
     [Collection("AppState2")]
     public class EventJoinTests : IDisposable

@@ -10,8 +10,8 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The export dialog's GNSS-quality and mirror options (job 7) and the report's one-character
-    /// text keys (job 9).
+    /// The export dialog's GNSS-quality and mirror options and the report's one-character
+    /// text keys.
     /// </summary>
     [Collection("AppState2")]
     public class ExportOptionTests : IDisposable

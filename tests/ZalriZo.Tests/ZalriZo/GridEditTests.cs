@@ -7,7 +7,7 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The check-point window's grids as the user works them (job 16): the first check point
+    /// The check-point window's grids as the user works them: the first check point
     /// shown on opening, and a tick clicked in the point grid.
     /// </summary>
     public partial class StatisticsTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The mount offsets as the program started by Program.Main draws them (job 15).
+    /// The mount offsets as the program started by Program.Main draws them.
     /// </summary>
     [Collection("AppState2")]
     public class OffsetAndToggleTests : IDisposable

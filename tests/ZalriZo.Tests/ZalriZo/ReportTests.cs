@@ -9,7 +9,7 @@ using ZalriZo.Data;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The project report (job 9): ReportForm fills the Template\NN.xlsx forms with the project's
+    /// The project report: ReportForm fills the Template\NN.xlsx forms with the project's
     /// report settings and check-point list and writes Report_NN.xlsx files.
     /// </summary>
     [Collection("AppState2")]

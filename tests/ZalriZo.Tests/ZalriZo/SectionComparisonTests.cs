@@ -10,7 +10,7 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The two-section comparison (job 17) as MainForm runs its tool: on a CadHost over the view.
+    /// The two-section comparison as MainForm runs its tool: on a CadHost over the view.
     /// </summary>
     public partial class ToolTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// Time-segment editing from the program's start (job 12, issue 20): the palette tool adds a
+    /// Time-segment editing from the program's start: the palette tool adds a
     /// segment, and a segment chosen in the list is edited with the range slider.
     /// </summary>
     [Collection("AppState2")]

@@ -4,7 +4,7 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The single-series threshold dialog of the statistics window (job 16). Pending: the dialog
+    /// The single-series threshold dialog of the statistics window. Pending: the dialog
     /// reads non-string values from its .resx (SingleHistogramForm.resx.pending), which the build
     /// takes only with GenerateResourceUsePreserializedResources and System.Resources.Extensions;
     /// then drop ".pending" here and there.

@@ -10,7 +10,7 @@ using ZalriZo.Properties;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// Check-point statistics (job 16): the table imported from text, its statistics, the
+    /// Check-point statistics: the table imported from text, its statistics, the
     /// histogram threshold, its own file and the CSV/shapefile/KML exports.
     /// </summary>
     [Collection("AppState2")]

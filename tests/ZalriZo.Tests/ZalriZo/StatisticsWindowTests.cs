@@ -8,7 +8,7 @@ using Xunit;
 namespace ZalriZo.Tests.ZalriZo
 {
     /// <summary>
-    /// The statistics, comparison and threshold windows (jobs 16 and 17).
+    /// The statistics, comparison and threshold windows.
     /// </summary>
     public partial class StatisticsTests
     {

@@ -12,7 +12,7 @@ using ZalriZo.ViewSettingsUI;
 namespace ZalriZo.Tests
 {
     /// <summary>
-    /// The view-settings panel with its ramp and range dialogs, and the project info grid (job 20),
+    /// The view-settings panel with its ramp and range dialogs, and the project info grid,
     /// under Xvfb.
     /// </summary>
     [Collection("AppState2")]

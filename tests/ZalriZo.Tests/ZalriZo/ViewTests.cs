@@ -9,7 +9,7 @@ using Xunit;
 namespace ZalriZo.Tests
 {
     /// <summary>
-    /// The main view with its point chunks and the snapshot (jobs 21 and 10), under Xvfb.
+    /// The main view with its point chunks and the snapshot, under Xvfb.
     /// </summary>
     [Collection("AppState2")]
     public class ViewTests
