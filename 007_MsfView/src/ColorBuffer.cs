@@ -42,11 +42,14 @@ class ColorBuffer : BufferBase
 	/// <param name="drawBuffer">描画バッファ</param>
 	public void Draw(GLViewRenderingEventArgs renderingArgs, GLDrawBuffer drawBuffer)
 	{
-		// With no vertices nothing is uploaded and OnFlush is not called.
+		// With no vertices nothing is uploaded and OnFlush is not called. Vertices not yet packed by
+		// FinishAdding are packed here first.
 		int count = VertexCount;
 		if (count > 0)
 		{
-			GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, ColorVertex.Size * VertexCount, _vertexes.ToArray());
+			if (_data == null || _data.Length != ColorVertex.Size * count)
+				FinishAdding();
+			GL.BufferSubData(BufferTarget.ArrayBuffer, IntPtr.Zero, ColorVertex.Size * VertexCount, _data);
 			OnFlush();
 		}
 	}
