@@ -12,7 +12,7 @@ using TelneTo.UI;
 
 public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeControl
 {
-  private EditorItem[] items;
+  private EditorItem[] items = Array.Empty<EditorItem>();
   private object selectedObject;
   private C1Theme currentTheme;
   private Pen linePen;
@@ -36,7 +36,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
 
   public void UpdateAllItems()
   {
-    foreach (var item in items ?? Array.Empty<EditorItem>())
+    foreach (var item in items)
     {
       item.UpdateData();
     }
@@ -50,7 +50,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   {
     var height = 0;
     var count = 0;
-    foreach (var item in items ?? Array.Empty<EditorItem>())
+    foreach (var item in items)
     {
       Control parent = item.LeadControl?.Parent;
       if (parent is WrapperPanel)
@@ -74,7 +74,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   /// </summary>
   public int IndexOfProperty(string name)
   {
-    for (var index = 0; index < (items?.Length ?? 0); index++)
+    for (var index = 0; index < items.Length; index++)
     {
       var item = items[index];
       if (item.PropertyInfo != null && item.PropertyInfo.Name == name)
@@ -117,12 +117,12 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
 
   public Control FindControlByName(string name)
   {
-    return (items ?? Array.Empty<EditorItem>()).Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.LeadControl).FirstOrDefault();
+    return items.Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.LeadControl).FirstOrDefault();
   }
 
   public Control[] FindControlsByName(string name)
   {
-    return (items ?? Array.Empty<EditorItem>()).Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.Controls.ToArray()).FirstOrDefault();
+    return items.Where(item => item.PropertyInfo != null && item.PropertyInfo.Name == name).Select(item => item.Controls.ToArray()).FirstOrDefault();
   }
 
   /// <summary>
@@ -234,11 +234,6 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   protected override void OnGotFocus(EventArgs e)
   {
     base.OnGotFocus(e);
-    if (items == null)
-    {
-      return;
-    }
-
     foreach (var item in items)
     {
       if (item.LeadControl == null)
@@ -764,7 +759,7 @@ public class PropertyGrid : ScrollableControl, ISupportInitialize, IC1ThemeContr
   /// </summary>
   private void DisposeLayoutPanels()
   {
-    items = null;
+    items = Array.Empty<EditorItem>();
     SuspendLayout();
     foreach (var control in Controls.Cast<Control>().ToArray())
     {
