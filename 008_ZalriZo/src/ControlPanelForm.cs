@@ -263,9 +263,9 @@ internal partial class ControlPanelForm : ActivationAwareForm
         // invariant-culture text, which is how picked rows are parsed.
         ProcessTabKey(true);
         ProcessTabKey(false);
-        _cloudHeightFilterOffsetForm.AppendRow(c1NumericEdit_cloudHeightFilterOffsetX.DoubleValue.ToString("F" + c1NumericEdit_cloudHeightFilterOffsetX.Digits, CultureInfo.InvariantCulture),
-            c1NumericEdit_cloudHeightFilterOffsetY.DoubleValue.ToString("F" + c1NumericEdit_cloudHeightFilterOffsetY.Digits, CultureInfo.InvariantCulture),
-            c1NumericEdit_cloudHeightFilterOffsetZ.DoubleValue.ToString("F" + c1NumericEdit_cloudHeightFilterOffsetZ.Digits, CultureInfo.InvariantCulture));
+        string Cell(DecimalEdit edit) => edit.DoubleValue.ToString("F" + edit.Digits, CultureInfo.InvariantCulture);
+        _cloudHeightFilterOffsetForm.AppendRow(Cell(c1NumericEdit_cloudHeightFilterOffsetX),
+            Cell(c1NumericEdit_cloudHeightFilterOffsetY), Cell(c1NumericEdit_cloudHeightFilterOffsetZ));
     }
 
     private void c1CommandLink_cloudHeightFilterOffset_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
