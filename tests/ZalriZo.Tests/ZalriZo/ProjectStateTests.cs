@@ -254,10 +254,12 @@ namespace ZalriZo.Tests.ZalriZo
             Assert.False(completed);
         }
 
-        [Fact]
-        public void Marking_on_the_timeline_sets_the_edited_segment_range()
+        /// <summary>
+        /// Runs test on a timeline over a view, with the tracker in place and a project of samples
+        /// from t0 open.
+        /// </summary>
+        void OnTimeline(long t0, Action<TimelineNavigator, AppState> test)
         {
-            const long t0 = 130000000000000000L;
             using (var host = new GlViewControl())
             using (var timeline = new TimelineNavigator { Host = host })
             using (var tracker = new AppState())
@@ -265,6 +267,20 @@ namespace ZalriZo.Tests.ZalriZo
                 tracker.Viewer = host.Canvas;
                 AppState2.Tracker = tracker;
                 OpenProjectWithSamples(Path.Combine(dir, "survey.tdotproj"), t0);
+                test(timeline, tracker);
+                AppState2.Tracker = null;
+                // Neither window leaves the shared notifications by itself; later tests must not reach them.
+                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), timeline, "OnAppNotified");
+                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), host, "HandleMessage");
+            }
+        }
+
+        [Fact]
+        public void Marking_on_the_timeline_sets_the_edited_segment_range()
+        {
+            const long t0 = 130000000000000000L;
+            OnTimeline(t0, (timeline, tracker) =>
+            {
                 Action<string> click = name => typeof(TimelineNavigator).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(timeline, new object[] { null, null });
 
@@ -276,24 +292,14 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.Equal(AppState.AppMode.RangeDone, tracker.Mode);
                 Assert.Equal(t0, tracker.EditingRange.StartTicks);
                 Assert.Equal(t0 + 40000000L, tracker.EditingRange.EndTicks);
-                AppState2.Tracker = null;
-                // Neither window leaves the shared notifications by itself; later tests must not reach them.
-                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), timeline, "OnAppNotified");
-                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), host, "HandleMessage");
-            }
+            });
         }
 
         [Fact]
         public void Opening_another_project_during_playback_stops_the_play_timer()
         {
-            const long t0 = 130000000000000000L;
-            using (var host = new GlViewControl())
-            using (var timeline = new TimelineNavigator { Host = host })
-            using (var tracker = new AppState())
+            OnTimeline(130000000000000000L, (timeline, tracker) =>
             {
-                tracker.Viewer = host.Canvas;
-                AppState2.Tracker = tracker;
-                OpenProjectWithSamples(Path.Combine(dir, "survey.tdotproj"), t0);
                 var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
                 var timer = (System.Windows.Forms.Timer)typeof(TimelineNavigator).GetField("m_timerPlay", flags).GetValue(timeline);
 
@@ -301,10 +307,7 @@ namespace ZalriZo.Tests.ZalriZo
                 Assert.True(timer.Enabled);
                 Assert.True(ProjectFileDialogs.SaveProject(Path.Combine(dir, "other.tdotproj")));
                 Assert.False(timer.Enabled);
-                AppState2.Tracker = null;
-                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), timeline, "OnAppNotified");
-                AppState2.Notified -= (EventHandler<ValueChangedEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<ValueChangedEventArgs>), host, "HandleMessage");
-            }
+            });
         }
     }
 }
