@@ -969,8 +969,9 @@ public static partial class BoxMath
     /// </summary>
     public static bool IsPointNearTriangleEdges(double x1, double y1, double z1, double x2, double y2, double z2, double x3, double y3, double z3, double tolerance = 1e-10)
     {
-        // The squared edge lengths choose which point is measured against which line. The squared
-        // distance is compared with tolerance squared, so tolerance is a plain distance.
+        // The point opposite the longest edge is measured against that edge's line, which has a
+        // length unless all three points coincide. The squared distance is compared with tolerance
+        // squared, so tolerance is a plain distance.
         double distance12 = SquaredDistance(x1, y1, z1, x2, y2, z2);
         double distance23 = SquaredDistance(x2, y2, z2, x3, y3, z3);
         double distance31 = SquaredDistance(x3, y3, z3, x1, y1, z1);
@@ -978,15 +979,15 @@ public static partial class BoxMath
         {
             if (distance12 >= distance31)
             {
-                return SquaredDistanceToLine(x2, y2, z2, x3, y3, z3, x1, y1, z1) <= tolerance * tolerance;
+                return SquaredDistanceToLine(x3, y3, z3, x1, y1, z1, x2, y2, z2) <= tolerance * tolerance;
             }
-            return SquaredDistanceToLine(x1, y1, z1, x2, y2, z2, x3, y3, z3) <= tolerance * tolerance;
+            return SquaredDistanceToLine(x2, y2, z2, x3, y3, z3, x1, y1, z1) <= tolerance * tolerance;
         }
         if (distance23 >= distance31)
         {
-            return SquaredDistanceToLine(x3, y3, z3, x1, y1, z1, x2, y2, z2) <= tolerance * tolerance;
+            return SquaredDistanceToLine(x1, y1, z1, x2, y2, z2, x3, y3, z3) <= tolerance * tolerance;
         }
-        return SquaredDistanceToLine(x1, y1, z1, x2, y2, z2, x3, y3, z3) <= tolerance * tolerance;
+        return SquaredDistanceToLine(x2, y2, z2, x3, y3, z3, x1, y1, z1) <= tolerance * tolerance;
     }
 
     /// <summary>

@@ -1313,8 +1313,8 @@ public static partial class GeometryHelpers
     }
 
     /// <summary>
-    /// Pairs one point with the line through the other two, choosing the pairing from the squared
-    /// side lengths. The point is collinear when its squared distance to that line is within
+    /// Pairs the point opposite the longest side with the line through that side, found from the
+    /// squared side lengths. The point is collinear when its squared distance to that line is within
     /// tolerance squared, so the tolerance is a true distance.
     /// </summary>
     public static bool AreCollinearByDistance(double x1, double y1, double x2, double y2, double x3, double y3, double tolerance = 1e-10)
@@ -1326,15 +1326,15 @@ public static partial class GeometryHelpers
         {
             if (d12 >= d31)
             {
-                return DistanceSqPointToLine(x2, y2, x3, y3, x1, y1) <= tolerance * tolerance;
+                return DistanceSqPointToLine(x3, y3, x1, y1, x2, y2) <= tolerance * tolerance;
             }
-            return DistanceSqPointToLine(x1, y1, x2, y2, x3, y3) <= tolerance * tolerance;
+            return DistanceSqPointToLine(x2, y2, x3, y3, x1, y1) <= tolerance * tolerance;
         }
         if (d23 >= d31)
         {
-            return DistanceSqPointToLine(x3, y3, x1, y1, x2, y2) <= tolerance * tolerance;
+            return DistanceSqPointToLine(x1, y1, x2, y2, x3, y3) <= tolerance * tolerance;
         }
-        return DistanceSqPointToLine(x1, y1, x2, y2, x3, y3) <= tolerance * tolerance;
+        return DistanceSqPointToLine(x2, y2, x3, y3, x1, y1) <= tolerance * tolerance;
     }
 
     public static bool AreCollinearByDistanceOf(in Point a, in Point b, in Point c, double tolerance = 1e-10)

@@ -45,6 +45,8 @@ namespace ZalriZo.Tests.Geometry
             // Touching at an end point is a hit.
             Assert.True(Intersections.IntersectSegmentPair(new Segment(0, 0, 2, 0), new Segment(2, 0, 2, 5), out hit));
             Assert.Equal(P(2, 0), hit);
+            // A crossing at the first segment's own start lies on it.
+            Assert.True(Intersections.SegmentCrossesSegment(new Segment(0, 0, 2, 0), new Segment(0, -1, 0, 1), out hit));
             Assert.False(Intersections.IntersectSegmentPair(new Segment(0, 0, 1, 1), new Segment(0, 2, 2, 0.5), out _));
             Assert.False(Intersections.IntersectLinesScalar(0, 0, 1, 1, 0, 1, 1, 2, out _));
             Assert.True(Intersections.IntersectLinesScalar(0, 0, 1, 1, 0, 4, 1, 3, out hit));
