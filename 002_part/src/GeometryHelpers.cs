@@ -1439,16 +1439,16 @@ public static partial class GeometryHelpers
 
     /// <summary>
     /// True only when the point lies on the rectangle's outline, within the tolerance. Interior
-    /// points return false. With the default tolerance of 0, the side checks are strict and an edge
-    /// must match exactly.
+    /// points return false. With the default tolerance of 0 an edge must match exactly; a corner
+    /// lies on two edges.
     /// </summary>
     public static bool IsPointInRect(double px, double py, double minX, double minY, double maxX, double maxY, double tolerance = 0)
     {
-        if (px > minX - tolerance && px < maxX + tolerance)
+        if (px >= minX - tolerance && px <= maxX + tolerance)
         {
             if (MathUtil.AreClose(py, minY, tolerance) || MathUtil.AreClose(py, maxY, tolerance)) return true;
         }
-        if (py > minY - tolerance && py < maxY + tolerance)
+        if (py >= minY - tolerance && py <= maxY + tolerance)
         {
             if (MathUtil.AreClose(px, minX, tolerance) || MathUtil.AreClose(px, maxX, tolerance)) return true;
         }

@@ -65,6 +65,7 @@ namespace ZalriZo.Tests.Geometry
             var quad = new Quad(P(0, 0), P(4, 4));
             Assert.True(Quad.Contains(quad, 4, 2));
             Assert.False(Quad.Contains(quad, 5, 2));
+            Assert.True(GeometryHelpers.IsPointInRect(4, 0, 0, 0, 4, 4));
         }
 
         [Fact]
