@@ -122,10 +122,10 @@ public class RenderSurface : ISizeProvider, IDisposable
     /// </summary>
     public void StartAnimation()
     {
+        frame = 0;
         if (timerEnabled)
         {
             frameTimer.Stop();
-            frame = 0;
             frameTimer.Start();
         }
 
