@@ -363,10 +363,10 @@ namespace MsfView.Drawer
 				return;
 			}
 
-			// Both starts are rounded with gridSize.X, including the Y start, so rows and columns
-			// begin on the same step grid.
+			// Each start is rounded down to its own step, so rows fall on multiples of gridSize.Y
+			// and columns on multiples of gridSize.X.
 			double xs = DimensionHelper.Round(drawRect.Start.X, gridSize.X);
-			double ys = DimensionHelper.Round(drawRect.Start.Y, gridSize.X);
+			double ys = DimensionHelper.Round(drawRect.Start.Y, gridSize.Y);
 			var center = new BatchConfig((int)xs, (int)ys, 0);
 			double left = xs - center.X;
 			double right = drawRect.End.X - center.X;
