@@ -34,12 +34,12 @@ internal class RangeSliderPanel : UserControl
         m_UpperSliderSelected = c1RangeSliderFilter.GetType()
             .GetField(@"m_hasBeenUpperSliderSelected", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        AppState2.Notified += HandleMessage;
         if (_navigator == null)
         {
             return;
         }
 
+        AppState2.Notified += HandleMessage;
         _navigator.OnCheckAdjustment += DatabaseReady;
     }
 
