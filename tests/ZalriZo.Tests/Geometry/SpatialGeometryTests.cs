@@ -49,8 +49,9 @@ namespace ZalriZo.Tests.Geometry
             var parallel = new Box32(P(0, 1, 0), P(2, 1, 0));
             Assert.False(CollisionTests.SegmentSegmentIntersect(first, parallel, out _));
             Assert.True(CollisionTests.SegmentSegmentIntersect(first, parallel, out mid, 1));
-            Assert.True(BoxMath.IsPointTouchingTriangle(P(0, 0, 0), first));
             Near(0, 0.5, 0, mid);
+            // A point on the segment's own start lies on it.
+            Assert.True(BoxMath.IsPointTouchingTriangle(P(0, 0, 0), first));
             // A zero-length first segment is a point, projected onto the second.
             Assert.True(CollisionTests.SegmentSegmentIntersect(new Box32(P(1, 0, 0), P(1, 0, 0)), first, out mid));
             Near(1, 0, 0, mid);
